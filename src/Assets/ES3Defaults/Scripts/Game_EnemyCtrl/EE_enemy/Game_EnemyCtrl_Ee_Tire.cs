@@ -1,0 +1,138 @@
+using UnityEngine;
+
+public class Game_EnemyCtrl_Ee_Tire : Game_EnemyCtrl
+{
+    //========================================
+    //ユニークの更新
+    //はい一色
+    //========================================
+    protected override void Unique()
+    {
+        if (time == 0)
+        {
+            cvx = Mathf.Sign(act[1]) * 0.25f;
+            cvy = act[2] * pffd;
+        }
+
+        vx = 0;
+        vy = 0;
+        if (!die)
+        {
+            if (cvx != 100)
+            {
+                if (jump == Enum.MyJumps.Jump)
+                {
+                    cvx = (Mathf.Sign(act[1])) * Mathf.Min(Mathf.Abs(act[1]) + 0.25f, 10.0f);
+                }
+                else
+                {
+                    cvx = (Mathf.Sign(act[1])) * Mathf.Max(Mathf.Abs(act[1]) - 0.125f, 0.25f);
+                }
+
+                AddGravity(pffl, pffd);
+                HitLake();
+                HitConv();
+                OffsetLift();
+
+                vx += cvx;
+                vy += cvy;
+                SHB.SpHitBG(num, x, y, vx, vy, cvx, cvy, layer, hoko, bevel, jump, lake, conv, wind, bghitx, bghity, obhitx, obhity, obhitw, obhith, borningflag);
+                x = SHB.ret_x;
+                y = SHB.ret_y;
+                vx = SHB.ret_vx;
+                vy = SHB.ret_vy;
+                cvx = SHB.ret_cvx;
+                cvy = SHB.ret_cvy;
+                layer = SHB.ret_layer;
+                hoko = SHB.ret_hoko;
+                bevel = SHB.ret_bevel;
+                jump = SHB.ret_jump;
+                lake = SHB.ret_lake;
+                conv = SHB.ret_conv;
+                wind = SHB.ret_wind;
+            }
+
+            if (cvx == 100)
+            {
+                enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ef_Hit, layer, x + obhitx, y + obhity, new GameObject[2], new float[3]);
+                DeadShot();
+                return;
+            }
+
+            antime[0] = (antime[0] + 1) % 8;
+            if (antime[0] < 4)
+            {
+                anchr = antime[0] / 2 + 0;
+            }
+            else
+            {
+                anchr = (antime[0] - 4) / 2 + 100;
+            }
+
+            if (anchr == -1)
+            {
+                enSR.sprite = noneChr;
+                enSR.flipX = false;
+                enSR.flipY = false;
+            }
+            else
+            {
+                enSR.sprite = Chr[anchr % 100];
+                enSR.flipX = (int)(anchr / 100) % 2 == 1;
+                enSR.flipY = (int)(anchr / 200) % 2 == 1;
+            }
+            UpdateSpritePos(0.0f, 0.0f);
+        }
+        else
+        {
+            DeadShot();
+        }
+    }
+
+    //========================================
+    //固有の敵生成
+    //========================================
+    protected override void EBUnique(ref int _id, ref Game_FieldCtrl _eb_field, ref int _eb_id, ref Enum.EnemyNums _num, ref GameObject _layer, ref float _x, ref float _y, ref GameObject[] _parent, ref float[] _settei, ref Sprite[] _Chr)
+    {
+        pffl = 20.0f;
+        pffd = _settei[2];
+        pfsh = new float[2] { 36.0f, 54.0f };
+        enhittype = Enum.EnemyHits.Enemy;
+        athittype = Enum.AttackHits.Damage;
+        atpower = (int)_settei[3];
+        atnum = Enum.MyDamageNums.Normal_Front;
+        jumpweight = Enum.EnemyJumpWeights.VLight;
+
+        hitbevel = true;
+        cliff = Enum.EnemyCliffs.None;
+        UpdateHit(-6.0f, 0.0f, 5.0f, -6.0f, 0.0f, 5.0f, 0.0f, 0.0f, 16.0f, 12.0f);
+        x += 0.0f;
+        y += 0.0f;
+        act = new float[10] { 0.0f, _settei[0], _settei[1], 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f };
+        jump = Enum.MyJumps.Jump;
+        life = 1;
+        hoko = 1;
+        sidewall = 0;
+        Chr = _Chr;
+        antime = new int[1] { -1 };
+        anchr = 0;
+        if (anchr == -1)
+        {
+            enSR.sprite = noneChr;
+            enSR.flipX = false;
+            enSR.flipY = false;
+        }
+        else
+        {
+            enSR.sprite = Chr[anchr % 100];
+            enSR.flipX = (int)(anchr / 100) % 2 == 1;
+            enSR.flipY = (int)(anchr / 200) % 2 == 1;
+
+            enSR.flipX = (enSR.flipX ^ (hoko == -1));
+        }
+        UpdateSpritePos(0.0f, 0.0f);
+        enSR.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+
+        UpdatePos();
+    }
+}

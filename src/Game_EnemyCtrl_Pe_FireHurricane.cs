@@ -1,0 +1,121 @@
+using System;
+using Enum;
+using UnityEngine;
+public class Game_EnemyCtrl_Pe_FireHurricane : Game_EnemyCtrl
+{
+	protected override void Unique()
+	{
+		if (time == 0)
+		{
+			cvx = 0f;
+			cvy = 0f;
+		}
+		vx = 0f;
+		vy = 0f;
+		if (time == 14)
+		{
+			for (int i = 0; i < 4; i++)
+			{
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(8f, 12f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(-12f, -8f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+			}
+		}
+		if (time == 16)
+		{
+			for (int j = 0; j < 4; j++)
+			{
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(4f, 8f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(-8f, -4f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+			}
+		}
+		if (time == 18)
+		{
+			for (int k = 0; k < 4; k++)
+			{
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(0f, 4f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(-4f, 0f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+			}
+		}
+		vx += cvx;
+		vy += cvy;
+		x += vx;
+		y += vy;
+		if (time >= 20)
+		{
+			DestroyEnemy(judge_time: false);
+			return;
+		}
+		if (!die)
+		{
+			if (time < 8)
+			{
+				anchr = time / 2;
+			}
+			else if (time < 12)
+			{
+				anchr = 3;
+			}
+			else
+			{
+				anchr = (19 - time) / 2;
+			}
+			UpdateHit(-1f, 0f, 0f, -1f, 0f, 0f, 0f, 0f, anchr * 8 + 8, 340f);
+			if (anchr == -1)
+			{
+				enSR.sprite = noneChr;
+				enSR.flipX = false;
+				enSR.flipY = false;
+			}
+			else
+			{
+				enSR.sprite = Chr[anchr % 100];
+				enSR.flipX = anchr / 100 % 2 == 1;
+				enSR.flipY = anchr / 200 % 2 == 1;
+				enSR.flipX = enSR.flipX ^ (hoko == -1);
+			}
+			UpdateSpritePos();
+		}
+	}
+
+	protected override void EBUnique(ref int _id, ref Game_FieldCtrl _eb_field, ref int _eb_id, ref EnemyNums _num, ref GameObject _layer, ref float _x, ref float _y, ref GameObject[] _parent, ref float[] _settei, ref Sprite[] _Chr)
+	{
+		pffl = 20f;
+		pffd = 0.25f;
+		pfsh = new float[2] { 36f, 54f };
+		enhittype = EnemyHits.Attack;
+		athittype = AttackHits.None;
+		atpower = 20;
+		atnum = MyDamageNums.Fire_Front;
+		jumpweight = EnemyJumpWeights.VLight;
+		hitbevel = false;
+		cliff = EnemyCliffs.None;
+		UpdateHit(-1f, 0f, 0f, -1f, 0f, 0f, 0f, 0f, 8f, 340f);
+		x += 0f;
+		y += 0f;
+		act = new float[10] { _settei[0], 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f };
+		jump = MyJumps.Jump;
+		life = 1;
+		hoko = (int)_settei[1];
+		sidewall = 0;
+		Chr = _Chr;
+		antime = new int[1] { -1 };
+		anchr = 0;
+		if (anchr == -1)
+		{
+			enSR.sprite = noneChr;
+			enSR.flipX = false;
+			enSR.flipY = false;
+		}
+		else
+		{
+			enSR.sprite = Chr[anchr % 100];
+			enSR.flipX = anchr / 100 % 2 == 1;
+			enSR.flipY = anchr / 200 % 2 == 1;
+			enSR.flipX = enSR.flipX ^ (hoko == -1);
+		}
+		UpdateSpritePos();
+		enSR.color = new Color(1f, 1f, 1f, 1f);
+		((Renderer)enSR).sortingOrder = 360 - (int)_settei[0] / 16;
+		UpdatePos();
+	}
+}

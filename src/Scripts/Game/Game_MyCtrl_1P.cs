@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Game_MyCtrl_1P : Game_MyCtrl
+{
+}
