@@ -1,11 +1,10 @@
 using UnityEngine;
-using Enum = EnumID;
 public class Game_EnemyCtrl_Dokuo : Game_EnemyCtrl {
 	protected override void Unique() {
 		if(time==0) {
 			switch(Game_WarpJudge.diff) {
-				case Enum.Diffs.VHard:
-				case Enum.Diffs.IMPOSSIBLE: {
+				case Enum.Diffs.Hard:
+				case Enum.Diffs.Super: {
 					cvx = hoko*1.25f;
 					cvy = 0.0f;
 				}break;

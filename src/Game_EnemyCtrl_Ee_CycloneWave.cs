@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enum = EnumID;
 public class Game_EnemyCtrl_Ee_CycloneWave : Game_EnemyCtrl {
 	protected override void Unique() {
 		if(parent[0]==null) {

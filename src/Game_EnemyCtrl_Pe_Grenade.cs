@@ -64,7 +64,7 @@ public class Game_EnemyCtrl_Pe_Grenade : Game_EnemyCtrl
 		OffsetLift();
 		vx += cvx;
 		vy += cvy;
-		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, can_destroysmashblock: false, Game_WarpJudge.plchara[(int)act[0] / 16]);
+		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, false, Game_WarpJudge.plchara[(int)act[0] / 16]);
 		if (!SHB.ret_smashflag)
 		{
 			SHB.SpHitBG(num, x, y, vx, vy, cvx, cvy, layer, hoko, bevel, jump, lake, conv, wind, bghitx, bghity, obhitx, obhity, obhitw, obhith, borningflag);

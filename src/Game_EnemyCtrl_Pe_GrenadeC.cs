@@ -37,7 +37,7 @@ public class Game_EnemyCtrl_Pe_GrenadeC : Game_EnemyCtrl
 		}
 		vx += cvx;
 		vy += cvy;
-		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, can_destroysmashblock: false, Game_WarpJudge.plchara[(int)act[0] / 16]);
+		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, false, Game_WarpJudge.plchara[(int)act[0] / 16]);
 		x += vx;
 		y += vy;
 		if (!die)

@@ -11,7 +11,7 @@ public class Game_EnemyCtrl_Pe_HelmetBreaker : Game_EnemyCtrl
 			return;
 		}
 		Game_MyCtrl component = parent[0].GetComponent<Game_MyCtrl>();
-		if (!component.GetEnabled())
+		if (!component.GetEnabled(true))
 		{
 			DestroyEnemy(judge_time: false);
 			return;
@@ -58,7 +58,7 @@ public class Game_EnemyCtrl_Pe_HelmetBreaker : Game_EnemyCtrl
 		}
 		vx += cvx;
 		vy += cvy;
-		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, can_destroysmashblock: false, Game_WarpJudge.plchara[(int)act[0] / 16]);
+		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, false, Game_WarpJudge.plchara[(int)act[0] / 16]);
 		x += vx;
 		y += vy;
 		if (act[2] >= 3f)

@@ -42,7 +42,7 @@ public class Game_EnemyCtrl_George : Game_EnemyCtrl
                 Enum.Diffs temp = Game_WarpJudge.diff;
                 switch (temp)
                 {
-                    case Enum.Diffs.Basic:
+                    case Enum.Diffs.Easy:
                     case Enum.Diffs.Normal:
                         this.act[2] = 30 * 3;
                         break;

@@ -26,7 +26,7 @@ public class Game_EnemyCtrl_Ef_ShineOC : Game_EnemyCtrl
         {
             temp = parent[0].GetComponent<Game_MyCtrl>();
             //親が無効な状態になったら
-            if (temp.GetEnabled() == false)
+            if (temp.GetEnabled(true) == false)
             {
                 DestroyEnemy();
                 return;

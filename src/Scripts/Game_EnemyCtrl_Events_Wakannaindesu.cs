@@ -61,17 +61,17 @@ public class Game_EnemyCtrl_Wakannaindesu : Game_EnemyCtrl {
             vy += cvy;
 
             // 地形判定 ////////////////////////////////////////
-            SHB.SpHitBG(_num: num, 
-                        _x: x, _y: y,
-                        _vx: vx, _vy: vy,
-                        _cvx: cvx, _cvy: cvy,
-                        _layer: layer,
-                        _hoko: hoko, _bevel: bevel,
-                        _jump: jump, _lake: lake,
-                        _conv: conv, _wind: wind,
-                        _bghitx: bghitx, _bghity: bghity,
-                        _obhitx: obhitx, _obhity: obhity, _obhitw: obhitw, _obhith: obhith,
-                        _born: borningflag);
+            SHB.SpHitBG(num, 
+                        x, y,
+                        vx, vy,
+                        cvx, cvy,
+                        layer,
+                        hoko, bevel,
+                        jump, lake,
+                        conv, wind,
+                        bghitx, bghity,
+                        obhitx, obhity, obhitw, obhith,
+                        borningflag);
             x = SHB.ret_x; y = SHB.ret_y;
             vx = SHB.ret_vx; vy = SHB.ret_vy;
             cvx = SHB.ret_cvx; cvy = SHB.ret_cvy;
@@ -216,17 +216,17 @@ public class Game_EnemyCtrl_Wakannaindesu : Game_EnemyCtrl {
         enSR.color = new Color(1, 1, 1, 1);
 
         // 地形判定 ////////////////////////////////////////
-        SHB.SpHitBG(_num: num,
-                    _x: x, _y: y,
-                    _vx: 0, _vy: -pffd,
-                    _cvx: 0, _cvy: 0,
-                    _layer: layer,
-                    _hoko: hoko, _bevel: bevel,
-                    _jump: jump, _lake: Enum.MyLakes.On,
-                    _conv: 0, _wind: 0,
-                    _bghitx: bghitx, _bghity: bghity,
-                    _obhitx: obhitx, _obhity: obhity, _obhitw: obhitw, _obhith: obhith,
-                    _born: borningflag);
+        SHB.SpHitBG(num,
+                    x, y,
+                    0, -pffd,
+                    0, 0,
+                    layer,
+                    hoko, bevel,
+                    jump, Enum.MyLakes.On,
+                    0, 0,
+                    bghitx, bghity,
+                    obhitx, obhity, obhitw, obhith,
+                    borningflag);
         x = SHB.ret_x; y = SHB.ret_y;
         layer = SHB.ret_layer;
         hoko = SHB.ret_hoko; bevel = SHB.ret_bevel;

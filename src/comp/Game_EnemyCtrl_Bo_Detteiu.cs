@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;
-using Enum = EnumSpace.Enum;
 
 public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 	protected override void Unique () {
@@ -35,7 +34,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						act [2] = UnityEngine.Random.Range (60, 106);
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
-						case Enum.Diffs.Norm:
+						case Enum.Diffs.Normal:
 							cvx = hoko * 2.25f;
 							break;
 						default:
@@ -54,7 +53,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 				act [2]--;
 				switch (Game_WarpJudge.diff) {
 				case Enum.Diffs.Easy:
-				case Enum.Diffs.Norm:
+				case Enum.Diffs.Normal:
 					if (time > 0) {
 						if (time % 80 == 0) {
 							hoko = (int)Mathf.Sign (myMC [target].GetPosX () - x);
@@ -75,7 +74,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 					int r;
 					switch (Game_WarpJudge.diff) {
 					case Enum.Diffs.Easy:
-					case Enum.Diffs.Norm:
+					case Enum.Diffs.Normal:
 						r = 0;
 						break;
 					default:
@@ -112,7 +111,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						act [1] = (float)(Enum.EnemyBoDetteiuActs.Wait);
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
-						case Enum.Diffs.Norm:
+						case Enum.Diffs.Normal:
 							act [2] = 35;
 							break;
 						default:
@@ -142,7 +141,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						}
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
-						case Enum.Diffs.Norm:
+						case Enum.Diffs.Normal:
 							enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 4.25f, 30 });
 							break;
 						default:
@@ -172,7 +171,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						act [1] = (float)(Enum.EnemyBoDetteiuActs.Wait);
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
-						case Enum.Diffs.Norm:
+						case Enum.Diffs.Normal:
 							act [2] = 50;
 							break;
 						default:
@@ -202,7 +201,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						}
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
-						case Enum.Diffs.Norm:
+						case Enum.Diffs.Normal:
 							enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 4.75f, 30 });
 							break;
 						default:
@@ -234,7 +233,7 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 					act [1] = (float)(Enum.EnemyBoDetteiuActs.Wait);
 					switch (Game_WarpJudge.diff) {
 					case Enum.Diffs.Easy:
-					case Enum.Diffs.Norm:
+					case Enum.Diffs.Normal:
 						act [2] = 35;
 						break;
 					default:

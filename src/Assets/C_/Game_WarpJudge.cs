@@ -190,7 +190,7 @@ public class Game_WarpJudge : MonoBehaviour {
             if (pauseflag == false && talkflag == false && missflag == false) {
                 for (int a = 0; a < (int)playercnt + 1; a++) {
                     // 生きてる相手のマイキャラが死んでる時、1Pは交代できるように
-                    if (pllive[(a + 1) % 2] == true && pllive[a] == false && myMC[(a + 1) % 2].GetDie() == Dies.None) {
+                    if (pllive[(a + 1) % 2] == true && pllive[a] == false && myMC[(a + 1) % 2].GetDie() == MyDies.None) {
                         // 参戦まで時間があるとき、カウントを減らす
                         if (plwaitcnt > 0) {
                             plwaitcnt = Mathf.Max(plwaitcnt - 1, 0);
@@ -260,7 +260,7 @@ public class Game_WarpJudge : MonoBehaviour {
             }
 
             // クリアしている、もしくは難易度が初心者だった時
-            if (goalflag[(int)stage] == true || secretflag[(int)stage] == true || diff == Diffs.Beginner) {
+            if (goalflag[(int)stage] == true || secretflag[(int)stage] == true || diff == Diffs.Easy) {
                 if (pauseflag == true && missflag == false) {
                     if (Game_GetButton.btn[0, 1, (int)Buttons.Shot_1]) {
                         escapebtncnt += 1;
@@ -380,14 +380,14 @@ public class Game_WarpJudge : MonoBehaviour {
             // ミス
             case GameFlags.Miss :
             if (FadeChange.isFadeOut == false) {
-                if (diff != Diffs.Beginner) {
+                if (diff != Diffs.Easy) {
                     zanki -= 1;
                 }
                 for (int a = 0; a < 2; a++) {
                     if (pllive[a] == true) {
                         pllife[a] = 960;
                         switch (diff) {
-                            case Diffs.Beginner :
+                            case Diffs.Easy :
                             break;
 
                             case Diffs.Normal :
@@ -589,7 +589,7 @@ public class Game_WarpJudge : MonoBehaviour {
                 myequipSR[a * 6 + 5].enabled = pldeathgd[a] > 0;
             }
             // 残機
-            if (diff == Diffs.Beginner) {
+            if (diff == Diffs.Easy) {
                 zankipaSR.enabled = false;
                 zankiSR.sprite = numberChr[0];
             } else {

@@ -141,7 +141,7 @@ public class SaveDataCtrl: MonoBehaviour {
             break;
         }
         for(i=0;i<2;i++){//2回
-            Game_WarpJudge.plchara[i] = (Enum.PlCharas)PlayerPrefs.GetInt("F"+((int)filenum+1)+"_"+(i+1)+"P_Chara",(int)Enum.PlCharas.Para);
+            Game_WarpJudge.plchara[i] = (Enum.PlCharas)PlayerPrefs.GetInt("F"+((int)filenum+1)+"_"+(i+1)+"P_Chara",(int)Enum.PlCharas.Mona);
             Game_WarpJudge.pldrinkp[i] = PlayerPrefs.GetInt("F"+((int)filenum+1)+"_"+(i+1)+"P_DrinkP",0);
             Game_WarpJudge.pldrinks[i] = PlayerPrefs.GetInt("F"+((int)filenum+1)+"_"+(i+1)+"P_DrinkS",0);
             Game_WarpJudge.pldeathgd[i] = PlayerPrefs.GetInt("F"+((int)filenum+1)+"_"+(i+1)+"P_DeathGd",0);

@@ -178,7 +178,7 @@ public class Game_MyCtrl : MonoBehaviour {
                         doorout--;
                     }
 
-                    if ( die != Enum.MyDies.Live ) {
+                    if ( die != Enum.MyDies.None ) {
                         //やられ開始時の初期化
                         if ( cvx == 0 ) {
                             if ( die == Enum.MyDies.Defeat ) {
@@ -204,7 +204,7 @@ public class Game_MyCtrl : MonoBehaviour {
                             mySR.flipY = false;
 
                             //自分以外が存在するかどうか取得する
-                            if ( !Game_WarpJudge.pllive[(id + 1) % 2] || ptMC.GetDie() != Enum.MyDies.Live ) {
+                            if ( !Game_WarpJudge.pllive[(id + 1) % 2] || ptMC.GetDie() != Enum.MyDies.None ) {
                                 //戻せない音楽たちを停止させる
                                 soundM.bgmStop( 0 );
 
@@ -3052,8 +3052,8 @@ public class Game_MyCtrl : MonoBehaviour {
         }
 
         //ここから溺死処理
-        if ( Game_StageInit.laken != Enum.LakeNums.Nml && Game_StageInit.laken != Enum.LakeNums.Toxic ) {
-            if ( y + bghity[0] <= Game_FieldScrl.lakeh && Game_FieldScrl.lakeh >= 0 && die == Enum.MyDies.Live ) {
+        if ( Game_StageInit.laken != Enum.LakeNums.None && Game_StageInit.laken != Enum.LakeNums.Toxic ) {
+            if ( y + bghity[0] <= Game_FieldScrl.lakeh && Game_FieldScrl.lakeh >= 0 && die == Enum.MyDies.None ) {
                 enpEB.SplashBorn( x );
 
                 if ( Game_WarpJudge.pldeathgd[id] > 0 && !fallguard && !join && Game_FieldScrl.lakeh < 8192 ) {
@@ -3469,7 +3469,7 @@ public class Game_MyCtrl : MonoBehaviour {
         mutekid = 0;
         mutekip = 0;
 
-        die = Enum.MyDies.Live;
+        die = Enum.MyDies.None;
 
         doorin = 0;
 
@@ -3555,7 +3555,7 @@ public class Game_MyCtrl : MonoBehaviour {
     protected virtual Enum.MyLakes HitLake_Born() {
         Enum.MyLakes lake = Enum.MyLakes.On; //条件がなければ、水の外
 
-        if ( Game_StageInit.laken == Enum.LakeNums.Nml || Game_StageInit.laken == Enum.LakeNums.Toxic ) {
+        if ( Game_StageInit.laken == Enum.LakeNums.None || Game_StageInit.laken == Enum.LakeNums.Toxic ) {
             if ( Game_FieldScrl.lakeh >= 0 ) {
                 if ( y + bghity[0] <= Game_FieldScrl.lakeh ) {
                     if ( Game_FieldScrl.lakeh - 12 < y + bghity[0] ) {
@@ -3971,7 +3971,7 @@ public class Game_MyCtrl : MonoBehaviour {
 
     public bool GetEnabled( bool dieflag ) {
         if ( dieflag ) {
-            return Game_WarpJudge.pllive[id] && die == Enum.MyDies.Live;
+            return Game_WarpJudge.pllive[id] && die == Enum.MyDies.None;
         } else {
             return Game_WarpJudge.pllive[id];
         }

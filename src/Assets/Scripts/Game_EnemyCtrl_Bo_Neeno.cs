@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enum = EnumCS;
 
 public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 

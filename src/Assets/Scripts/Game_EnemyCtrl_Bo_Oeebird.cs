@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enum = EnumCS;
 
 public class Game_EnemyCtrl_Bo_Oeebird : Game_EnemyCtrl {
 

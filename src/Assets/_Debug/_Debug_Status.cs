@@ -205,7 +205,7 @@ public class _Debug_Status : MonoBehaviour {
 		case Enum.DebugModes.Demo :
 			Demo_ButtonCtrl.talknum = 0;
 			switch(demoNum){
-			case Enum.Demos.D0_S0 : SceneManager.LoadScene("demo_nofade"); break;
+			case Enum.Demos.Purchase_0 : SceneManager.LoadScene("demo_nofade"); break;
 			default : SceneManager.LoadScene("demo"); break;
 			}
 			break;

@@ -703,7 +703,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 		}
 		this.UpdateSpritePos(0f, 0f);
 		this.enSR.color = new Color(1f, 1f, 1f, 1f);
-		this.bgWJ.OnBoss(base.gameObject, (int)(_num - 50), (float)this.life, true);
+		this.bgWJ.OnBoss(base.gameObject, (int)(_num - 50), this.life, true);
 		this.SHB.SpHitBG(this.num, this.x, this.y, 0f, -this.pffd, 0f, 0f, this.layer, this.hoko, this.bevel, this.jump, Enum.MyLakes.On, 0, 0, this.bghitx, this.bghity, this.obhitx, this.obhity, this.obhitw, this.obhith, this.borningflag);
 		this.x = this.SHB.ret_x;
 		this.y = this.SHB.ret_y;

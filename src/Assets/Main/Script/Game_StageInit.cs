@@ -360,7 +360,7 @@ public class Game_StageInit : MonoBehaviour //ステージ初期化全般
             }
             else
             {
-                strt = Enum.FieldStraightRails.Rail;
+                strt = Enum.FieldStraightRails.False;
             }
             int movel = int.Parse(csvCB[1].csvDatas[0][2]);
             strx = int.Parse(csvCB[1].csvDatas[0][3]) / 4f;

@@ -397,7 +397,7 @@ public class Game_EnemyCtrl_Ee_Grenade : Game_EnemyCtrl {
 		vy = 0;
 		if(!die){
 			if(cvx != 100){
-				if(jump == Enum.MyJumps.Ground){
+				if(jump == Enum.MyJumps.Stand){
 					if(cvx > 0){
 						cvx = Mathf.Max(cvx-0.25f, 0);
 					}else if(cvx < 0){
@@ -431,7 +431,7 @@ public class Game_EnemyCtrl_Ee_Grenade : Game_EnemyCtrl {
 			}
 			
 			//見た目アップデート
-			if(jump == Enum.MyJumps.Ground){
+			if(jump == Enum.MyJumps.Stand){
 				if(cvx != 0){
 					antime[0] = (antime[0]+2)%16;		//================ANIME
 				}

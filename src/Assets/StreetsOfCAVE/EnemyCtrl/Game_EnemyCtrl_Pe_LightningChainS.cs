@@ -12,7 +12,7 @@ public class Game_EnemyCtrl_Pe_LightningChainS : Game_EnemyCtrl
 			return;
 		}
 		var plcs = parent[0].GetComponent<Game_MyCtrl>() as Game_MyCtrl;
-		if (!plcs.GetEnabled())
+		if (!plcs.GetEnabled(true))
 		{
 			DestroyEnemy();
 			return;

@@ -1251,7 +1251,7 @@ public class Game_SpHitBG : MonoBehaviour {
 						fields[i].SetFieldMuteki(floorCol, floorRow, 30);
 					}
 				} else if ((cellHit & hitMask) == 12582912) {
-					if ((num == Enum.EnemyNums.__1P__ || num == Enum.EnemyNums.__2P__) && this.myMC[player].GetLake() == Enum.MyLakes.None) {
+					if ((num == Enum.EnemyNums.__1P__ || num == Enum.EnemyNums.__2P__) && this.myMC[player].GetLake() == Enum.MyLakes.On) {
 						this.myMC[player].SetIce(8);
 					}
 				} else if ((cellHit & hitMask) == 13631488) {
@@ -1474,7 +1474,7 @@ public class Game_SpHitBG : MonoBehaviour {
 						} else {
 							waterField = waterFields[1];
 						}
-						if (lake == Enum.MyLakes.None && this.myMC[player].GetTime() > 0) {
+						if (lake == Enum.MyLakes.On && this.myMC[player].GetTime() > 0) {
 							float waterPosY = fields[waterField].GetPosY();
 							this.soundM.sePlay(Enum.SE.Pl_Splash, 0.075f * Title_ButtonCtrl.sevol);
 							this.enpEB.SplashBorn(fields[waterField].gameObject, nextX, Mathf.Ceil((nextY + pointY[0] - waterPosY) / 16f) * 16f + waterPosY);
@@ -1485,7 +1485,7 @@ public class Game_SpHitBG : MonoBehaviour {
 							this.ret_lake = Enum.MyLakes.Under;
 						}
 					} else {
-						if (lake != Enum.MyLakes.None && this.myMC[player].GetTime() > 0 && waterFields[2] != -2) {
+						if (lake != Enum.MyLakes.On && this.myMC[player].GetTime() > 0 && waterFields[2] != -2) {
 							float waterPosY = fields[waterFields[2]].GetPosY();
 							this.soundM.sePlay(Enum.SE.Pl_Splash, 0.075f * Title_ButtonCtrl.sevol);
 							this.enpEB.SplashBorn(fields[waterFields[2]].gameObject, nextX, Mathf.Floor((nextY + pointY[0] - waterPosY) / 16f) * 16f + waterPosY);
@@ -1526,7 +1526,7 @@ public class Game_SpHitBG : MonoBehaviour {
 				}
 				if (springField != -2) {
 					this.soundM.sePlay(Enum.SE.Bg_Spring, 0.075f * Title_ButtonCtrl.sevol);
-					if (lake == Enum.MyLakes.None) {
+					if (lake == Enum.MyLakes.On) {
 						if (this.myMC[player].GetSit()) {
 							this.ret_cvy = this.myMC[player].GetPerfFallDash(2);
 						} else {
@@ -1895,7 +1895,7 @@ public class Game_SpHitBG : MonoBehaviour {
 						} else {
 							waterField = waterFields[1];
 						}
-						if (lake == Enum.MyLakes.None && this.enEC.GetTime() > 0) {
+						if (lake == Enum.MyLakes.On && this.enEC.GetTime() > 0) {
 							float waterPosY = fields[waterField].GetPosY();
 							if (this.enEC.GetJumpWeight() != Enum.EnemyJumpWeights.None) {
 								this.soundM.sePlay(Enum.SE.En_Splash, 0.075f * Title_ButtonCtrl.sevol);
@@ -1908,7 +1908,7 @@ public class Game_SpHitBG : MonoBehaviour {
 							this.ret_lake = Enum.MyLakes.Under;
 						}
 					} else {
-						if (lake != Enum.MyLakes.None && this.enEC.GetTime() > 0 && waterFields[2] != -2) {
+						if (lake != Enum.MyLakes.On && this.enEC.GetTime() > 0 && waterFields[2] != -2) {
 							float waterPosY = fields[waterFields[2]].GetPosY();
 							if (this.enEC.GetJumpWeight() != Enum.EnemyJumpWeights.None) {
 								this.soundM.sePlay(Enum.SE.En_Splash, 0.075f * Title_ButtonCtrl.sevol);
@@ -2152,7 +2152,7 @@ public class Game_SpHitBG : MonoBehaviour {
 						} else {
 							waterField = waterFields[1];
 						}
-						if (lake == Enum.MyLakes.None && this.enEC.GetTime() > 0) {
+						if (lake == Enum.MyLakes.On && this.enEC.GetTime() > 0) {
 							float waterPosY = fields[waterField].GetPosY();
 							if (this.enEC.GetJumpWeight() != Enum.EnemyJumpWeights.None) {
 								this.soundM.sePlay(Enum.SE.En_Splash, 0.075f * Title_ButtonCtrl.sevol);
@@ -2165,7 +2165,7 @@ public class Game_SpHitBG : MonoBehaviour {
 							this.ret_lake = Enum.MyLakes.Under;
 						}
 					} else {
-						if (lake != Enum.MyLakes.None && this.enEC.GetTime() > 0 && waterFields[2] != -2) {
+						if (lake != Enum.MyLakes.On && this.enEC.GetTime() > 0 && waterFields[2] != -2) {
 							float waterPosY = fields[waterFields[2]].GetPosY();
 							if (this.enEC.GetJumpWeight() != Enum.EnemyJumpWeights.None) {
 								this.soundM.sePlay(Enum.SE.En_Splash, 0.075f * Title_ButtonCtrl.sevol);
@@ -2437,7 +2437,7 @@ public class Game_SpHitBG : MonoBehaviour {
 		this.soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
 	}
 
-	private void DamagePlayer(Game_MyCtrl myMC, Enum.MyDamageNums atnum, int atpower, int verknockhoko, bool pressf) {
+	public void DamagePlayer(Game_MyCtrl myMC, Enum.MyDamageNums atnum, int atpower, int verknockhoko, bool pressf) {
 		if ((!pressf && myMC.GetMutekiDamage() <= 0) || (pressf && myMC.GetMutekiPress() <= 0)) {
 			switch (atnum) {
 			case Enum.MyDamageNums.Normal_Front:

@@ -8,7 +8,7 @@ public class Game_EnemyCtrl_WarpPoint : Game_EnemyCtrl
 		if (this.time == 0)
 		{
 			EnemyWarpPointTypes enemyWarpPointTypes = (EnemyWarpPointTypes)this.act[0];
-			if (enemyWarpPointTypes != EnemyWarpPointTypes.Noe)
+			if (enemyWarpPointTypes != EnemyWarpPointTypes.None)
 			{
 				if (enemyWarpPointTypes == EnemyWarpPointTypes.Anonymous || enemyWarpPointTypes == EnemyWarpPointTypes.Named)
 				{

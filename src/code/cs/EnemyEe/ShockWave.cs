@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Enum = Gm_GameData.Enum;
 
 /******************************************************************************/
 
@@ -193,7 +192,7 @@ public class Game_EnemyCtrl_Ee_ShockWave : Game_EnemyCtrl{
 				0, -pffd,
 				0, 0,
 				layer,
-				hoko, bevel, jump, Enum.MyLakes.On, Enum.MyConvs.None, Enum.MyWinds.None,
+				hoko, bevel, jump, Enum.MyLakes.On, 0, 0,
 				bghitx, bghity,
 				obhitx, obhity, obhitw, obhith,
 				borningflag

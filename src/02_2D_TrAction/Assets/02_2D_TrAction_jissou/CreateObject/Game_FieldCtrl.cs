@@ -80,7 +80,7 @@ public class Game_FieldCtrl : MonoBehaviour
                             }
                             if (Game_WarpJudge.stage == Enum.StageZS.S5_BB && Game_WarpJudge.area == 0 && id == 1) //BBステージならゲート処理
                             {
-                                for (int i = 0; i < Game_WarpJudge.playercnt + 1; i++)
+                                for (int i = 0; i < (int)Game_WarpJudge.playercnt + 1; i++)
                                 {
                                     if (myMC[i].GetEnabled(true) && myMC[i].GetLayer() == gameObject)
                                     {
@@ -111,7 +111,7 @@ public class Game_FieldCtrl : MonoBehaviour
                                     }
                                 }
                             }
-                            if (Game_WarpJudge.stage == Enum.StageZS.S12 && Game_WarpJudge.area == 0 && id == 2 && Game_FieldScrl.scrollx <= 5536.0f && Game_WarpJudge.diff != Enum.StageDifficulty.Easy && !Game_WarpJudge.medalstageflag[0] && !Game_WarpJudge.medalstageflag[1]) //グッドエンド用砲台
+                            if (Game_WarpJudge.stage == Enum.StageZS.S12 && Game_WarpJudge.area == 0 && id == 2 && Game_FieldScrl.scrollx <= 5536.0f && Game_WarpJudge.diff != Enum.Diffs.Easy && !Game_WarpJudge.medalstageflag[0] && !Game_WarpJudge.medalstageflag[1]) //グッドエンド用砲台
                             {
                                 soundM.sePlay(Enum.SE.En_Cannon, 0.075f * Title_ButtonCtrl.sevol);
                                 enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ef_Clash, flpFB.GetRoot().gameObject, 5528, 96, new GameObject[] { null, null }, new float[] { 0, 0, -1, 0 });
@@ -314,7 +314,7 @@ public class Game_FieldCtrl : MonoBehaviour
         }
         fldhit = new List<int>(_fldhit);
 
-        if (Game_WarpJudge.stage == Enum.StageZS.S8 && Game_WarpJudge.area == 3 && id == 1 && Game_WarpJudge.diff != Enum.StageDifficulty.Easy) //1たてブロック既通行
+        if (Game_WarpJudge.stage == Enum.StageZS.S8 && Game_WarpJudge.area == 3 && id == 1 && Game_WarpJudge.diff != Enum.Diffs.Easy) //1たてブロック既通行
         {
             fldhit[w + 1] |= 0x010000;
         }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using static Enum;
+using Enum;
 
 public class Game_EnemyCtrl_SLeft : Game_EnemyCtrl
 {

@@ -86,7 +86,7 @@ public class Game_EnemyCtrl_Ee_LargeGrenade : Game_EnemyCtrl {
 			} else {
 				//-------------------------------
 				// 待ち時間
-				if (jump == Enum.MyJumps.Land) {
+				if (jump == Enum.MyJumps.Stand) {
 					if (cvx != 0f) antime[0] = (antime[0]+2) % 16;
 				} else {
 					antime[0] = (antime[0]+1) % 16;

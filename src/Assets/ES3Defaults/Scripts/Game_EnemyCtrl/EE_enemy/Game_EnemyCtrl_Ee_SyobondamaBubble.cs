@@ -15,8 +15,8 @@ public class Game_EnemyCtrl_Ee_SyobondamaBubble : Game_EnemyCtrl
             act[1] = 0.0f;
             switch (Game_WarpJudge.diff)
             {
-                case Enum.Diffs.Casual:
-                case Enum.Diffs.Free:
+                case Enum.Diffs.Easy:
+                case Enum.Diffs.Normal:
                     switch ((int)act[0])
                     {
                         case 0:

@@ -47,8 +47,8 @@ public class Game_EnemyCtrl_Ee_Tongue : Game_EnemyCtrl
 
             switch (Game_WarpJudge.diff)
             {
-                case Enum.Diffs.Casual:
-                case Enum.Diffs.Free:
+                case Enum.Diffs.Easy:
+                case Enum.Diffs.Normal:
                     if ((int)Ctrl.GetAction(2) - 16 > 16)
                     {
                         anchr = Mathf.Min(Mathf.Max(0, (48 - (int)Ctrl.GetAction(2)) / 2), 7);

@@ -24,7 +24,7 @@ public class Game_EnemyCtrl_Item : Game_EnemyCtrl
                 {
                     // エネミーの速度
                     cvx = act[1] * 0.25f;
-                    if (HitLake_Born() == EnumLibrary.MyLakes.Off)
+                    if (HitLake_Born() == EnumLibrary.MyLakes.On)
                     {
                         // エネミーの速度
                         cvy = act[2] * pffd;
@@ -54,7 +54,7 @@ public class Game_EnemyCtrl_Item : Game_EnemyCtrl
             if (hitbevel == true)
             {
                 // 地形が液体でない場合
-                if (lake == EnumLibrary.MyLakes.Off)
+                if (lake == EnumLibrary.MyLakes.On)
                 {
                     // 落下加速度
                     AddGravity(pffl, pffd);

@@ -1,0 +1,29 @@
+// The host's part (stands in for the Unity scene file): the title scene. Its menu code is not in the project;
+// what its scripts look up: the privacy link with its collider (lower right of the screen) and the main camera.
+using UnityEngine;
+
+namespace Player
+{
+    public static class TitleScene
+    {
+        [Scene("title")]
+        public static void Title()
+        {
+            GameObject cam = new GameObject("Main Camera");
+            cam.tag = "MainCamera";
+            cam.AddComponent<Camera>().orthographicSize = 1.2f;
+            cam.transform.position = new Vector3(0f, 0f, -10f);
+
+            new GameObject("SoundManager").AddComponent<SoundManager>();
+            GameObject fade = new GameObject("FadeChange");
+            fade.AddComponent<SpriteRenderer>();
+            fade.AddComponent<FadeChange>();
+
+            // 800x480 screen, 200 pixels a unit: the box spans pixels 620..780 x 20..60
+            GameObject link = new GameObject("Title_PrivacyLink");
+            link.transform.position = new Vector3(1.5f, -1f, 0f);
+            link.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.2f);
+            link.AddComponent<Title_PrivacyLink>();
+        }
+    }
+}
