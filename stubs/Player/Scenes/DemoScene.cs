@@ -23,7 +23,9 @@ namespace Player
 			cam.AddComponent<Camera>();
 			cam.tag = "MainCamera";
 
-			new GameObject("DistG").AddComponent<SpriteRenderer>();
+			GameObject dist = new GameObject("DistG");
+			dist.AddComponent<SpriteRenderer>();
+			dist.transform.position = new Vector3(-2f, -1.2f, 0f); // where the demos put it back (BG_0 too)
 			new GameObject("DistF").AddComponent<SpriteRenderer>();
 			for (int i = 0; i < 2; i++)
 			{
