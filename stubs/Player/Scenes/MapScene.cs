@@ -60,7 +60,7 @@ namespace Player
 			new GameObject("Menu_Canvas");
 
 			Map_ButtonCtrl ctrl = new GameObject("Map_ButtonCtrl").AddComponent<Map_ButtonCtrl>();
-			ctrl.numberChr = Resources.LoadAll<Sprite>("Images/mchara/number"); // [0] blank, [d+1] digit d
+			ctrl.numberChr = Resources.LoadAll<Sprite>("Images/gui/number");     // [0] blank, [d+1] digit d
 			ctrl.myiconChr = Resources.LoadAll<Sprite>("Images/mchara/myicon"); // [chara + side*4], [8] no 2P
 			ctrl.aasChr = Resources.LoadAll<Sprite>("Images/mchara/aas");       // player icon by chara
 			ctrl.arrowChr = Resources.LoadAll<Sprite>("Images/mchara/arrow");   // [chara*2 + i%2]
