@@ -95,10 +95,11 @@ namespace Player
 			new GameObject("HelpTalk").AddComponent<Game_HelpTalk>();
 		}
 
-		// a player: own collider, its Sprite and the LiftCol collider below the feet
+		// a player: own collider, its Sprite and the LiftCol collider below the feet (sizes in pixels: scale 0.01)
 		static void Player<T>(GameObject parent, string name) where T : Game_MyCtrl
 		{
 			GameObject my = Child(parent, name);
+			my.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
 			my.AddComponent<T>();
 			my.AddComponent<BoxCollider2D>();
 			SR(my, "Sprite");
