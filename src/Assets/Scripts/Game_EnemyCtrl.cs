@@ -159,7 +159,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
             } else if ( num == Enum.EnemyNums.WarpPoint ) {
                 //ボスがいる間はワープしない
                 if ( act[1] == 2 && Game_WarpJudge.bossobject == null ) {
-                    act[1] = 1;
+                    act[1] = ( time == 0 ) ? 3 : 1; //出た時から乗っている (着いた所) なら、離れるまで入らない
                 }
                 return;
             } else if ( atpower > 0 && myMC[i].GetMutekiDamage() <= 0 ) {
@@ -185,6 +185,9 @@ public class Game_EnemyCtrl : MonoBehaviour {
                     die = true;
                 }
             }
+        }
+        if ( num == Enum.EnemyNums.WarpPoint && act[1] == 3 ) {
+            act[1] = 2;
         }
     }
 
@@ -223,7 +226,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
 
     //自機の攻撃 (act[0] = 自機番号 * 16 + 攻撃番号) に当たる
     void HitAttack() {
-        if ( athittype == Enum.AttackHits.None ) {
+        if ( athittype == Enum.AttackHits.None || !enBC.enabled ) {
             return;
         }
 
