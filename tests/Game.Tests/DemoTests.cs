@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -13,10 +12,7 @@ public class DemoTests
     // runs the demo scene until it loads another scene (or the next demo); returns what was printed
     static string Play(Enum.Demos demo, Action<Text, CharaTalk, Func<bool>> watch)
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try {
+        return Captured.Printed(() => {
             Host.Reset();
             Demo_ButtonCtrl.demonum = demo;
             Demo_ButtonCtrl.talknum = 0;
@@ -38,10 +34,7 @@ public class DemoTests
             };
             watch(lines, talk, frame);
             Assert.True(moved, "no character moved");
-        } finally {
-            Console.SetOut(console);
-        }
-        return log.ToString();
+        });
     }
 
     [Theory]

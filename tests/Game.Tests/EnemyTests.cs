@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -11,20 +10,6 @@ using Xunit;
 // (src/Assets/Resources/Stages/*1_*: area 0 a long floor with a wall, 1 a boss, 2 a pen, 3 an empty floor).
 public class EnemyTests
 {
-    // what the stand-in prints (sounds, scenes, exceptions of the frame loop)
-    static string Printed(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter printed = new StringWriter();
-        Console.SetOut(printed);
-        try {
-            action();
-        } finally {
-            Console.SetOut(old);
-        }
-        return printed.ToString();
-    }
-
     // starts an area of stage 1 as Map_ButtonCtrl starts a stage (area 0 from the s-file, others as a checkpoint) and
     // runs until the fade-in ends and the game is in play
     static void StartStage(int area, Enum.PlCharas chara)
@@ -107,7 +92,7 @@ public class EnemyTests
     {
         StartStage(2, Enum.PlCharas.Ci);                 // Ci throws grenades over the pen's wall, facing left
         Game_EnemyCtrl dokuo = Enemies(Enum.EnemyNums.Dokuo).Single();
-        string printed = Printed(() => {
+        string printed = Captured.Printed(() => {
             Host.Keys(string.Join(";", Enumerable.Range(0, 20).Select(i => (5 + i * 12) + ":X")));
             for (int f = 0; f < 300 && !dokuo.GetDie(); f++) Host.Frames(1);
         });
@@ -199,7 +184,7 @@ public class EnemyTests
         StartStage(3, Enum.PlCharas.Ci);
         Game_MyCtrl my = Host.Find<Game_MyCtrl>("My_1P");
         Game_EnemyCtrl taru = null;
-        string printed = Printed(() => {
+        string printed = Captured.Printed(() => {
             Host.Keys("1:X");
             Host.Frames(8);                              // the grenade flies...
             taru = Born(Enum.EnemyNums.TaruA, my.GetPosX() + 28, my.GetPosY(), new GameObject[2], new float[6]);
@@ -261,7 +246,7 @@ public class EnemyTests
         foreach (var (name, settei, parent) in all) {
             Enum.EnemyNums num = System.Enum.Parse<Enum.EnemyNums>(name);
             string born = null;
-            string printed = Printed(() => {
+            string printed = Captured.Printed(() => {
                 StartStage(3, Enum.PlCharas.Mona);
                 GameObject[] parents = new GameObject[2];
                 if (parent == "player") {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
@@ -72,15 +71,8 @@ public class StageTests
     [Fact]
     public void StageStartBuildsTheAreaAndFadesIntoPlay()
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        Game_MyCtrl my;
-        try {
-            my = Start(fadeIn: false);
-        } finally {
-            Console.SetOut(console);
-        }
+        Game_MyCtrl my = null;
+        string log = Captured.Printed(() => my = Start(fadeIn: false));
         Assert.Equal(Enum.GameFlags.Load, Game_WarpJudge.gameflag);
         // s0: area 0, start tile (6,12) on the root field, facing right
         Assert.Equal(new[] { -1, 0, 0, 6, 12, 1 }, Game_WarpJudge.warppoint);
@@ -95,7 +87,7 @@ public class StageTests
         Assert.Equal("distg_00", Sprite("DistG"));
         Assert.Equal("lake_0", Sprite("Lake"));
         Assert.Equal(-160f, Game_FieldScrl.lakeh);
-        Assert.Contains("play M_Zone", log.ToString());
+        Assert.Contains("play M_Zone", log);
         Assert.True(Host.Find<SoundManager>("SoundManager").bgmCheck(0));
         // the player stands at the start point; 2P is not playing
         At(my, 120f, 64f);
@@ -261,10 +253,7 @@ public class StageTests
     {
         Start();
         Assert.Null(GameObject.Find("Talk_Parent")); // hidden by Game_HelpTalk.Start
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try {
+        string log = Captured.Printed(() => {
             Host.Find<Game_HelpTalk>("HelpTalk").StartTalk(0, 0);
             Assert.True(Game_WarpJudge.talkflag);
             Text lines = Host.Find<Text>("Talk_Lines");
@@ -284,9 +273,7 @@ public class StageTests
             Assert.False(Game_WarpJudge.talkflag);
             Assert.Null(GameObject.Find("Talk_Parent"));
             Assert.Null(GameObject.Find("Talk_Canvas"));
-        } finally {
-            Console.SetOut(console);
-        }
-        Assert.Contains("play once Vo_Mona", log.ToString());
+        });
+        Assert.Contains("play once Vo_Mona", log);
     }
 }

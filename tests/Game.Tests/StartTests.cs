@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Player;
@@ -10,20 +9,6 @@ using Xunit;
 // The start: the logo scene as the CLI starts it, the title's privacy link, the debug launcher.
 public class StartTests
 {
-    // what the stand-in prints (audio, URLs, scenes) while the action runs
-    static string Printed(Action action)
-    {
-        TextWriter old = Console.Out;
-        StringWriter printed = new StringWriter();
-        Console.SetOut(printed);
-        try {
-            action();
-        } finally {
-            Console.SetOut(old);
-        }
-        return printed.ToString();
-    }
-
     // the launcher writes the statics that every scene reads: put them back afterwards (arrays in place)
     static Action Keep(params Type[] types)
     {
@@ -47,7 +32,7 @@ public class StartTests
         Game_FieldBorn.b_Pre = null;
         FadeChange.isFadeIn = FadeChange.isFadeOut = false;
 
-        string printed = Printed(() => {
+        string printed = Captured.Printed(() => {
             Host.Reset();
             Host.Load("logo");
             SpriteRenderer curtain = Host.Find<SpriteRenderer>("FadeChange");
@@ -90,9 +75,9 @@ public class StartTests
         Host.Reset();
         Host.Load("title");
         Host.Keys("2:Mouse0@700,40");  // on the link (lower right)
-        string onLink = Printed(() => Host.Frames(3));
+        string onLink = Captured.Printed(() => Host.Frames(3));
         Host.Keys("2:Mouse0@400,240");  // the middle of the screen
-        string beside = Printed(() => Host.Frames(3));
+        string beside = Captured.Printed(() => Host.Frames(3));
 
         Assert.Equal("OpenURL https://developer.example/unity/privacy", onLink.Trim());
         Assert.DoesNotContain("OpenURL", beside);
@@ -115,7 +100,7 @@ public class StartTests
         Host.Set(debug, "diff", "Hard");
         Host.Set(debug, "bgmVolume", "4");
         try {
-            Printed(() => Host.Frames(1));
+            Captured.Printed(() => Host.Frames(1));
 
             Assert.Equal(Enum.Diffs.Hard, Game_WarpJudge.diff);
             Assert.Equal((Enum.Demos)System.Enum.Parse(typeof(Enum.Demos), demo), Demo_ButtonCtrl.demonum);

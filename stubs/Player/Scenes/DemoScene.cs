@@ -16,12 +16,8 @@ namespace Player
 
 		static void Build(bool nofade)
 		{
-			new GameObject("SoundManager").AddComponent<SoundManager>();
-			FadeChange fade = new GameObject("FadeChange").AddComponent<SpriteRenderer>().gameObject.AddComponent<FadeChange>();
+			FadeChange fade = Common.Basics();
 			if (nofade) Host.Set(fade, "alpha", "0");
-			GameObject cam = new GameObject("Main Camera");
-			cam.AddComponent<Camera>();
-			cam.tag = "MainCamera";
 
 			GameObject dist = new GameObject("DistG");
 			dist.AddComponent<SpriteRenderer>();

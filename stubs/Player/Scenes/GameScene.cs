@@ -3,6 +3,7 @@
 // up, and their inspector sprite arrays. Game_GetButton is created first: it updates first each frame.
 using UnityEngine;
 using UnityEngine.UI;
+using static Player.Common;
 
 namespace Player
 {
@@ -12,11 +13,7 @@ namespace Player
 		public static void Game()
 		{
 			new GameObject("Game_GetButton").AddComponent<Game_GetButton>();
-			new GameObject("SoundManager").AddComponent<SoundManager>();
-			new GameObject("FadeChange").AddComponent<SpriteRenderer>().gameObject.AddComponent<FadeChange>();
-			GameObject cam = new GameObject("Main Camera");
-			cam.AddComponent<Camera>();
-			cam.tag = "MainCamera";
+			Common.Basics();
 
 			// ScrollParent moves with the scroll; the fields, players and enemies are its direct children
 			GameObject scroll = new GameObject("ScrollParent");
@@ -104,20 +101,6 @@ namespace Player
 			my.AddComponent<BoxCollider2D>();
 			SR(my, "Sprite");
 			Child(my, "LiftCol").AddComponent<BoxCollider2D>();
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform);
-			return go;
-		}
-
-		static GameObject SR(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<SpriteRenderer>();
-			return go;
 		}
 	}
 }

@@ -2,6 +2,7 @@
 // Map_ButtonCtrl, BGParent and MenuCtrl look up, and Map_ButtonCtrl's inspector sprite arrays.
 using UnityEngine;
 using UnityEngine.UI;
+using static Player.Common;
 
 namespace Player
 {
@@ -10,12 +11,7 @@ namespace Player
 		[Scene("map")]
 		public static void Map()
 		{
-			new GameObject("SoundManager").AddComponent<SoundManager>();
-			new GameObject("FadeChange").AddComponent<SpriteRenderer>().gameObject.AddComponent<FadeChange>();
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>().orthographicSize = 1.2f; // 400x240 pixels
-			cam.transform.position = new Vector3(0f, 0f, -10f);
+			Common.Basics();
 
 			// Map_Parent is hidden while a menu is open
 			GameObject mapp = new GameObject("Map_Parent");
@@ -64,20 +60,6 @@ namespace Player
 			ctrl.myiconChr = Resources.LoadAll<Sprite>("Images/mchara/myicon"); // [chara + side*4], [8] no 2P
 			ctrl.aasChr = Resources.LoadAll<Sprite>("Images/mchara/aas");       // player icon by chara
 			ctrl.arrowChr = Resources.LoadAll<Sprite>("Images/mchara/arrow");   // [chara*2 + i%2]
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform);
-			return go;
-		}
-
-		static GameObject SR(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.AddComponent<SpriteRenderer>();
-			return go;
 		}
 
 		static void Box(GameObject go, float size)

@@ -9,15 +9,7 @@ namespace Player
         [Scene("title")]
         public static void Title()
         {
-            GameObject cam = new GameObject("Main Camera");
-            cam.tag = "MainCamera";
-            cam.AddComponent<Camera>().orthographicSize = 1.2f;
-            cam.transform.position = new Vector3(0f, 0f, -10f);
-
-            new GameObject("SoundManager").AddComponent<SoundManager>();
-            GameObject fade = new GameObject("FadeChange");
-            fade.AddComponent<SpriteRenderer>();
-            fade.AddComponent<FadeChange>();
+            Common.Basics();
 
             // 800x480 screen, 200 pixels a unit: the box spans pixels 620..780 x 20..60
             GameObject link = new GameObject("Title_PrivacyLink");
