@@ -14,22 +14,7 @@ public class EnemyTests
     // runs until the fade-in ends and the game is in play
     static void StartStage(int area, Enum.PlCharas chara)
     {
-        Host.Reset();
-        Game_WarpJudge.stage = (Enum.StageZS)1;
-        Game_WarpJudge.area = -1;
-        Game_WarpJudge.checkparea = area == 0 ? -1 : area;
-        Game_WarpJudge.checkpid = 0;
-        Game_WarpJudge.medalstageflag[0] = Game_WarpJudge.medalstageflag[1] = false;
-        Game_WarpJudge.goalflag[1] = false;
-        Game_WarpJudge.diff = Enum.Diffs.Easy;
-        Game_WarpJudge.playercnt = Enum.Players.Single;
-        Game_WarpJudge.plchara[0] = Game_WarpJudge.plchara[1] = chara;
-        Game_WarpJudge.zanki = 3;
-        Game_WarpJudge.pllife[0] = Game_WarpJudge.pllife[1] = 960;
-        Game_WarpJudge.plskill[0] = Game_WarpJudge.plskill[1] = 0;
-        Game_WarpJudge.pldrinkp[0] = 0;
-        Game_WarpJudge.defup = Game_WarpJudge.smagd = Enum.Equipments.Notuse;  // equipment of a new save
-        Host.Load("game");
+        StageStart.Load((Enum.StageZS)1, Enum.Diffs.Easy, 3, area == 0 ? -1 : area, 0, chara);
         Host.Frames(1);                                  // Game_WarpJudge.Start: the area is built, the fade-in begins
         for (int i = 0; i < 100 && Game_WarpJudge.gameflag != Enum.GameFlags.Play; i++) Host.Frames(1);
         Assert.Equal(Enum.GameFlags.Play, Game_WarpJudge.gameflag);

@@ -10,27 +10,11 @@ using Xunit;
 // narrow pit, lift over a wide pit, door to area 1; area 1 = checkpoint arrival, lava pit, goal door).
 public class StageTests
 {
-    // what Map_ButtonCtrl sets before it loads "game"; a checkpoint area >= 0 starts at that o-file row (as _Debug_Status)
+    // stage 0 as Map_ButtonCtrl starts it, run through the fade-in (or one frame)
     static Game_MyCtrl Start(Enum.Diffs diff = Enum.Diffs.Easy, int zanki = 3, int checkparea = -1, int checkpid = 0,
                              Enum.PlCharas chara = Enum.PlCharas.Mona, bool fadeIn = true)
     {
-        Host.Reset();
-        Game_WarpJudge.stage = Enum.StageZS.Tuto_0;
-        Game_WarpJudge.area = -1;
-        Game_WarpJudge.checkparea = checkparea;
-        Game_WarpJudge.checkpid = checkpid;
-        Game_WarpJudge.medalstageflag = new bool[2];
-        Game_WarpJudge.goalflag = new bool[23];
-        Game_WarpJudge.diff = diff;
-        Game_WarpJudge.playercnt = Enum.Players.Single;
-        Game_WarpJudge.plchara = new[] { chara, chara };
-        Game_WarpJudge.zanki = zanki;
-        Game_WarpJudge.pllife = new[] { 960, 960 };
-        Game_WarpJudge.plskill = new[] { 0, 0 };
-        Game_WarpJudge.pldrinkp = new int[2];
-        Map_ButtonCtrl.newwaynum = -1;
-        FadeChange.isFadeIn = FadeChange.isFadeOut = false;
-        Host.Load("game");
+        StageStart.Load(Enum.StageZS.Tuto_0, diff, zanki, checkparea, checkpid, chara);
         Host.Frames(fadeIn ? 40 : 1);
         return Host.Find<Game_MyCtrl>("My_1P");
     }
