@@ -64,8 +64,10 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void sePlay(Enum.SE se, float volume, float pitch = 1f)
     {
+        if (se == Enum.SE.None)
+            return;
         AudioClip clip = Array.Find(seClip, (AudioClip c) => c.name == se.ToString());
-        if (se == Enum.SE.None || clip == null)
+        if (clip == null)
             return;
         seAS.pitch = pitch;
         seAS.PlayOneShot(clip, Mathf.Min(volume, 1f));
