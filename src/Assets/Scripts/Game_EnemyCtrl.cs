@@ -460,7 +460,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
         }
 
         //ライトニングチェインの発射数
-        if ( num == Enum.EnemyNums.Pe_LightningChain ) {
+        if ( num == Enum.EnemyNums.Pe_LightningChain || num == Enum.EnemyNums.Pe_Yoyo ) {
             Game_EnemyBorn.plshotcnt[(int) settei[0] / 16] = Mathf.Max( Game_EnemyBorn.plshotcnt[(int) settei[0] / 16] - 1, 0 );
         }
 

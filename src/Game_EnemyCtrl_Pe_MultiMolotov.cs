@@ -1,0 +1,155 @@
+using System;
+using Enum;
+using UnityEngine;
+public class Game_EnemyCtrl_Pe_MultiMolotov : Game_EnemyCtrl
+{
+	protected override void Unique()
+	{
+		if (time == 0)
+		{
+			// 3本を近い順に投げ分ける
+			switch ((int)act[6])
+			{
+			case 0:
+				cvx = (float)hoko * 2.125f;
+				break;
+			case 1:
+				cvx = (float)hoko * 4.125f;
+				break;
+			default:
+				cvx = (float)hoko * 5.375f;
+				break;
+			}
+			cvy = 1.375f;
+		}
+		vx = 0f;
+		vy = 0f;
+		AddGravity(pffl, pffd);
+		HitLake();
+		vx += cvx;
+		vy += cvy;
+		SHB.SmashBlock(num, x, y, vx, vy, layer, jump, obhitx, obhity, obhitw - 0f, obhith - 0f, false, Game_WarpJudge.plchara[(int)act[0] / 16]);
+		if (!SHB.ret_smashflag)
+		{
+			SHB.SpHitBG(num, x, y, vx, vy, cvx, cvy, layer, hoko, bevel, jump, lake, conv, wind, bghitx, bghity, obhitx, obhity, obhitw, obhith, borningflag);
+			x = SHB.ret_x;
+			y = SHB.ret_y;
+			vx = SHB.ret_vx;
+			vy = SHB.ret_vy;
+			cvx = SHB.ret_cvx;
+			cvy = SHB.ret_cvy;
+			layer = SHB.ret_layer;
+			hoko = SHB.ret_hoko;
+			bevel = SHB.ret_bevel;
+			jump = SHB.ret_jump;
+			lake = SHB.ret_lake;
+			conv = SHB.ret_conv;
+			wind = SHB.ret_wind;
+		}
+		else
+		{
+			x += vx;
+			y += vy;
+		}
+		// 床 100, 天井 200, 壁 300 / 400, 全面 500: どこに当たっても割れて燃え広がる
+		if (SHB.ret_smashflag || cvx == 100f || cvx == 200f || cvx == 300f || cvx == 400f || cvx == 500f)
+		{
+			soundM.sePlay(SE.Pl_Bomb, 0.075f * Title_ButtonCtrl.sevol);
+			soundM.sePlay(SE.En_Fire, 0.075f * Title_ButtonCtrl.sevol);
+			for (int i = 0; i < 6; i++)
+			{
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Pe_MultiMolotovC, layer, x + obhitx, y + obhity, new GameObject[2], new float[3] { act[0], (float)i * 8f, 3f });
+			}
+			DestroyEnemy(judge_time: false);
+			return;
+		}
+		if (!die)
+		{
+			antime[0] = (antime[0] + 1) % 16;
+			switch (antime[0] / 4)
+			{
+			case 0:
+				anchr = 0;
+				break;
+			case 1:
+				anchr = 200;
+				break;
+			case 2:
+				anchr = 300;
+				break;
+			case 3:
+				anchr = 100;
+				break;
+			}
+			if (anchr == -1)
+			{
+				enSR.sprite = noneChr;
+				enSR.flipX = false;
+				enSR.flipY = false;
+			}
+			else
+			{
+				enSR.sprite = Chr[anchr % 100];
+				enSR.flipX = anchr / 100 % 2 == 1;
+				enSR.flipY = anchr / 200 % 2 == 1;
+				enSR.flipX = enSR.flipX ^ (hoko == -1);
+			}
+			UpdateSpritePos();
+		}
+	}
+
+	protected override void EBUnique(ref int _id, ref Game_FieldCtrl _eb_field, ref int _eb_id, ref EnemyNums _num, ref GameObject _layer, ref float _x, ref float _y, ref GameObject[] _parent, ref float[] _settei, ref Sprite[] _Chr)
+	{
+		pffl = 20f;
+		pffd = 0.25f;
+		pfsh = new float[2] { 36f, 54f };
+		enhittype = EnemyHits.Attack;
+		athittype = AttackHits.None;
+		atpower = 8;
+		atnum = MyDamageNums.Fire_Front;
+		jumpweight = EnemyJumpWeights.VLight;
+		hitbevel = true;
+		cliff = EnemyCliffs.None;
+		UpdateHit(-4f, 0f, 3f, -4f, 0f, 3f, 0f, 0f, 8f, 8f);
+		x += 0f;
+		y += 0f;
+		act = new float[10] { _settei[0], 0f, 0f, 0f, 0f, 0f, _settei[2], 0f, 0f, 0f };
+		jump = MyJumps.Jump;
+		life = 1;
+		hoko = (int)_settei[1];
+		sidewall = 0;
+		Chr = _Chr;
+		antime = new int[1] { UnityEngine.Random.Range(0, 4) * 4 - 1 };
+		switch (antime[0] / 4)
+		{
+		case 0:
+			anchr = 0;
+			break;
+		case 1:
+			anchr = 200;
+			break;
+		case 2:
+			anchr = 300;
+			break;
+		case 3:
+			anchr = 100;
+			break;
+		}
+		if (anchr == -1)
+		{
+			enSR.sprite = noneChr;
+			enSR.flipX = false;
+			enSR.flipY = false;
+		}
+		else
+		{
+			enSR.sprite = Chr[anchr % 100];
+			enSR.flipX = anchr / 100 % 2 == 1;
+			enSR.flipY = anchr / 200 % 2 == 1;
+			enSR.flipX = enSR.flipX ^ (hoko == -1);
+		}
+		UpdateSpritePos();
+		enSR.color = new Color(1f, 1f, 1f, 1f);
+		UpdatePos();
+	}
+}
