@@ -221,13 +221,17 @@ public class EnemyTests
         ("Pe_GrenadeC", new float[] { 1, 0, 3, 0 }, null), ("Pe_HelmetBreaker", new float[] { 1, 0 }, "player"),
         ("Pe_LightningChain", new float[] { 1, 1, 0 }, "player"), ("Pe_LightningChainC", new float[] { 1, 0, 0 }, null),
         ("Pe_LightningChainS", new float[] { 1, 0 }, "Pe_LightningChain"), ("Pe_LockonYoyo", new float[] { 1, 1, 0 }, "Dokuo"),
+        ("Pe_Yoyo", new float[] { 1, 1, 0, 0, 0 }, "player"), ("Pe_YoyoS", new float[] { 1, 0 }, "Pe_Yoyo"),
+        ("Pe_WheelYoyo", new float[] { 1 }, "player"), ("Pe_Sword", new float[] { 1, 1, 0, 0 }, null),
+        ("Pe_BladeWave", new float[] { 1, 1 }, null), ("Pe_MultiMolotov", new float[] { 1, 1, 0 }, null),
+        ("Pe_MultiMolotovC", new float[] { 1, 0, 3 }, null),
     };
 
     [Fact]
     public void EveryEnemyClassIsBornAndRunsWithoutAnException()
     {
-        Assert.Equal(89, all.Length);
-        Assert.Equal(89, typeof(Game_EnemyCtrl).Assembly.GetTypes().Count(t => t.BaseType == typeof(Game_EnemyCtrl)));
+        Assert.Equal(96, all.Length);
+        Assert.Equal(96, typeof(Game_EnemyCtrl).Assembly.GetTypes().Count(t => t.BaseType == typeof(Game_EnemyCtrl)));
         foreach (var (name, settei, parent) in all) {
             Enum.EnemyNums num = System.Enum.Parse<Enum.EnemyNums>(name);
             string born = null;
@@ -236,9 +240,9 @@ public class EnemyTests
                 GameObject[] parents = new GameObject[2];
                 if (parent == "player") {
                     parents[0] = GameObject.Find("My_1P");
-                } else if (parent == "Pe_LightningChain") {
+                } else if (parent == "Pe_LightningChain" || parent == "Pe_Yoyo") {
                     parents[0] = GameObject.Find("My_1P");
-                    parents[1] = Born(Enum.EnemyNums.Pe_LightningChain, 96, 52, new GameObject[] { parents[0], null }, new float[] { 1, 1, 0 }).gameObject;
+                    parents[1] = Born(System.Enum.Parse<Enum.EnemyNums>(parent), 96, 52, new GameObject[] { parents[0], null }, new float[] { 1, 1, 0, 0, 0 }).gameObject;
                 } else if (parent != null) {
                     parents[0] = Born(System.Enum.Parse<Enum.EnemyNums>(parent), 240, 48, new GameObject[2], new float[6]).gameObject;
                 }

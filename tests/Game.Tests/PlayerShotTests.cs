@@ -80,7 +80,7 @@ public class PlayerShotTests
         Host.Keys("1:Z");
         Host.Frames(6);                                  // thrown on the skill's 4th frame
         Game_EnemyCtrl wheel = Shots(Enum.EnemyNums.Pe_WheelYoyo).Single();
-        Assert.Equal(960 - 30 * 4, Game_WarpJudge.plskill[0]);
+        Assert.Equal(960 - Game_MyCtrl.b_ShotPC[(int)Enum.PlCharas.Giko * 3] * Game_MyCtrl.b_ShotPCR[(int)Game_WarpJudge.powsv + 1], Game_WarpJudge.plskill[0]);
         for (int f = 0; f < 17; f++) {
             Host.Frames(1);
             Assert.Equal(32f, Mathf.Sqrt(Mathf.Pow(wheel.GetPosX() - my.GetPosX(), 2) + Mathf.Pow(wheel.GetPosY() - my.GetPosY(), 2)), 1);
