@@ -407,11 +407,11 @@ namespace Enum
     {
         None = 0,
         Normal = 1,
-        Skill0 = 2,
-        Skill1 = 3,
-        Skill2 = 4,
-        Skill2_N = 5,
-        Normal_N = 6
+        Normal_N = 2,
+        Skill0 = 3,
+        Skill1 = 4,
+        Skill2 = 5,
+        Skill2_N = 6
     }
 
     //攻撃の向き (settei で float として渡る)
