@@ -6,13 +6,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Enemies, their shots and effects (Game_EnemyCtrl and its 89 classes) in the game scene, on stage 1
+// Enemies, their shots and effects (Game_EnemyCtrl and its classes) in the game scene, on stage 1
 // (src/Assets/Resources/Stages/*1_*: area 0 a long floor with a wall, 1 a boss, 2 a pen, 3 an empty floor).
 public class EnemyTests
 {
     // starts an area of stage 1 as Map_ButtonCtrl starts a stage (area 0 from the s-file, others as a checkpoint) and
     // runs until the fade-in ends and the game is in play
-    static void StartStage(int area, Enum.PlCharas chara)
+    internal static void StartStage(int area, Enum.PlCharas chara)
     {
         StageStart.Load((Enum.StageZS)1, Enum.Diffs.Easy, 3, area == 0 ? -1 : area, 0, chara);
         Host.Frames(1);                                  // Game_WarpJudge.Start: the area is built, the fade-in begins
@@ -22,7 +22,7 @@ public class EnemyTests
     }
 
     // the live enemies under EnemyParent
-    static List<Game_EnemyCtrl> Enemies(Enum.EnemyNums num)
+    internal static List<Game_EnemyCtrl> Enemies(Enum.EnemyNums num)
     {
         Transform parent = GameObject.Find("EnemyParent").transform;
         List<Game_EnemyCtrl> list = new List<Game_EnemyCtrl>();
@@ -225,13 +225,16 @@ public class EnemyTests
         ("Pe_WheelYoyo", new float[] { 1 }, "player"), ("Pe_Sword", new float[] { 1, 1, 0, 0 }, null),
         ("Pe_BladeWave", new float[] { 1, 1 }, null), ("Pe_MultiMolotov", new float[] { 1, 1, 0 }, null),
         ("Pe_MultiMolotovC", new float[] { 1, 0, 3 }, null),
+        ("Pe_RayShot", new float[] { 1, 1, 0 }, null), ("Pe_PenetBeam", new float[] { 1, 1 }, null),
+        ("Pe_SpreadShot", new float[] { 1, 1, 2 }, null), ("Pe_CycloneWave", new float[] { 1, 1 }, "player"),
+        ("Pe_Camera", new float[] { 0 }, "player"), ("Pe_ToxicCount", new float[] { 0 }, "player"),
     };
 
     [Fact]
     public void EveryEnemyClassIsBornAndRunsWithoutAnException()
     {
-        Assert.Equal(96, all.Length);
-        Assert.Equal(96, typeof(Game_EnemyCtrl).Assembly.GetTypes().Count(t => t.BaseType == typeof(Game_EnemyCtrl)));
+        Assert.Equal(102, all.Length);
+        Assert.Equal(102, typeof(Game_EnemyCtrl).Assembly.GetTypes().Count(t => t.BaseType == typeof(Game_EnemyCtrl)));
         foreach (var (name, settei, parent) in all) {
             Enum.EnemyNums num = System.Enum.Parse<Enum.EnemyNums>(name);
             string born = null;

@@ -4,47 +4,76 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// The players' shots (Pe_* classes, spawned by Game_MyCtrl's attacks) on stage 1: area 2 a Dokuo penned in front of
-// the start (the player faces it), area 3 an empty floor (the player faces right).
+// The players' shots (Pe_* classes, spawned by Game_MyCtrl's attacks) on stage 1: area 0 a floor with a 3-tile wall at
+// tile 50, area 2 a Dokuo penned by 1-tile walls in front of the start (the player faces it), area 3 an empty floor.
 public class PlayerShotTests
 {
-    // starts an area of stage 1 at its row 0 and runs until the game is in play and the arrival is over
     static Game_MyCtrl StartStage(int area, Enum.PlCharas chara)
     {
-        StageStart.Load((Enum.StageZS)1, Enum.Diffs.Easy, 3, area, 0, chara);
-        Host.Frames(1);
-        for (int i = 0; i < 100 && Game_WarpJudge.gameflag != Enum.GameFlags.Play; i++) Host.Frames(1);
-        Host.Frames(10);
+        EnemyTests.StartStage(area, chara);
         return Host.Find<Game_MyCtrl>("My_1P");
     }
 
-    static List<Game_EnemyCtrl> Shots(Enum.EnemyNums num)
-    {
-        Transform parent = GameObject.Find("EnemyParent").transform;
-        List<Game_EnemyCtrl> list = new List<Game_EnemyCtrl>();
-        for (int i = 0; i < parent.childCount; i++) {
-            Game_EnemyCtrl e = parent.GetChild(i).GetComponent<Game_EnemyCtrl>();
-            if (e != null && !e.GetDestroyFlag() && e.GetNum() == num) list.Add(e);
-        }
-        return list;
-    }
+    static List<Game_EnemyCtrl> Shots(Enum.EnemyNums num) => EnemyTests.Enemies(num);
 
+    // Giko and Moraler walk up to the pen's wall; Mona jumps over it and crouches (a standing shot flies over a Dokuo)
     [Theory]
-    [InlineData(Enum.PlCharas.Giko)]
-    [InlineData(Enum.PlCharas.Moraler)]
-    public void ANormalAttackKillsThePennedEnemy(Enum.PlCharas chara)
+    [InlineData(Enum.PlCharas.Mona, "1-22:LeftArrow;1-10:C;30-300:DownArrow", 32, 18)]
+    [InlineData(Enum.PlCharas.Giko, "1-20:LeftArrow", 25, 10)]
+    [InlineData(Enum.PlCharas.Moraler, "1-20:LeftArrow", 25, 10)]
+    public void ANormalAttackKillsThePennedEnemy(Enum.PlCharas chara, string moves, int first, int every)
     {
         StartStage(2, chara);
-        Transform parent = GameObject.Find("EnemyParent").transform;
-        Game_EnemyCtrl dokuo = Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).GetComponent<Game_EnemyCtrl>())
-            .Single(e => e.GetNum() == Enum.EnemyNums.Dokuo);
+        Game_EnemyCtrl dokuo = Shots(Enum.EnemyNums.Dokuo).Single();
         string printed = Captured.Printed(() => {
-            Host.Keys("1-20:LeftArrow;" + string.Join(";", Enumerable.Range(0, 25).Select(i => (25 + i * 10) + ":X")));  // up to the pen's wall
+            Host.Keys(moves + ";" + string.Join(";", Enumerable.Range(0, 25).Select(i => (first + i * every) + ":X")));
             for (int f = 0; f < 300 && !dokuo.GetDie(); f++) Host.Frames(1);
         });
         Assert.True(dokuo.GetDie());
         Assert.Contains("En_Damage", printed);
         Assert.True(Game_WarpJudge.plskill[0] > 0);      // the hits filled the skill gauge
+    }
+
+    [Fact]
+    public void MonasBeamGoesThroughTheWallThatStopsHerShot()
+    {
+        Game_MyCtrl my = StartStage(0, Enum.PlCharas.Mona);
+        Game_WarpJudge.plskill[0] = 960;
+        Host.Keys("1-400:RightArrow");
+        for (int f = 0; f < 400 && my.GetPosX() < 740; f++) Host.Frames(1);
+        Host.Keys("2:X;40:Z");                           // X: the shot (Pe_RayShot); Z: the beam (Pe_PenetBeam)
+        float shotX = 0, beamX = 0;
+        for (int f = 0; f < 100; f++) {
+            Host.Frames(1);
+            foreach (Game_EnemyCtrl e in Shots(Enum.EnemyNums.Pe_RayShot)) shotX = Mathf.Max(shotX, e.GetPosX());
+            foreach (Game_EnemyCtrl e in Shots(Enum.EnemyNums.Pe_PenetBeam)) beamX = Mathf.Max(beamX, e.GetPosX());
+        }
+        Assert.InRange(shotX, 760f, 816f);                // flew up to the wall at x 816-832 and burst there
+        Assert.True(beamX > 900);
+        Assert.True(Game_WarpJudge.plskill[0] < 960);      // the beam took its power from the gauge
+    }
+
+    [Fact]
+    public void APlayersCameraAndToxicCountGoWithEachReset()
+    {
+        StartStage(2, Enum.PlCharas.Mona);
+        Game_MyCtrl p2 = Host.Find<Game_MyCtrl>("My_2P");
+        Host.Keys("1:Keypad3;3:Keypad3");                 // 2P joins beside 1P (a reset of 2P)
+        Host.Frames(20);
+        Assert.Equal(2, Shots(Enum.EnemyNums.Pe_Camera).Count);
+        Assert.Equal(2, Shots(Enum.EnemyNums.Pe_ToxicCount).Count);
+        int resetc = p2.GetResetCount();
+
+        Host.Keys("1-200:RightArrow");                    // 1P leads the scroll away; 2P, left behind, is put back beside 1P
+        Host.Frames(200);
+        Assert.Equal(resetc + 1, p2.GetResetCount());
+        Assert.True(Game_WarpJudge.pllive[1]);
+        Assert.Equal(Enum.MyDies.None, p2.GetDie());       // warped, not scrolled out
+        List<Game_EnemyCtrl> cameras = Shots(Enum.EnemyNums.Pe_Camera), counts = Shots(Enum.EnemyNums.Pe_ToxicCount);
+        Assert.Equal(2, cameras.Count);                   // the old pair went with the reset, a new pair came
+        Assert.Equal(2, counts.Count);
+        Assert.Contains(cameras, c => c.GetAction(0) == resetc + 1 && c.GetPosX() == p2.GetPosX());
+        Assert.Contains(counts, c => c.GetAction(0) == resetc + 1);
     }
 
     [Fact]
