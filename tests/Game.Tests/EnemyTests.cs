@@ -7,7 +7,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // Enemies, their shots and effects (Game_EnemyCtrl and its classes) in the game scene, on stage 1
-// (src/Assets/Resources/Stages/*1_*: area 0 a long floor with a wall, 1 a boss, 2 a pen, 3 an empty floor).
+// (src/Assets/Resources/Stages/*1_*: area 0 a long floor with a wall, 1 a boss, 2 a pen, 3 an empty floor,
+// 4 the spawners of enemy shots).
 public class EnemyTests
 {
     // starts an area of stage 1 as Map_ButtonCtrl starts a stage (area 0 from the s-file, others as a checkpoint) and
@@ -33,7 +34,7 @@ public class EnemyTests
         return list;
     }
 
-    static Game_EnemyCtrl Born(Enum.EnemyNums num, float x, float y, GameObject[] parent, float[] settei)
+    internal static Game_EnemyCtrl Born(Enum.EnemyNums num, float x, float y, GameObject[] parent, float[] settei)
     {
         Game_EnemyBorn eb = Host.Find<Game_EnemyBorn>("EnemyParent");
         GameObject root = GameObject.Find("FieldParent").transform.GetChild(0).gameObject;
@@ -228,13 +229,17 @@ public class EnemyTests
         ("Pe_RayShot", new float[] { 1, 1, 0 }, null), ("Pe_PenetBeam", new float[] { 1, 1 }, null),
         ("Pe_SpreadShot", new float[] { 1, 1, 2 }, null), ("Pe_CycloneWave", new float[] { 1, 1 }, "player"),
         ("Pe_Camera", new float[] { 0 }, "player"), ("Pe_ToxicCount", new float[] { 0 }, "player"),
+        ("Ee_MissileS", new float[] { 0, 3, 20 }, null), ("Ee_MissileH", new float[] { 24, 2.25f, 20 }, "player"),
+        ("Ee_Near", new float[1], "Niraimu"), ("Ee_OeeB", new float[] { 2, 18.5f, 7 / 16f, 20 }, null),
+        ("Ee_OeeWave", new float[1], "Bo_Oeebird"), ("Ee_WingWave", new float[] { 0, 5.25f, 30 }, null),
+        ("Ee_Yutarou", new float[] { 1 }, null), ("Ef_Clash", new float[] { 0, 6, -1, 0 }, null),
     };
 
     [Fact]
     public void EveryEnemyClassIsBornAndRunsWithoutAnException()
     {
-        Assert.Equal(102, all.Length);
-        Assert.Equal(102, typeof(Game_EnemyCtrl).Assembly.GetTypes().Count(t => t.BaseType == typeof(Game_EnemyCtrl)));
+        Assert.Equal(110, all.Length);
+        Assert.Equal(110, typeof(Game_EnemyCtrl).Assembly.GetTypes().Count(t => t.IsSubclassOf(typeof(Game_EnemyCtrl))));
         foreach (var (name, settei, parent) in all) {
             Enum.EnemyNums num = System.Enum.Parse<Enum.EnemyNums>(name);
             string born = null;
