@@ -134,6 +134,7 @@ public class EnemyTests
     public void ABossShowsItsGaugeAndBeatingItOpensTheGoal()
     {
         StartStage(1, Enum.PlCharas.Ci);                 // Bo_Owata; the goal warp lies under the player
+        Host.Set(Host.Find<Game_MyCtrl>("My_1P"), "mutekid", "1000");  // its missiles must not knock 1P off the warp
         Game_EnemyCtrl boss = Game_WarpJudge.bossobject.GetComponent<Game_EnemyCtrl>();
         Assert.Equal(Enum.EnemyNums.Bo_Owata, boss.GetNum());
         Assert.NotNull(GameObject.Find("UI_9"));         // the boss gauge is shown
