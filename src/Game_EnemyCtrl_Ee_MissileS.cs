@@ -51,12 +51,13 @@ public class Game_EnemyCtrl_Ee_MissileS : Game_EnemyCtrl {
 		}
 	}
 	//16方向の画像 (Ee_RayShotと同じ並び)
+	static readonly int[] missileChrs = new int[16]{0,1,2,3,4,103,102,101,100,301,302,303,204,203,202,201};
 	public static int MissileChr(float rad) {
 		int an = Mathf.RoundToInt(rad/Mathf.PI*8.0f);
 		if(an<0) {
 			an += 16;
 		}
-		return new int[16]{0,1,2,3,4,103,102,101,100,301,302,303,204,203,202,201}[an%16];
+		return missileChrs[an%16];
 	}
 	protected override void EBUnique(ref int _id,ref Game_FieldCtrl _eb_field,ref int _eb_id,ref Enum.EnemyNums _num,ref GameObject _layer,ref float _x,ref float _y,
 	ref GameObject[] _parent,ref float[] _settei,ref Sprite[] _Chr) {

@@ -1,6 +1,8 @@
 using UnityEngine;
 //オエー鳥の弾: Ee_Grenadeのように放物線で飛んで着地して転がり、壁か天井に当たるか60チックで消える
 public class Game_EnemyCtrl_Ee_OeeB : Game_EnemyCtrl {
+	//回転の画像 (Ee_Grenadeと同じ並び)
+	static readonly int[] spinChrs = new int[4]{0,200,300,100};
 	protected override void Unique() {
 		if(time==0) {
 			cvx = act[1];
@@ -47,7 +49,7 @@ public class Game_EnemyCtrl_Ee_OeeB : Game_EnemyCtrl {
 				if(jump!=Enum.MyJumps.Stand||cvx!=0.0f) {
 					antime[0] = (antime[0]+1)%16;
 				}
-				anchr = new int[4]{0,200,300,100}[antime[0]/4];
+				anchr = spinChrs[antime[0]/4];
 				if(anchr==-1) {
 					enSR.sprite = noneChr;
 					enSR.flipX = false;
