@@ -71,8 +71,8 @@ public class Game_EnemyCtrl_SRight : Game_EnemyCtrl
                                 break;
                             case (Diffs.Hard):
                             case (Diffs.Super):
-                                cvx = Mathf.Min(Mathf.Max(-6f, cvx + Mathf.Sign(myMC[target].GetPosX() - x) * 0.3125f), 6f + 1.75f);
-                                cvy = Mathf.Min(Mathf.Max(-1f, cvy + Mathf.Sign(myMC[target].GetPosY() - y) * 0.3125f), 1f + 0.25f);
+                                cvx = Mathf.Min(Mathf.Max(-(6f + 1.75f), cvx + Mathf.Sign(myMC[target].GetPosX() - x) * 0.3125f), 6f + 1.75f);
+                                cvy = Mathf.Min(Mathf.Max(-(1f + 0.25f), cvy + Mathf.Sign(myMC[target].GetPosY() - y) * 0.3125f), 1f + 0.25f);
                                 break;
                         }
                     }
