@@ -262,8 +262,8 @@ public class Game_StageInit : MonoBehaviour //ステージ初期化全般
                     for (i = k; i < int.Parse(csvCB[1].csvDatas[0][2]) + int.Parse(csvCB[0].csvDatas[a][b * 7 + 16]); i++)//子区画を指定座標に挿入
                         for (j = int.Parse(csvCB[0].csvDatas[a][b * 7 + 15]); j < int.Parse(csvCB[1].csvDatas[0][1]) + int.Parse(csvCB[0].csvDatas[a][b * 7 + 15]); j++)
                         {
-                            mapFile[(i * (maxw - minw)) + j][0] = int.Parse(csvCB[1].csvDatas[i + 1][j * 3 + 1]);
-                            mapFile[(i * (maxw - minw)) + j][1] = int.Parse(csvCB[1].csvDatas[i + 1][j * 3 + 2]);
+                            mapFile[((i - minh) * (maxw - minw)) + j - minw][0] = int.Parse(csvCB[1].csvDatas[int.Parse(csvCB[1].csvDatas[0][2]) - (i - k)][(j - int.Parse(csvCB[0].csvDatas[a][b * 7 + 15])) * 3 + 1]);
+                            mapFile[((i - minh) * (maxw - minw)) + j - minw][1] = int.Parse(csvCB[1].csvDatas[int.Parse(csvCB[1].csvDatas[0][2]) - (i - k)][(j - int.Parse(csvCB[0].csvDatas[a][b * 7 + 15])) * 3 + 2]);
                         }
                     w = maxw - minw;
                     h = maxh - minh;
@@ -295,8 +295,8 @@ public class Game_StageInit : MonoBehaviour //ステージ初期化全般
                     for (i = k; i < int.Parse(csvCB[0].csvDatas[a][b * 7 + 12]) + int.Parse(csvCB[0].csvDatas[a][b * 7 + 16]); i++)//子区画を指定座標に挿入
                         for (j = int.Parse(csvCB[0].csvDatas[a][b * 7 + 15]); j < int.Parse(csvCB[0].csvDatas[a][b * 7 + 11]) + int.Parse(csvCB[0].csvDatas[a][b * 7 + 15]); j++)
                         {
-                            mapFile[(i * (maxw - minw)) + j][0] = int.Parse(csvCB[0].csvDatas[a][b * 7 + 13]);
-                            mapFile[(i * (maxw - minw)) + j][1] = int.Parse(csvCB[0].csvDatas[a][b * 7 + 14]);
+                            mapFile[((i - minh) * (maxw - minw)) + j - minw][0] = int.Parse(csvCB[0].csvDatas[a][b * 7 + 13]);
+                            mapFile[((i - minh) * (maxw - minw)) + j - minw][1] = int.Parse(csvCB[0].csvDatas[a][b * 7 + 14]);
                         }
                     w = maxw - minw;
                     h = maxh - minh;
