@@ -113,4 +113,23 @@ public class EnemyShotTests
         Assert.True(wave == null);
         Assert.InRange(bird.GetAction(2), 15f, 16f);     // it lasted until the bird's wave reached 16
     }
+
+    [Fact]
+    public void NeenosMissileAttackOnHardFiresItsMissiles()
+    {
+        EnemyTests.StartStage(3, Enum.PlCharas.Mona);
+        Game_WarpJudge.diff = Enum.Diffs.Hard;           // only Hard and Super pick the missile attack
+        Game_EnemyCtrl neeno = EnemyTests.Born(Enum.EnemyNums.Bo_Neeno, 200, 56, new GameObject[2], new float[6]);
+        Host.Frames(1);
+        // a new pick from Wait every frame until it is the missile attack (3 in 23)
+        for (int f = 0; f < 300 && neeno.GetAction(1) != (float)Enum.EnemyBoNeenoActs.Missile; f++) {
+            neeno.SetAction(1, (float)Enum.EnemyBoNeenoActs.Wait);
+            neeno.SetAction(2, 1);
+            Host.Frames(1);
+        }
+        Assert.Equal((float)Enum.EnemyBoNeenoActs.Missile, neeno.GetAction(1));
+        Assert.Empty(EnemyTests.Enemies(Enum.EnemyNums.Ee_MissileS));
+        Host.Frames(20);
+        Assert.NotEmpty(EnemyTests.Enemies(Enum.EnemyNums.Ee_MissileS));
+    }
 }

@@ -49,7 +49,7 @@ public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 					} else {
 						//ミサイルてぽてぽ
 						act [1] = (float)Enum.EnemyBoNeenoActs.Missile;
-						act [2] = 6;
+						act [2] = 6 * 20;
 					}
 				}
 				break;
@@ -89,7 +89,7 @@ public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 						} else {
 							//ミサイルてぽてぽ
 							act [1] = (float)Enum.EnemyBoNeenoActs.Missile;
-							act [2] = 6;
+							act [2] = 6 * 20;
 						}
 					
 					cvx = 0;
