@@ -25,11 +25,11 @@ public class Game_EnemyCtrl_Pe_LockonYoyo : Game_EnemyCtrl
 					break;
 				case Enum.MyAttackHokos.FrontUp:		//22.5でいく
 					cvx = hoko * Mathf.Cos(22.5f / 360f * Mathf.PI * 2f) * 6f;
-					cvy = hoko * Mathf.Sin(22.5f / 360f * Mathf.PI * 2f) * 6f;
+					cvy = Mathf.Sin(22.5f / 360f * Mathf.PI * 2f) * 6f;
 					break;
 				case Enum.MyAttackHokos.FrontDown:		//22.5でいく
 					cvx = hoko * Mathf.Cos(337.5f / 360f * Mathf.PI * 2f) * 6f;
-					cvy = hoko * Mathf.Sin(337.5f / 360f * Mathf.PI * 2f) * 6f;
+					cvy = Mathf.Sin(337.5f / 360f * Mathf.PI * 2f) * 6f;
 					break;
 			}
 		}
