@@ -232,22 +232,23 @@ public class StageTests
         Assert.Equal(-1, Game_WarpJudge.area);
     }
 
-    [Fact]
-    public void HelpTalkTypesItsLineAndAKeyClosesIt()
+    [Theory]
+    [InlineData(0, "残念。　セリフが割り当てられてない。")]
+    [InlineData(999, "１２３４５６７８９０１２３４５６７８９０１２３４５６")]  // the test line, past the end of endtalkflag
+    public void HelpTalkTypesItsLineAndAKeyClosesIt(int scene, string line)
     {
         Start();
         Assert.Null(GameObject.Find("Talk_Parent")); // hidden by Game_HelpTalk.Start
         string log = Captured.Printed(() => {
-            Host.Find<Game_HelpTalk>("HelpTalk").StartTalk(0, 0);
+            Host.Find<Game_HelpTalk>("HelpTalk").StartTalk(scene, 0);
             Assert.True(Game_WarpJudge.talkflag);
             Text lines = Host.Find<Text>("Talk_Lines");
             CharaTalk talk = Host.Find<CharaTalk>("Talk_Parent");
-            const string line = "残念。　セリフが割り当てられてない。";
             // one character every 4 frames, with its voice
             Host.Frames(5);
-            Assert.Equal("残", lines.text);
+            Assert.Equal(line.Substring(0, 1), lines.text);
             Host.Frames(4);
-            Assert.Equal("残念", lines.text);
+            Assert.Equal(line.Substring(0, 2), lines.text);
             Until(() => !talk.talkf);
             Assert.Equal(line, lines.text);
             Assert.True(Host.Find<Text>("Talk_Tap").enabled);

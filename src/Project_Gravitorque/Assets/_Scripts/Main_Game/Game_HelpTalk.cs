@@ -62,7 +62,10 @@ public class Game_HelpTalk : MonoBehaviour
 					{
 						StartChara("残念。　セリフが割り当てられてない。", Enum.TalkVoices.Mona, 400);
 					}
-					endtalkflag[scenen] = true;
+					if (scenen < endtalkflag.Length)
+					{
+						endtalkflag[scenen] = true;
+					}
 					talkf = true;
 				}
 				else if (!storydCT.talkf && Input.anyKeyDown)
