@@ -767,7 +767,7 @@ public class Map_ButtonCtrl : MonoBehaviour {
 			coursenum[i] = (Enum.StageZS)int.Parse(csvCB.csvDatas[i][0]);
 			coursex[i] = int.Parse(csvCB.csvDatas[i][1]);
 			coursey[i] = fldh-1-int.Parse(csvCB.csvDatas[i][2]);
-			if(Game_WarpJudge.goalflag[14] || fldw > coursex[i]-1) {
+			if(Game_WarpJudge.goalflag[14] || fldw > coursex[i]) {
 				if(Game_WarpJudge.goalflag[(int)coursenum[i]] || Game_WarpJudge.secretflag[(int)coursenum[i]]) {
 					if(Game_WarpJudge.medalflag[(int)coursenum[i]]) {
 						way[coursey[i]*fldw+coursex[i]] = 5;
