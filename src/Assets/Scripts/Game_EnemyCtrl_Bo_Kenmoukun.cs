@@ -10,17 +10,16 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 		{
 			this.cvx = 0f;
 			this.cvy = 0f;
-			this.act[1] = 0f;
+			this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Wait;
 			this.act[2] = 20f;
 		}
 		this.vx = 0f;
 		this.vy = 0f;
 		if (!this.die)
 		{
-            Int32 num;
+            Int32 n;
 
             global::Enum.EnemyBoKenmoukunActs enemyBoKenmoukunActs = (global::Enum.EnemyBoKenmoukunActs)((int)this.act[1]);
-            Enum.Diffs diffs;
             switch (enemyBoKenmoukunActs)
 			{
 			case global::Enum.EnemyBoKenmoukunActs.Wait:
@@ -30,8 +29,8 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				{
 					this.UpdateTarget(global::Enum.EnemyTargetUpdates.XNear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					this.act[1] = 1f;
-					this.act[2] = (float)(UnityEngine.Random.Range(3, 9) * 4 + 1);
+					this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.LowJump;
+					this.act[2] = UnityEngine.Random.Range(3, 9) * 4 + 1;
 				}
 				break;
 			case global::Enum.EnemyBoKenmoukunActs.LowJump:
@@ -43,57 +42,55 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 					if (this.act[2] % 4f == 3f)
 					{
 						this.soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
-						diffs = Game_WarpJudge.diff;
-						if (diffs <= global::Enum.Diffs.Normal)
+						if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 						{
-							this.cvx = (float)this.hoko * 1.25f;
+							this.cvx = this.hoko * 1.25f;
 						}
 						else
 						{
-							this.cvx = (float)this.hoko * 1.75f;
+							this.cvx = this.hoko * 1.75f;
 						}
-						num = UnityEngine.Random.Range(0, 4);
-						this.cvy = ((float)num * 4f + 13.5f) * this.pffd;
+						n = UnityEngine.Random.Range(0, 4);
+						this.cvy = (n * 4f + 13.5f) * this.pffd;
 						this.jump = global::Enum.MyJumps.Jump;
 					}
 					if (this.act[2] <= 0f)
 					{
-						num = UnityEngine.Random.Range(0, 3);
+						n = UnityEngine.Random.Range(0, 3);
 						this.UpdateTarget(global::Enum.EnemyTargetUpdates.XNear);
 						this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-						if (num < 1)
+						if (n < 1)
 						{
-							this.act[1] = 3f;
+							this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Drop;
 							this.act[2] = 4f;
 						}
 						else if (Mathf.Abs(this.myMC[this.target].GetPosX() + (this.myMC[this.target].GetBGHitX(0) + this.myMC[this.target].GetBGHitX(1)) / 2f - (this.x + (this.bghitx[0] + this.bghitx[1]) / 2f)) < 64f)
 						{
-							this.act[1] = 2f;
+							this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Dash;
 							this.act[2] = 44f;
 						}
 						else
 						{
-							diffs = Game_WarpJudge.diff;
-							if (diffs <= global::Enum.Diffs.Normal)
+							if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 							{
-								num = UnityEngine.Random.Range(0, 6);
+								n = UnityEngine.Random.Range(0, 6);
 							}
 							else
 							{
-								num = UnityEngine.Random.Range(0, 7);
+								n = UnityEngine.Random.Range(0, 7);
 							}
-							if (num < 3)
+							if (n < 3)
 							{
-								this.act[1] = 5f;
+								this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.JumpingShot;
 								this.act[2] = 12f;
 								if (Game_WarpJudge.diff == global::Enum.Diffs.Hard || Game_WarpJudge.diff == global::Enum.Diffs.Super)
 								{
 									this.act[2] -= 8f;
 								}
 							}
-							else if (num < 6)
+							else if (n < 6)
 							{
-								this.act[1] = 6f;
+								this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.LineShot;
 								this.act[2] = 40f;
 								if (Game_WarpJudge.diff == global::Enum.Diffs.Hard || Game_WarpJudge.diff == global::Enum.Diffs.Super)
 								{
@@ -102,7 +99,7 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 							}
 							else
 							{
-								this.act[1] = 7f;
+								this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.FastShot;
 								this.act[2] = 30f;
 							}
 						}
@@ -114,8 +111,7 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				{
 					if (this.hoko == (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x))
 					{
-						diffs = Game_WarpJudge.diff;
-						if (diffs <= global::Enum.Diffs.Normal)
+						if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 						{
 							this.act[2] = 36f;
 						}
@@ -143,14 +139,13 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 					if (this.act[2] == 36f)
 					{
 						this.soundM.sePlay(Enum.SE.Pl_Tackle_A, 0.075f * Title_ButtonCtrl.sevol);
-						diffs = Game_WarpJudge.diff;
-						if (diffs <= global::Enum.Diffs.Normal)
+						if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 						{
-							this.cvx = (float)this.hoko * 5.25f;
+							this.cvx = this.hoko * 5.25f;
 						}
 						else
 						{
-							this.cvx = (float)this.hoko * 7f;
+							this.cvx = this.hoko * 7f;
 						}
 						this.atpower = 45;
 						this.atnum = global::Enum.MyDamageNums.Slash_Front;
@@ -158,9 +153,8 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 0f;
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Wait;
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
 						this.act[2] = 20f;
 					}
@@ -186,15 +180,15 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 					if (this.act[2] <= 0f || this.act[2] % 4f == 2f)
 					{
 						this.soundM.sePlay(Enum.SE.En_Quake, 0.075f * Title_ButtonCtrl.sevol);
-						for (num = -1; num < 2; num += 2)
+						for (n = -1; n < 2; n += 2)
 						{
 							this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_ShockWave, this.layer, this.x + this.obhitx, this.y + this.obhity - 14f + 8f, new GameObject[2], new float[]
 							{
-								(float)num * 4.25f,
+								n * 4.25f,
 								30f
 							});
 						}
-						this.act[1] = 4f;
+						this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Sit;
 						this.act[2] = 24f;
 						this.pffl = 20f;
 						this.atpower = 30;
@@ -206,8 +200,7 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Tackle_A, 0.075f * Title_ButtonCtrl.sevol);
 					this.cvx = 0f;
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
 						this.pffl = 22f;
 						this.cvy = -22f * this.pffd;
@@ -225,9 +218,8 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				this.act[2]-=1;
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 0f;
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Wait;
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
 						this.act[2] = 20f;
 					}
@@ -246,15 +238,14 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 					if (this.act[2] % 16f == 3f)
 					{
 						this.soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
-						this.cvx = (float)this.hoko * 1.75f;
+						this.cvx = this.hoko * 1.75f;
 						this.cvy = 34.5f * this.pffd;
 						this.jump = global::Enum.MyJumps.Jump;
 					}
 					if (this.act[2] <= 0f)
 					{
-						this.act[1] = 0f;
-						diffs = Game_WarpJudge.diff;
-						if (diffs <= global::Enum.Diffs.Normal)
+						this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Wait;
+						if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 						{
 							this.act[2] = 35f;
 						}
@@ -267,21 +258,20 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				else if (this.cvy >= 12.5f * this.pffd && Mathf.FloorToInt((this.cvy - 12.5f * this.pffd) / this.pffd) % 4 == 1)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 						{
-							(float)(-(float)(this.hoko - 1)) * 12f,
+							-(float)(this.hoko - 1) * 12f,
 							2.5f,
 							20f
 						});
 					}
 					else
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 						{
-							(float)(-(float)(this.hoko - 1)) * 12f,
+							-(float)(this.hoko - 1) * 12f,
 							3.25f,
 							20f
 						});
@@ -293,27 +283,26 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				if (this.act[2] == 24f)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
-						for (num = 0; num < 2; num++)
+						for (n = 0; n < 2; n++)
 						{
-							this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)(this.hoko - 1)) * 12f,
-								(float)num * 2.5f + 2.5f,
+								-(float)(this.hoko - 1) * 12f,
+								n * 2.5f + 2.5f,
 								20f
 							});
 						}
 					}
 					else
 					{
-						for (num = 0; num < 3; num++)
+						for (n = 0; n < 3; n++)
 						{
-							this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)(this.hoko - 1)) * 12f,
-								(float)num * 2.5f + 2.5f,
+								-(float)(this.hoko - 1) * 12f,
+								n * 2.5f + 2.5f,
 								20f
 							});
 						}
@@ -321,9 +310,8 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 0f;
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Wait;
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
 						this.act[2] = 20f;
 					}
@@ -338,21 +326,20 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				if (this.act[2] == 24f)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 						{
-							(float)(-(float)(this.hoko - 1)) * 12f,
+							-(float)(this.hoko - 1) * 12f,
 							6.75f,
 							30f
 						});
 					}
 					else
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, global::Enum.EnemyNums.Ee_Spear, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 						{
-							(float)(-(float)(this.hoko - 1)) * 12f,
+							-(float)(this.hoko - 1) * 12f,
 							8.5f,
 							30f
 						});
@@ -360,9 +347,8 @@ public class Game_EnemyCtrl_Bo_Kenmoukun :Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 0f;
-					diffs = Game_WarpJudge.diff;
-					if (diffs <= global::Enum.Diffs.Normal)
+					this.act[1] = (float)global::Enum.EnemyBoKenmoukunActs.Wait;
+					if (Game_WarpJudge.diff <= global::Enum.Diffs.Normal)
 					{
 						this.act[2] = 20f;
 					}

@@ -8,27 +8,22 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 		{
 			this.cvx = 0f;
 			this.cvy = 0f;
-			this.act[1] = 0f;
+			this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.WaitToMove;
 			this.act[2] = 20f;
 		}
 		this.vx = 0f;
 		this.vy = 0f;
 		if (!this.die)
 		{
-			Enum.Diffs difficulty = Game_WarpJudge.diff;
-			Enum.EnemyBoMoukoneyoActs currentAct = (Enum.EnemyBoMoukoneyoActs)(int)this.act[1];
-			switch (currentAct)
+			switch ((Enum.EnemyBoMoukoneyoActs)(int)this.act[1])
 			{
 			case Enum.EnemyBoMoukoneyoActs.WaitToMove:
 			{
 				this.act[2] -= 1f;
-				bool waitOver = (float)this.act[2] <= 0f;
-				if (waitOver)
+				if (this.act[2] <= 0f)
 				{
-					difficulty = Game_WarpJudge.diff;
 					int pattern;
-					bool easyPattern = (uint)difficulty <= 1U;
-					if (easyPattern)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						pattern = Random.Range(0, 6);
 					}
@@ -37,35 +32,31 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						pattern = Random.Range(0, 7);
 					}
 					base.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
-					bool startChase = pattern < 4;
-					if (startChase)
+					if (pattern < 4)
 					{
-						this.act[1] = 1f;
-						this.act[2] = (float)Random.Range(120, 181);
-						this.cvx = (float)this.hoko * 0.0625f;
+						this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.Chase;
+						this.act[2] = Random.Range(120, 181);
+						this.cvx = this.hoko * 0.0625f;
 					}
 					else
 					{
-						bool startBomb = pattern < 6;
-						if (startBomb)
+						if (pattern < 6)
 						{
-							this.act[1] = 3f;
+							this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.AwayingBomb;
 							this.act[2] = 26f;
-							this.cvx = (float)this.hoko * 0.0625f;
+							this.cvx = this.hoko * 0.0625f;
 						}
 						else
 						{
 							this.soundM.sePlay(Enum.SE.En_Charge, 0.075f * Title_ButtonCtrl.sevol);
-							this.act[1] = 4f;
-							difficulty = Game_WarpJudge.diff;
-							bool easyCharge = (uint)difficulty <= 1U;
-							if (easyCharge)
+							this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.Charge;
+							if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 							{
 								this.act[2] = 60f;
 							}
 							else
 							{
-								this.act[2] = (float)Random.Range(20, 61);
+								this.act[2] = Random.Range(20, 61);
 							}
 						}
 					}
@@ -76,12 +67,9 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			{
 				this.act[2] -= 1f;
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				difficulty = Game_WarpJudge.diff;
-				bool easyChase = (uint)difficulty <= 1U;
-				if (easyChase)
+				if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 				{
-					bool toRight = this.hoko == 1;
-					if (toRight)
+					if (this.hoko == 1)
 					{
 						this.cvx = Mathf.Min(this.cvx + 0.125f, 4.9375f);
 					}
@@ -92,8 +80,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				}
 				else
 				{
-					bool toRight = this.hoko == 1;
-					if (toRight)
+					if (this.hoko == 1)
 					{
 						this.cvx = Mathf.Min(this.cvx + 0.25f, 5.9375f);
 					}
@@ -102,24 +89,20 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						this.cvx = Mathf.Max(this.cvx - 0.25f, -5.9375f);
 					}
 				}
-				bool chaseOver = (float)this.act[2] <= 0f;
-				if (chaseOver)
+				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 2f;
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.Away;
 					this.act[2] = 0f;
 				}
 				break;
 			}
 			case Enum.EnemyBoMoukoneyoActs.Away:
 			{
-				bool stopped = this.cvx == 0f;
-				if (stopped)
+				if (this.cvx == 0f)
 				{
 					this.hoko = (int)Mathf.Sign(216f - this.x);
-					this.act[1] = 6f;
-					difficulty = Game_WarpJudge.diff;
-					bool easyWait = (uint)difficulty <= 1U;
-					if (easyWait)
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.WaitToShot;
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						this.act[2] = 35f;
 					}
@@ -130,16 +113,12 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				}
 				else
 				{
-					difficulty = Game_WarpJudge.diff;
-					bool easyMove = (uint)difficulty <= 1U;
-					if (easyMove)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
-						bool toRight = this.hoko == 1;
-						if (toRight)
+						if (this.hoko == 1)
 						{
 							this.cvx = Mathf.Min(this.cvx + 0.125f, 4.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Min(this.cvx + 0.125f, 4.9375f);
 							}
@@ -147,8 +126,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						else
 						{
 							this.cvx = Mathf.Max(this.cvx - 0.125f, -4.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Max(this.cvx - 0.125f, -4.9375f);
 							}
@@ -156,12 +134,10 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 					}
 					else
 					{
-						bool toRight = this.hoko == 1;
-						if (toRight)
+						if (this.hoko == 1)
 						{
 							this.cvx = Mathf.Min(this.cvx + 0.25f, 5.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Min(this.cvx + 0.25f, 5.9375f);
 							}
@@ -169,8 +145,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						else
 						{
 							this.cvx = Mathf.Max(this.cvx - 0.25f, -5.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Max(this.cvx - 0.25f, -5.9375f);
 							}
@@ -181,14 +156,11 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			}
 			case Enum.EnemyBoMoukoneyoActs.AwayingBomb:
 			{
-				bool backToStart = this.cvx == 0f && (float)this.act[2] <= 0f;
-				if (backToStart)
+				if (this.cvx == 0f && this.act[2] <= 0f)
 				{
 					this.hoko = (int)Mathf.Sign(216f - this.x);
-					this.act[1] = 6f;
-					difficulty = Game_WarpJudge.diff;
-					bool easyWait = (uint)difficulty <= 1U;
-					if (easyWait)
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.WaitToShot;
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						this.act[2] = 35f;
 					}
@@ -199,11 +171,9 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				}
 				else
 				{
-					bool atStart = (float)this.act[2] == 26f;
-					if (atStart)
+					if (this.act[2] == 26f)
 					{
-						bool turned = (float)this.hoko != Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-						if (turned)
+						if (this.hoko != Mathf.Sign(this.myMC[this.target].GetPosX() - this.x))
 						{
 							this.act[2] -= 1f;
 						}
@@ -212,41 +182,36 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 					{
 						this.act[2] -= 1f;
 					}
-					difficulty = Game_WarpJudge.diff;
-					bool easyBombs = (uint)difficulty <= 1U;
-					if (easyBombs)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
-						bool throwFirst = (float)this.act[2] == 9f;
-						if (throwFirst)
+						if (this.act[2] == 9f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 4.875f,
+								-(float)this.hoko * 4.875f,
 								5f,
 								0.25f,
 								30f
 							});
 						}
-						bool throwSecond = (float)this.act[2] == 6f;
-						if (throwSecond)
+						if (this.act[2] == 6f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 4.125f,
+								-(float)this.hoko * 4.125f,
 								8f,
 								0.25f,
 								30f
 							});
 						}
-						bool throwThird = (float)this.act[2] == 3f;
-						if (throwThird)
+						if (this.act[2] == 3f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 3.375f,
+								-(float)this.hoko * 3.375f,
 								11f,
 								0.25f,
 								30f
@@ -255,77 +220,68 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 					}
 					else
 					{
-						bool throwFirst = (float)this.act[2] == 9f;
-						if (throwFirst)
+						if (this.act[2] == 9f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 5.625f,
+								-(float)this.hoko * 5.625f,
 								4f,
 								0.25f,
 								30f
 							});
 						}
-						bool throwSecond = (float)this.act[2] == 7f;
-						if (throwSecond)
+						if (this.act[2] == 7f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 4.875f,
+								-(float)this.hoko * 4.875f,
 								6f,
 								0.25f,
 								30f
 							});
 						}
-						bool throwThird = (float)this.act[2] == 5f;
-						if (throwThird)
+						if (this.act[2] == 5f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 4.125f,
+								-(float)this.hoko * 4.125f,
 								8f,
 								0.25f,
 								30f
 							});
 						}
-						bool throwFourth = (float)this.act[2] == 3f;
-						if (throwFourth)
+						if (this.act[2] == 3f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 3.375f,
+								-(float)this.hoko * 3.375f,
 								10f,
 								0.25f,
 								30f
 							});
 						}
-						bool throwFifth = (float)this.act[2] == 1f;
-						if (throwFifth)
+						if (this.act[2] == 1f)
 						{
 							this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 							{
-								(float)(-(float)this.hoko) * 2.625f,
+								-(float)this.hoko * 2.625f,
 								12f,
 								0.25f,
 								30f
 							});
 						}
 					}
-					difficulty = Game_WarpJudge.diff;
-					bool easyMove = (uint)difficulty <= 1U;
-					if (easyMove)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
-						bool toRight = this.hoko == 1;
-						if (toRight)
+						if (this.hoko == 1)
 						{
 							this.cvx = Mathf.Min(this.cvx + 0.125f, 4.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Min(this.cvx + 0.125f, 4.9375f);
 							}
@@ -333,8 +289,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						else
 						{
 							this.cvx = Mathf.Max(this.cvx - 0.125f, -4.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Max(this.cvx - 0.125f, -4.9375f);
 							}
@@ -342,12 +297,10 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 					}
 					else
 					{
-						bool toRight = this.hoko == 1;
-						if (toRight)
+						if (this.hoko == 1)
 						{
 							this.cvx = Mathf.Min(this.cvx + 0.25f, 5.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Min(this.cvx + 0.25f, 5.9375f);
 							}
@@ -355,8 +308,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						else
 						{
 							this.cvx = Mathf.Max(this.cvx - 0.25f, -5.9375f);
-							bool stillStopped = this.cvx == 0f;
-							if (stillStopped)
+							if (this.cvx == 0f)
 							{
 								this.cvx = Mathf.Max(this.cvx - 0.25f, -5.9375f);
 							}
@@ -368,21 +320,18 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			case Enum.EnemyBoMoukoneyoActs.Charge:
 			{
 				this.act[2] -= 1f;
-				bool chargeOver = (float)this.act[2] <= 0f;
-				if (chargeOver)
+				if (this.act[2] <= 0f)
 				{
 					this.soundM.sePlay(Enum.SE.En_Dash, 0.075f * Title_ButtonCtrl.sevol);
-					this.act[1] = 5f;
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.Dash;
 					this.act[2] = 1f;
-					difficulty = Game_WarpJudge.diff;
-					bool easyDash = (uint)difficulty <= 1U;
-					if (easyDash)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
-						this.cvx = (float)this.hoko * 6.5f;
+						this.cvx = this.hoko * 6.5f;
 					}
 					else
 					{
-						this.cvx = (float)this.hoko * 10f;
+						this.cvx = this.hoko * 10f;
 					}
 					this.atpower = 45;
 					this.atnum = Enum.MyDamageNums.Press;
@@ -391,14 +340,11 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			}
 			case Enum.EnemyBoMoukoneyoActs.Dash:
 			{
-				bool stopped = this.cvx == 0f;
-				if (stopped)
+				if (this.cvx == 0f)
 				{
 					this.hoko = (int)Mathf.Sign(216f - this.x);
-					this.act[1] = 6f;
-					difficulty = Game_WarpJudge.diff;
-					bool easyWait = (uint)difficulty <= 1U;
-					if (easyWait)
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.WaitToShot;
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						this.act[2] = 35f;
 					}
@@ -414,13 +360,10 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			case Enum.EnemyBoMoukoneyoActs.WaitToShot:
 			{
 				this.act[2] -= 1f;
-				bool waitOver = (float)this.act[2] <= 0f;
-				if (waitOver)
+				if (this.act[2] <= 0f)
 				{
-					difficulty = Game_WarpJudge.diff;
 					int pattern;
-					bool easyPattern = (uint)difficulty <= 1U;
-					if (easyPattern)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						pattern = Random.Range(0, 6);
 					}
@@ -429,21 +372,17 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						pattern = Random.Range(0, 7);
 					}
 					base.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
-					bool startTireShot = pattern < 4;
-					if (startTireShot)
+					if (pattern < 4)
 					{
-						this.act[1] = 7f;
+						this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.TireShot;
 						this.act[2] = 96f;
 					}
 					else
 					{
-						bool startSpin = pattern < 6;
-						if (startSpin)
+						if (pattern < 6)
 						{
-							this.act[1] = 8f;
-							difficulty = Game_WarpJudge.diff;
-							bool easySpin = (uint)difficulty <= 1U;
-							if (easySpin)
+							this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.SpinningBomb;
+							if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 							{
 								this.act[2] = 36f;
 							}
@@ -455,16 +394,14 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 						else
 						{
 							this.soundM.sePlay(Enum.SE.En_Charge, 0.075f * Title_ButtonCtrl.sevol);
-							this.act[1] = 4f;
-							difficulty = Game_WarpJudge.diff;
-							bool easyCharge = (uint)difficulty <= 1U;
-							if (easyCharge)
+							this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.Charge;
+							if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 							{
 								this.act[2] = 60f;
 							}
 							else
 							{
-								this.act[2] = (float)Random.Range(20, 61);
+								this.act[2] = Random.Range(20, 61);
 							}
 						}
 					}
@@ -474,17 +411,14 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			case Enum.EnemyBoMoukoneyoActs.TireShot:
 			{
 				this.act[2] -= 1f;
-				bool shotFrame = (float)this.act[2] == 8f || (float)this.act[2] == 32f || (float)this.act[2] == 56f || (float)this.act[2] == 80f;
-				if (shotFrame)
+				if (this.act[2] == 8f || this.act[2] == 32f || this.act[2] == 56f || this.act[2] == 80f)
 				{
 					this.soundM.sePlay(Enum.SE.En_Tire, 0.075f * Title_ButtonCtrl.sevol);
-					difficulty = Game_WarpJudge.diff;
-					bool easyShot = (uint)difficulty <= 1U;
-					if (easyShot)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Tire, this.layer, this.x + (float)this.obhitx + (float)this.hoko * 10f, this.y + (float)this.obhity + -8f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Tire, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + -8f, new GameObject[2], new float[]
 						{
-							(float)this.hoko * 5.25f,
+							this.hoko * 5.25f,
 							0f,
 							0.25f,
 							30f
@@ -492,23 +426,20 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 					}
 					else
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Tire, this.layer, this.x + (float)this.obhitx + (float)this.hoko * 10f, this.y + (float)this.obhity + -8f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Tire, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + -8f, new GameObject[2], new float[]
 						{
-							(float)this.hoko * 6.25f,
+							this.hoko * 6.25f,
 							0f,
 							0.25f,
 							30f
 						});
 					}
 				}
-				bool shotOver = (float)this.act[2] <= 0f;
-				if (shotOver)
+				if (this.act[2] <= 0f)
 				{
 					this.hoko = (int)Mathf.Sign(216f - this.x);
-					this.act[1] = 0f;
-					difficulty = Game_WarpJudge.diff;
-					bool easyWait = (uint)difficulty <= 1U;
-					if (easyWait)
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.WaitToMove;
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						this.act[2] = 35f;
 					}
@@ -522,17 +453,14 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			case Enum.EnemyBoMoukoneyoActs.SpinningBomb:
 			{
 				this.act[2] -= 1f;
-				bool throwFrame = (float)this.act[2] == 3f || (float)this.act[2] == 12f || (float)this.act[2] == 21f || (float)this.act[2] == 30f || (float)this.act[2] == 39f || (float)this.act[2] == 48f;
-				if (throwFrame)
+				if (this.act[2] == 3f || this.act[2] == 12f || this.act[2] == 21f || this.act[2] == 30f || this.act[2] == 39f || this.act[2] == 48f)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol);
-					difficulty = Game_WarpJudge.diff;
-					bool easyThrow = (uint)difficulty <= 1U;
-					if (easyThrow)
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 						{
-							(float)this.hoko * ((30f - (float)this.act[2]) / 9f + 2f) * 1.25f,
+							this.hoko * ((30f - this.act[2]) / 9f + 2f) * 1.25f,
 							12f,
 							0.25f,
 							30f
@@ -540,23 +468,20 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 					}
 					else
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + (float)this.obhitx + (float)this.hoko * -10f, this.y + (float)this.obhity + 6f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_Grenade, this.layer, this.x + this.obhitx + this.hoko * -10f, this.y + this.obhity + 6f, new GameObject[2], new float[]
 						{
-							(float)this.hoko * ((48f - (float)this.act[2]) / 9f + 1f) * 1.125f,
+							this.hoko * ((48f - this.act[2]) / 9f + 1f) * 1.125f,
 							12f,
 							0.25f,
 							30f
 						});
 					}
 				}
-				bool spinOver = (float)this.act[2] <= 0f;
-				if (spinOver)
+				if (this.act[2] <= 0f)
 				{
 					this.hoko = (int)Mathf.Sign(216f - this.x);
-					this.act[1] = 0f;
-					difficulty = Game_WarpJudge.diff;
-					bool easyWait = (uint)difficulty <= 1U;
-					if (easyWait)
+					this.act[1] = (float)Enum.EnemyBoMoukoneyoActs.WaitToMove;
+					if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal)
 					{
 						this.act[2] = 35f;
 					}
@@ -589,17 +514,14 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			this.lake = this.SHB.ret_lake;
 			this.conv = this.SHB.ret_conv;
 			this.wind = this.SHB.ret_wind;
-			currentAct = (Enum.EnemyBoMoukoneyoActs)(int)this.act[1];
-			switch (currentAct)
+			switch ((Enum.EnemyBoMoukoneyoActs)(int)this.act[1])
 			{
 			case Enum.EnemyBoMoukoneyoActs.WaitToMove:
 			case Enum.EnemyBoMoukoneyoActs.WaitToShot:
 			{
-				bool unset = this.antime[0] == -1;
-				if (unset)
+				if (this.antime[0] == -1)
 				{
-					bool facingRight = this.hoko == 1 && this.antime[0] < 7;
-					if (facingRight)
+					if (this.hoko == 1 && this.antime[0] < 7)
 					{
 						this.antime[0] = 7;
 					}
@@ -610,15 +532,13 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				}
 				else
 				{
-					bool turnRight = this.hoko == 1 && this.antime[0] < 7;
-					if (turnRight)
+					if (this.hoko == 1 && this.antime[0] < 7)
 					{
 						this.antime[0] = Mathf.Min(this.antime[0] + 1, 7);
 					}
 					else
 					{
-						bool turnLeft = this.hoko == -1 && this.antime[0] > 0;
-						if (turnLeft)
+						if (this.hoko == -1 && this.antime[0] > 0)
 						{
 							this.antime[0] = Mathf.Max(this.antime[0] - 1, 0);
 						}
@@ -627,24 +547,20 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				this.antime[1] = -1;
 				this.antime[2] = -1;
 				this.antime[3] = -1;
-				bool firstTurnHalf = 1 <= this.antime[0] && this.antime[0] < 4;
-				if (firstTurnHalf)
+				if (1 <= this.antime[0] && this.antime[0] < 4)
 				{
 					this.anchr = 2;
-					bool faceRight = this.hoko == 1;
-					if (faceRight)
+					if (this.hoko == 1)
 					{
 						this.anchr += 100;
 					}
 				}
 				else
 				{
-					bool secondTurnHalf = 4 <= this.antime[0] && this.antime[0] < 7;
-					if (secondTurnHalf)
+					if (4 <= this.antime[0] && this.antime[0] < 7)
 					{
 						this.anchr = 2;
-						bool faceLeft = this.hoko == -1;
-						if (faceLeft)
+						if (this.hoko == -1)
 						{
 							this.anchr += 100;
 						}
@@ -661,11 +577,9 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			case Enum.EnemyBoMoukoneyoActs.AwayingBomb:
 			case Enum.EnemyBoMoukoneyoActs.Dash:
 			{
-				bool unset = this.antime[0] == -1;
-				if (unset)
+				if (this.antime[0] == -1)
 				{
-					bool facingRight = this.hoko == 1 && this.antime[0] < 7;
-					if (facingRight)
+					if (this.hoko == 1 && this.antime[0] < 7)
 					{
 						this.antime[0] = 7;
 					}
@@ -676,15 +590,13 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				}
 				else
 				{
-					bool turnRight = this.hoko == 1 && this.antime[0] < 7;
-					if (turnRight)
+					if (this.hoko == 1 && this.antime[0] < 7)
 					{
 						this.antime[0] = Mathf.Min(this.antime[0] + 1, 7);
 					}
 					else
 					{
-						bool turnLeft = this.hoko == -1 && this.antime[0] > 0;
-						if (turnLeft)
+						if (this.hoko == -1 && this.antime[0] > 0)
 						{
 							this.antime[0] = Mathf.Max(this.antime[0] - 1, 0);
 						}
@@ -693,24 +605,20 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				this.antime[1] = (this.antime[1] + 1) % 8;
 				this.antime[2] = -1;
 				this.antime[3] = -1;
-				bool firstTurnHalf = 1 <= this.antime[0] && this.antime[0] < 4;
-				if (firstTurnHalf)
+				if (1 <= this.antime[0] && this.antime[0] < 4)
 				{
 					this.anchr = 2;
-					bool faceRight = this.hoko == 1;
-					if (faceRight)
+					if (this.hoko == 1)
 					{
 						this.anchr += 100;
 					}
 				}
 				else
 				{
-					bool secondTurnHalf = 4 <= this.antime[0] && this.antime[0] < 7;
-					if (secondTurnHalf)
+					if (4 <= this.antime[0] && this.antime[0] < 7)
 					{
 						this.anchr = 2;
-						bool faceLeft = this.hoko == -1;
-						if (faceLeft)
+						if (this.hoko == -1)
 						{
 							this.anchr += 100;
 						}
@@ -725,11 +633,9 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			case Enum.EnemyBoMoukoneyoActs.Charge:
 			case Enum.EnemyBoMoukoneyoActs.TireShot:
 			{
-				bool unset = this.antime[0] == -1;
-				if (unset)
+				if (this.antime[0] == -1)
 				{
-					bool facingRight = this.hoko == 1 && this.antime[0] < 7;
-					if (facingRight)
+					if (this.hoko == 1 && this.antime[0] < 7)
 					{
 						this.antime[0] = 7;
 					}
@@ -740,15 +646,13 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				}
 				else
 				{
-					bool turnRight = this.hoko == 1 && this.antime[0] < 7;
-					if (turnRight)
+					if (this.hoko == 1 && this.antime[0] < 7)
 					{
 						this.antime[0] = Mathf.Min(this.antime[0] + 1, 7);
 					}
 					else
 					{
-						bool turnLeft = this.hoko == -1 && this.antime[0] > 0;
-						if (turnLeft)
+						if (this.hoko == -1 && this.antime[0] > 0)
 						{
 							this.antime[0] = Mathf.Max(this.antime[0] - 1, 0);
 						}
@@ -757,32 +661,27 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				this.antime[1] = -1;
 				this.antime[2] = (this.antime[2] + 1) % 8;
 				this.antime[3] = -1;
-				bool firstTurnHalf = 1 <= this.antime[0] && this.antime[0] < 4;
-				if (firstTurnHalf)
+				if (1 <= this.antime[0] && this.antime[0] < 4)
 				{
 					this.anchr = 2;
-					bool faceRight = this.hoko == 1;
-					if (faceRight)
+					if (this.hoko == 1)
 					{
 						this.anchr += 100;
 					}
 				}
 				else
 				{
-					bool secondTurnHalf = 4 <= this.antime[0] && this.antime[0] < 7;
-					if (secondTurnHalf)
+					if (4 <= this.antime[0] && this.antime[0] < 7)
 					{
 						this.anchr = 2;
-						bool faceLeft = this.hoko == -1;
-						if (faceLeft)
+						if (this.hoko == -1)
 						{
 							this.anchr += 100;
 						}
 					}
 					else
 					{
-						int shakeFrame = this.antime[2] / 2;
-						int frameIndex = shakeFrame;
+						int frameIndex = this.antime[2] / 2;
 						if (frameIndex != 0)
 						{
 							if (frameIndex != 1)
@@ -814,8 +713,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			}
 			case Enum.EnemyBoMoukoneyoActs.SpinningBomb:
 			{
-				bool faceRight = this.hoko == 1;
-				if (faceRight)
+				if (this.hoko == 1)
 				{
 					this.antime[0] = 7;
 				}
@@ -826,9 +724,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				this.antime[1] = -1;
 				this.antime[2] = -1;
 				this.antime[3] = (this.antime[3] + 1) % 18;
-				int spinFrame = this.antime[3] / 3;
-				int frameIndex = spinFrame;
-				switch (frameIndex)
+				switch (this.antime[3] / 3)
 				{
 				case 0:
 					this.anchr = 1;
@@ -852,8 +748,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 				break;
 			}
 			}
-			bool hidden = this.anchr == -1;
-			if (hidden)
+			if (this.anchr == -1)
 			{
 				this.enSR.sprite = this.noneChr;
 				this.enSR.flipX = false;
@@ -895,8 +790,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 		this.y += 8f;
 		this.act = new float[10];
 		this.jump = Enum.MyJumps.Stand;
-		bool extraStage = Game_WarpJudge.stage == Enum.StageZS.Extra;
-		if (extraStage)
+		if (Game_WarpJudge.stage == Enum.StageZS.Extra)
 		{
 			this.life = 1000;
 		}
@@ -914,8 +808,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			-1,
 			-1
 		};
-		bool faceRight = this.hoko == 1;
-		if (faceRight)
+		if (this.hoko == 1)
 		{
 			this.antime[0] = 7;
 		}
@@ -924,8 +817,7 @@ public class Game_EnemyCtrl_Bo_Moukoneyo : Game_EnemyCtrl
 			this.antime[0] = 0;
 		}
 		this.anchr = 1;
-		bool hidden = this.anchr == -1;
-		if (hidden)
+		if (this.anchr == -1)
 		{
 			this.enSR.sprite = this.noneChr;
 			this.enSR.flipX = false;

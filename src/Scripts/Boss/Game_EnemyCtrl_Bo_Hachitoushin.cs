@@ -16,15 +16,13 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 		this.vy = 0f;
 		if (!this.die)
 		{
-			Enum.EnemyBoHachitoushinActs enemyBoHachitoushinActs = (Enum.EnemyBoHachitoushinActs)this.act[1];
-			switch (enemyBoHachitoushinActs)
+			switch ((Enum.EnemyBoHachitoushinActs)this.act[1])
 			{
 			case Enum.EnemyBoHachitoushinActs.Wait:
 			{
 				this.act[2] -= 1f;
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				Enum.Diffs diff = Game_WarpJudge.diff;
-				if (diff != Enum.Diffs.Easy && diff != Enum.Diffs.Normal)
+				if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 				{
 					if (this.cvx > 0f)
 					{
@@ -47,8 +45,8 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				{
 					this.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					this.act[1] = 1f;
-					this.act[2] = (float)UnityEngine.Random.Range(160, 241);
+					this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Chase;
+					this.act[2] = UnityEngine.Random.Range(160, 241);
 					this.cvx = 0f;
 				}
 				break;
@@ -57,8 +55,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 			{
 				this.act[2] -= 1f;
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				Enum.Diffs diff2 = Game_WarpJudge.diff;
-				if (diff2 != Enum.Diffs.Easy && diff2 != Enum.Diffs.Normal)
+				if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 				{
 					if (this.hoko == 1)
 					{
@@ -79,25 +76,23 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f)
 				{
-					Enum.Diffs diff3 = Game_WarpJudge.diff;
-					int num;
-					if (diff3 != Enum.Diffs.Easy && diff3 != Enum.Diffs.Normal)
+					int rnd;
+					if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 					{
-						num = UnityEngine.Random.Range(0, 10);
+						rnd = UnityEngine.Random.Range(0, 10);
 					}
 					else
 					{
-						num = UnityEngine.Random.Range(0, 9);
+						rnd = UnityEngine.Random.Range(0, 9);
 					}
 					this.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					if (num < 2)
+					if (rnd < 2)
 					{
-						this.act[1] = 2f;
-						Enum.Diffs diff4 = Game_WarpJudge.diff;
-						if (diff4 != Enum.Diffs.Easy && diff4 != Enum.Diffs.Normal)
+						this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Jump;
+						if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 						{
-							this.act[2] = (float)(UnityEngine.Random.Range(3, 7) * 6 + 1);
+							this.act[2] = UnityEngine.Random.Range(3, 7) * 6 + 1;
 						}
 						else
 						{
@@ -107,7 +102,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 					else
 					{
 						this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 4f, 16f, 40f);
-						this.act[1] = 3f;
+						this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Sit;
 						this.act[2] = 24f;
 					}
 				}
@@ -118,8 +113,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				{
 					this.act[2] -= 1f;
 					this.pffl = 20f;
-					Enum.Diffs diff5 = Game_WarpJudge.diff;
-					if (diff5 != Enum.Diffs.Easy && diff5 != Enum.Diffs.Normal)
+					if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 					{
 						if (this.cvx > 0f)
 						{
@@ -143,12 +137,11 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 					{
 						this.soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol, 1f);
 						this.pffl = 31f;
-						Enum.Diffs diff6 = Game_WarpJudge.diff;
-						if (diff6 != Enum.Diffs.Easy && diff6 != Enum.Diffs.Normal)
+						if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 						{
-							int num2 = UnityEngine.Random.Range(0, 2);
-							this.cvx = Mathf.Min(Mathf.Max((this.myMC[this.target].GetPosX() - this.x) / (float)(num2 * 12 + 49), -16f), 16f);
-							this.cvy = ((float)(num2 * 6) + 24.5f) * this.pffd;
+							int rnd = UnityEngine.Random.Range(0, 2);
+							this.cvx = Mathf.Min(Mathf.Max((this.myMC[this.target].GetPosX() - this.x) / (rnd * 12 + 49), -16f), 16f);
+							this.cvy = (rnd * 6 + 24.5f) * this.pffd;
 						}
 						else
 						{
@@ -159,9 +152,8 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 					}
 					if (this.act[2] <= 0f)
 					{
-						this.act[1] = 0f;
-						Enum.Diffs diff7 = Game_WarpJudge.diff;
-						if (diff7 != Enum.Diffs.Easy && diff7 != Enum.Diffs.Normal)
+						this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Wait;
+						if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 						{
 							this.act[2] = 20f;
 						}
@@ -196,39 +188,37 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f || ((Game_WarpJudge.diff == Enum.Diffs.Hard || Game_WarpJudge.diff == Enum.Diffs.Super) && this.act[2] <= 16f))
 				{
-					Enum.Diffs diff8 = Game_WarpJudge.diff;
-					int num3;
-					if (diff8 != Enum.Diffs.Easy && diff8 != Enum.Diffs.Normal)
+					int rnd;
+					if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 					{
-						num3 = UnityEngine.Random.Range(0, 8);
+						rnd = UnityEngine.Random.Range(0, 8);
 					}
 					else
 					{
-						num3 = UnityEngine.Random.Range(0, 7);
+						rnd = UnityEngine.Random.Range(0, 7);
 					}
 					this.UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-					if (num3 < 4)
+					if (rnd < 4)
 					{
-						this.act[1] = 4f;
-						Enum.Diffs diff9 = Game_WarpJudge.diff;
-						if (diff9 != Enum.Diffs.Easy && diff9 != Enum.Diffs.Normal)
+						this.act[1] = (float)Enum.EnemyBoHachitoushinActs.RapidShot;
+						if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 						{
-							this.act[2] = (float)(UnityEngine.Random.Range(3, 11) * 16 + 24);
+							this.act[2] = UnityEngine.Random.Range(3, 11) * 16 + 24;
 						}
 						else
 						{
-							this.act[2] = (float)(UnityEngine.Random.Range(3, 6) * 16 + 24);
+							this.act[2] = UnityEngine.Random.Range(3, 6) * 16 + 24;
 						}
 					}
-					else if (num3 < 7)
+					else if (rnd < 7)
 					{
-						this.act[1] = 5f;
+						this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Mini;
 						this.act[2] = 40f;
 					}
 					else
 					{
-						this.act[1] = 6f;
+						this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Wave;
 						this.act[2] = 96f;
 					}
 					this.cvx = 0f;
@@ -239,12 +229,11 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				if (this.act[2] == 32f || this.act[2] == 48f || this.act[2] == 64f || this.act[2] == 80f || this.act[2] == 96f || this.act[2] == 112f || this.act[2] == 128f || this.act[2] == 144f || this.act[2] == 160f || this.act[2] == 176f)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Shot, 0.075f * Title_ButtonCtrl.sevol, 1f);
-					Enum.Diffs diff10 = Game_WarpJudge.diff;
-					if (diff10 != Enum.Diffs.Easy && diff10 != Enum.Diffs.Normal)
+					if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + (float)this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[2], new float[]
 						{
-							((float)(-(float)this.hoko) + 1f) * 12f,
+							(-(float)this.hoko + 1f) * 12f,
 							5.25f,
 							0f,
 							20f
@@ -252,9 +241,9 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 					}
 					else
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + (float)this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[2], new float[]
 						{
-							((float)(-(float)this.hoko) + 1f) * 12f,
+							(-(float)this.hoko + 1f) * 12f,
 							4.25f,
 							0f,
 							20f
@@ -263,7 +252,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 7f;
+					this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Stand;
 					this.act[2] = 8f;
 				}
 				break;
@@ -272,14 +261,14 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				if (this.act[2] == 32f)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Yoyo, 0.075f * Title_ButtonCtrl.sevol, 1f);
-					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MiniHachitoushin, this.layer, this.x + this.obhitx + (float)this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[2], new float[]
+					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MiniHachitoushin, this.layer, this.x + this.obhitx + this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[2], new float[]
 					{
-						(float)this.hoko * 2.5f
+						this.hoko * 2.5f
 					});
 				}
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 7f;
+					this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Stand;
 					this.act[2] = 8f;
 				}
 				break;
@@ -288,7 +277,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				if (this.act[2] == 48f)
 				{
 					this.soundM.sePlay(Enum.SE.Pl_Laser, 0.075f * Title_ButtonCtrl.sevol, 1f);
-					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_CycloneWave, this.layer, this.x + this.obhitx + (float)this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[]
+					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_CycloneWave, this.layer, this.x + this.obhitx + this.hoko * 18f, this.y + this.obhity + 0f, new GameObject[]
 					{
 						base.gameObject,
 						null
@@ -296,7 +285,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f)
 				{
-					this.act[1] = 7f;
+					this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Stand;
 					this.act[2] = 8f;
 				}
 				break;
@@ -305,9 +294,8 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 				if (this.act[2] <= 0f)
 				{
 					this.UpdateHit(-8f, 0f, 7f, -16f, 0f, 15f, 0f, 8f, 16f, 48f);
-					this.act[1] = 0f;
-					Enum.Diffs diff11 = Game_WarpJudge.diff;
-					if (diff11 != Enum.Diffs.Easy && diff11 != Enum.Diffs.Normal)
+					this.act[1] = (float)Enum.EnemyBoHachitoushinActs.Wait;
+					if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 					{
 						this.act[2] = 20f;
 					}
@@ -339,8 +327,7 @@ public class Game_EnemyCtrl_Bo_Hachitoushin : Game_EnemyCtrl
 			this.lake = this.SHB.ret_lake;
 			this.conv = this.SHB.ret_conv;
 			this.wind = this.SHB.ret_wind;
-			enemyBoHachitoushinActs = (Enum.EnemyBoHachitoushinActs)this.act[1];
-			switch (enemyBoHachitoushinActs)
+			switch ((Enum.EnemyBoHachitoushinActs)this.act[1])
 			{
 			case Enum.EnemyBoHachitoushinActs.Wait:
 				if (this.antime[0] == -1)
