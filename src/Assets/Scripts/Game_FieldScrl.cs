@@ -78,11 +78,11 @@ public class Game_FieldScrl : MonoBehaviour
 
 	public void BGScroll(bool bornflag)
 	{
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
+		float autovx = 0f;
+		float autovy = 0f;
+		float lakevy = 0f;
+		float wavevy = 0f;
+		float oldscroll = 0f;
 		lakevh = 0f;
 		if (!myMC[leader].GetEnabled(true) && myMC[(leader + 1) % 2].GetEnabled(true))
 		{
@@ -95,76 +95,76 @@ public class Game_FieldScrl : MonoBehaviour
 		}
 		float posX = myMC[leader].GetPosX();
 		float posY = myMC[leader].GetPosY();
-		float num6 = Mathf.Min(Mathf.Max(-8f, posX - leaderox), 8f);
+		float leadervx = Mathf.Min(Mathf.Max(-8f, posX - leaderox), 8f);
 		if (Game_WarpJudge.gameflag == Enum.GameFlags.Play && !bornflag)
 		{
 			if (Game_StageInit.autoscrx != 0)
 			{
-				num = (float)Game_StageInit.autoscrx * 0.5f;
+				autovx = Game_StageInit.autoscrx * 0.5f;
 			}
 			if (Game_StageInit.autoscry != 0)
 			{
-				num2 = (float)Game_StageInit.autoscry * 0.5f;
+				autovy = Game_StageInit.autoscry * 0.5f;
 			}
 			if (Game_StageInit.lakescr != 0)
 			{
-				num3 = (float)Game_StageInit.lakescr * 0.5f;
+				lakevy = Game_StageInit.lakescr * 0.5f;
 			}
 			lakewavcnt = (lakewavcnt + 1) % ((16 * Game_StageInit.lakewav + 120) * 2);
 			if (Game_StageInit.lakewav != 0)
 			{
 				if (0 <= lakewavcnt && lakewavcnt < 16 * Game_StageInit.lakewav)
 				{
-					num4 = -1f;
+					wavevy = -1f;
 				}
 				else if (16 * Game_StageInit.lakewav <= lakewavcnt && lakewavcnt < 16 * Game_StageInit.lakewav + 120)
 				{
 					switch ((lakewavcnt - 16 * Game_StageInit.lakewav) / 8)
 					{
 					case 0:
-						num4 = -0.875f;
+						wavevy = -0.875f;
 						break;
 					case 1:
-						num4 = -0.75f;
+						wavevy = -0.75f;
 						break;
 					case 2:
-						num4 = -0.625f;
+						wavevy = -0.625f;
 						break;
 					case 3:
-						num4 = -0.5f;
+						wavevy = -0.5f;
 						break;
 					case 4:
-						num4 = -0.375f;
+						wavevy = -0.375f;
 						break;
 					case 5:
-						num4 = -0.25f;
+						wavevy = -0.25f;
 						break;
 					case 6:
-						num4 = -0.125f;
+						wavevy = -0.125f;
 						break;
 					case 7:
-						num4 = 0f;
+						wavevy = 0f;
 						break;
 					case 8:
-						num4 = 0.125f;
+						wavevy = 0.125f;
 						break;
 					case 9:
-						num4 = 0.25f;
+						wavevy = 0.25f;
 						break;
 					case 10:
-						num4 = 0.375f;
+						wavevy = 0.375f;
 						break;
 					case 11:
-						num4 = 0.5f;
+						wavevy = 0.5f;
 						break;
 					case 12:
-						num4 = 0.625f;
+						wavevy = 0.625f;
 						break;
 					case 13:
-						num4 = 0.75f;
+						wavevy = 0.75f;
 						break;
 					case 14:
-						num4 = 0.875f;
+						wavevy = 0.875f;
 						break;
 					}
 				}
@@ -172,56 +172,56 @@ public class Game_FieldScrl : MonoBehaviour
 				{
 					if (16 * Game_StageInit.lakewav + 120 <= lakewavcnt && lakewavcnt < 16 * Game_StageInit.lakewav + 120 + 16 * Game_StageInit.lakewav)
 					{
-						num4 = 1f;
+						wavevy = 1f;
 					}
 					else if (16 * Game_StageInit.lakewav + 120 + 16 * Game_StageInit.lakewav <= lakewavcnt && lakewavcnt < 16 * Game_StageInit.lakewav + 120 + 16 * Game_StageInit.lakewav + 120)
 					{
 						switch ((lakewavcnt - 16 * Game_StageInit.lakewav - 120 - 16 * Game_StageInit.lakewav) / 8)
 						{
 						case 0:
-							num4 = 0.875f;
+							wavevy = 0.875f;
 							break;
 						case 1:
-							num4 = 0.75f;
+							wavevy = 0.75f;
 							break;
 						case 2:
-							num4 = 0.625f;
+							wavevy = 0.625f;
 							break;
 						case 3:
-							num4 = 0.5f;
+							wavevy = 0.5f;
 							break;
 						case 4:
-							num4 = 0.375f;
+							wavevy = 0.375f;
 							break;
 						case 5:
-							num4 = 0.25f;
+							wavevy = 0.25f;
 							break;
 						case 6:
-							num4 = 0.125f;
+							wavevy = 0.125f;
 							break;
 						case 7:
-							num4 = 0f;
+							wavevy = 0f;
 							break;
 						case 8:
-							num4 = -0.125f;
+							wavevy = -0.125f;
 							break;
 						case 9:
-							num4 = -0.25f;
+							wavevy = -0.25f;
 							break;
 						case 10:
-							num4 = -0.375f;
+							wavevy = -0.375f;
 							break;
 						case 11:
-							num4 = -0.5f;
+							wavevy = -0.5f;
 							break;
 						case 12:
-							num4 = -0.625f;
+							wavevy = -0.625f;
 							break;
 						case 13:
-							num4 = -0.75f;
+							wavevy = -0.75f;
 							break;
 						case 14:
-							num4 = -0.875f;
+							wavevy = -0.875f;
 							break;
 						}
 					}
@@ -230,7 +230,7 @@ public class Game_FieldScrl : MonoBehaviour
 			windcnt = (windcnt + 1) % 360;
 		}
 		quakecnt = Mathf.Max(quakecnt - 1, 0);
-		centerx = Mathf.Min(Mathf.Max(146f, centerx - Mathf.CeilToInt((float)Mathf.Sign(num6) * Mathf.Ceil(Mathf.Abs(num6) * 1f))), 254f);
+		centerx = Mathf.Min(Mathf.Max(146f, centerx - Mathf.CeilToInt(Mathf.Sign(leadervx) * Mathf.Ceil(Mathf.Abs(leadervx) * 1f))), 254f);
 		centery = 120f;
 		if (bornflag)
 		{
@@ -239,40 +239,40 @@ public class Game_FieldScrl : MonoBehaviour
 		}
 		else
 		{
-			num5 = scrolly;
+			oldscroll = scrolly;
 			if (Game_StageInit.autoscry != 0)
 			{
-				scrolly = Mathf.Min(Mathf.Max(16f, scrolly + num2), flpFB.GetRootH() * 16 - 16 - 240);
-				num2 = 0f;
+				scrolly = Mathf.Min(Mathf.Max(16f, scrolly + autovy), flpFB.GetRootH() * 16 - 16 - 240);
+				autovy = 0f;
 			}
 			else if (!clearspinflag)
 			{
 				scrolly = Mathf.Min(Mathf.Max(16f, Mathf.Min(Mathf.Max(scrolly - 8f, posY - centery), scrolly + 8f)), flpFB.GetRootH() * 16 - 16 - 240);
 			}
-			if (num5 == scrolly)
+			if (oldscroll == scrolly)
 			{
 				if (scrolly == 16f)
 				{
 					flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly - 32f, scrolly - 32f);
 				}
-				if (scrolly == (float)(flpFB.GetRootH() * 16 - 16 - 240))
+				if (scrolly == flpFB.GetRootH() * 16 - 16 - 240)
 				{
 					flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly + 288f, scrolly + 288f);
 				}
 				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly - 32f, scrolly - 32f - 0.0625f);
 				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly + 288f + 0.0625f, scrolly + 288f);
 			}
-			else if (num5 < scrolly)
+			else if (oldscroll < scrolly)
 			{
-				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly - 32f, num5 - 32f - 0.0625f);
-				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, num5 + 288f, scrolly + 288f);
+				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly - 32f, oldscroll - 32f - 0.0625f);
+				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, oldscroll + 288f, scrolly + 288f);
 			}
 			else
 			{
-				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly - 32f, num5 - 32f);
-				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, num5 + 288f + 0.0625f, scrolly + 288f);
+				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, scrolly - 32f, oldscroll - 32f);
+				flpFB.EnemyBorn(scrollx - 32f, scrollx + 448f, oldscroll + 288f + 0.0625f, scrolly + 288f);
 			}
-			scrollvy = scrolly - num5;
+			scrollvy = scrolly - oldscroll;
 		}
 		if (bornflag)
 		{
@@ -281,40 +281,40 @@ public class Game_FieldScrl : MonoBehaviour
 		}
 		else
 		{
-			num5 = scrollx;
+			oldscroll = scrollx;
 			if (Game_StageInit.autoscrx != 0)
 			{
-				scrollx = Mathf.Min(Mathf.Max(16f, scrollx + num), flpFB.GetRootW() * 16 - 16 - 400);
-				num = 0f;
+				scrollx = Mathf.Min(Mathf.Max(16f, scrollx + autovx), flpFB.GetRootW() * 16 - 16 - 400);
+				autovx = 0f;
 			}
 			else if (!clearspinflag)
 			{
 				scrollx = Mathf.Min(Mathf.Max(16f, Mathf.Min(Mathf.Max(scrollx - 8f, posX - centerx), scrollx + 8f)), flpFB.GetRootW() * 16 - 16 - 400);
 			}
-			if (num5 == scrollx)
+			if (oldscroll == scrollx)
 			{
 				if (scrollx == 16f)
 				{
 					flpFB.EnemyBorn(scrollx - 32f, scrollx - 32f, scrolly - 32f, scrolly + 288f);
 				}
-				if (scrollx == (float)(flpFB.GetRootW() * 16 - 16 - 400))
+				if (scrollx == flpFB.GetRootW() * 16 - 16 - 400)
 				{
 					flpFB.EnemyBorn(scrollx + 448f, scrollx + 448f, scrolly - 32f, scrolly + 288f);
 				}
 				flpFB.EnemyBorn(scrollx - 32f, scrollx - 32f - 0.0625f, scrolly - 32f, scrolly + 288f);
 				flpFB.EnemyBorn(scrollx + 448f + 0.0625f, scrollx + 448f, scrolly - 32f, scrolly + 288f);
 			}
-			else if (num5 < scrollx)
+			else if (oldscroll < scrollx)
 			{
-				flpFB.EnemyBorn(scrollx - 32f, num5 - 32f - 0.0625f, scrolly - 32f, scrolly + 288f);
-				flpFB.EnemyBorn(num5 + 448f, scrollx + 448f, scrolly - 32f, scrolly + 288f);
+				flpFB.EnemyBorn(scrollx - 32f, oldscroll - 32f - 0.0625f, scrolly - 32f, scrolly + 288f);
+				flpFB.EnemyBorn(oldscroll + 448f, scrollx + 448f, scrolly - 32f, scrolly + 288f);
 			}
 			else
 			{
-				flpFB.EnemyBorn(scrollx - 32f, num5 - 32f, scrolly - 32f, scrolly + 288f);
-				flpFB.EnemyBorn(num5 + 448f + 0.0625f, scrollx + 448f, scrolly - 32f, scrolly + 288f);
+				flpFB.EnemyBorn(scrollx - 32f, oldscroll - 32f, scrolly - 32f, scrolly + 288f);
+				flpFB.EnemyBorn(oldscroll + 448f + 0.0625f, scrollx + 448f, scrolly - 32f, scrolly + 288f);
 			}
-			scrollvx = scrollx - num5;
+			scrollvx = scrollx - oldscroll;
 		}
 		if (bornflag)
 		{
@@ -322,14 +322,14 @@ public class Game_FieldScrl : MonoBehaviour
 		}
 		if (!bornflag)
 		{
-			if (num3 != 0f)
+			if (lakevy != 0f)
 			{
 				if (Game_StageInit.lakescr > 0)
 				{
-					if (lakeh < (float)((flpFB.GetRootH() - 14) * 16 - 8))
+					if (lakeh < (flpFB.GetRootH() - 14) * 16 - 8)
 					{
-						lakeh += num3;
-						lakevh += num3;
+						lakeh += lakevy;
+						lakevh += lakevy;
 						if (lakeh < scrolly - 240f)
 						{
 							lakeh += scrolly - 240f - lakeh;
@@ -337,21 +337,21 @@ public class Game_FieldScrl : MonoBehaviour
 						}
 						else if (lakeh < scrolly - 120f)
 						{
-							lakeh += num3;
-							lakevh += num3;
+							lakeh += lakevy;
+							lakevh += lakevy;
 						}
 					}
 				}
 				else if (lakeh > 8f)
 				{
-					lakeh += num3;
-					lakevh += num3;
+					lakeh += lakevy;
+					lakevh += lakevy;
 				}
 			}
-			else if (num4 != 0f)
+			else if (wavevy != 0f)
 			{
-				lakeh += num4;
-				lakevh += num4;
+				lakeh += wavevy;
+				lakevh += wavevy;
 			}
 		}
 		leaderox = posX;
@@ -360,19 +360,19 @@ public class Game_FieldScrl : MonoBehaviour
 
 	public void BGPosition()
 	{
-		float num = 0f;
-		float num2 = 0f;
+		float bgx = 0f;
+		float bgy = 0f;
 		if (Game_StageInit.bbg == Enum.BackGraphics.Fog)
 		{
-			num = scrollx - scrollx_fog;
-			num2 = scrolly - scrolly_fog;
+			bgx = scrollx - scrollx_fog;
+			bgy = scrolly - scrolly_fog;
 		}
 		else
 		{
-			num = scrollx;
-			num2 = scrolly;
+			bgx = scrollx;
+			bgy = scrolly;
 		}
-		base.transform.position = new Vector3(Mathf.Round((0f - scrollx - 200f) * 2f) * 0.005f, Mathf.Round((0f - (scrolly + (float)quakecnt / 2f) - 120f) * 2f) * 0.005f, 0f);
+		base.transform.position = new Vector3(Mathf.Round((0f - scrollx - 200f) * 2f) * 0.005f, Mathf.Round((0f - (scrolly + quakecnt / 2f) - 120f) * 2f) * 0.005f, 0f);
 		switch (Game_StageInit.bbg)
 		{
 		case Enum.BackGraphics.Glass:
@@ -388,13 +388,13 @@ public class Game_FieldScrl : MonoBehaviour
 		case Enum.BackGraphics.LakeH:
 		case Enum.BackGraphics.LakeSec:
 		case Enum.BackGraphics.BeansH:
-			backTR.position = new Vector3(Mathf.Round((0f - ((num - 16f) / 2f - Mathf.Floor((num - 16f) / 2f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - Mathf.Min((num2 + (float)quakecnt / 2f - 16f) / 2f, 256f) - 120f) * 2f) * 0.005f, 0f);
+			backTR.position = new Vector3(Mathf.Round((0f - ((bgx - 16f) / 2f - Mathf.Floor((bgx - 16f) / 2f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - Mathf.Min((bgy + quakecnt / 2f - 16f) / 2f, 256f) - 120f) * 2f) * 0.005f, 0f);
 			break;
 		case Enum.BackGraphics.Forest:
 		case Enum.BackGraphics.Ruins:
 		case Enum.BackGraphics.Toxic:
 		case Enum.BackGraphics.Beans:
-			backTR.position = new Vector3(Mathf.Round((0f - ((num - 16f) / 1.625f - Mathf.Floor((num - 16f) / 1.625f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - Mathf.Min((num2 + (float)quakecnt / 2f - 16f) / 1.625f, 256f) - 120f) * 2f) * 0.005f, 0f);
+			backTR.position = new Vector3(Mathf.Round((0f - ((bgx - 16f) / 1.625f - Mathf.Floor((bgx - 16f) / 1.625f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - Mathf.Min((bgy + quakecnt / 2f - 16f) / 1.625f, 256f) - 120f) * 2f) * 0.005f, 0f);
 			break;
 		case Enum.BackGraphics.DesertD:
 		case Enum.BackGraphics.ConcD:
@@ -405,10 +405,10 @@ public class Game_FieldScrl : MonoBehaviour
 		case Enum.BackGraphics.ToxicD:
 		case Enum.BackGraphics.BeansC:
 		case Enum.BackGraphics.ExtraC:
-			backTR.position = new Vector3(Mathf.Round((0f - ((num - 16f) / 1.25f - Mathf.Floor((num - 16f) / 1.25f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - ((num2 + (float)quakecnt / 2f - 16f) / 1.25f - Mathf.Floor((num2 + (float)quakecnt / 2f - 16f) / 1.25f / 480f) * 480f) - 120f) * 2f) * 0.005f, 0f);
+			backTR.position = new Vector3(Mathf.Round((0f - ((bgx - 16f) / 1.25f - Mathf.Floor((bgx - 16f) / 1.25f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - ((bgy + quakecnt / 2f - 16f) / 1.25f - Mathf.Floor((bgy + quakecnt / 2f - 16f) / 1.25f / 480f) * 480f) - 120f) * 2f) * 0.005f, 0f);
 			break;
 		case Enum.BackGraphics.Extra:
-			backTR.position = new Vector3(Mathf.Round((0f - ((num - 16f) / 2f - Mathf.Floor((num - 16f) / 2f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - ((num2 + (float)quakecnt / 2f - 16f) / 2f - Mathf.Floor((num2 + (float)quakecnt / 2f - 16f) / 2f / 480f) * 480f) - 120f) * 2f) * 0.005f, 0f);
+			backTR.position = new Vector3(Mathf.Round((0f - ((bgx - 16f) / 2f - Mathf.Floor((bgx - 16f) / 2f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - ((bgy + quakecnt / 2f - 16f) / 2f - Mathf.Floor((bgy + quakecnt / 2f - 16f) / 2f / 480f) * 480f) - 120f) * 2f) * 0.005f, 0f);
 			break;
 		case Enum.BackGraphics.WildernessSec:
 		case Enum.BackGraphics.CliffSec:
@@ -418,10 +418,10 @@ public class Game_FieldScrl : MonoBehaviour
 			backTR.position = new Vector3(-2f, -1.2f, 0f);
 			break;
 		case Enum.BackGraphics.Fog:
-			backTR.position = new Vector3(Mathf.Round((0f - ((num - 16f) / 1.25f - Mathf.Floor((num - 16f) / 1.25f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - ((num2 + (float)quakecnt / 2f - 16f) / 1.25f - Mathf.Floor((num2 + (float)quakecnt / 2f - 16f) / 1.25f / 960f) * 960f) - 120f) * 2f) * 0.005f, 0f);
+			backTR.position = new Vector3(Mathf.Round((0f - ((bgx - 16f) / 1.25f - Mathf.Floor((bgx - 16f) / 1.25f / 480f) * 480f) - 200f) * 2f) * 0.005f, Mathf.Round((0f - ((bgy + quakecnt / 2f - 16f) / 1.25f - Mathf.Floor((bgy + quakecnt / 2f - 16f) / 1.25f / 960f) * 960f) - 120f) * 2f) * 0.005f, 0f);
 			break;
 		}
-		lakeTR.position = new Vector3(Mathf.Round((0f - (scrollx - Mathf.Floor(scrollx / 8f) * 8f) - 200f) * 2f) * 0.005f, Mathf.Round((Mathf.Min(0f - (scrolly + (float)quakecnt / 2f) + lakeh, 256f) - 120f) * 2f) * 0.005f, 0f);
+		lakeTR.position = new Vector3(Mathf.Round((0f - (scrollx - Mathf.Floor(scrollx / 8f) * 8f) - 200f) * 2f) * 0.005f, Mathf.Round((Mathf.Min(0f - (scrolly + quakecnt / 2f) + lakeh, 256f) - 120f) * 2f) * 0.005f, 0f);
 	}
 
 	public void LakeAnime()
