@@ -56,7 +56,7 @@ public class Game_EnemyCtrl_Ee_CycloneWave : Game_EnemyCtrl {
 					vy += cvy;
 					x += vx;
 					y += vy;
-					if(ee.GetAction(1)!=6.0f||ee.GetAction(2)<=16.0f) {
+					if(ee.GetAction(1)!=(float)Enum.EnemyBoHachitoushinActs.Wave||ee.GetAction(2)<=16.0f) {
 						DestroyEnemy(false);
 					}
 					else {

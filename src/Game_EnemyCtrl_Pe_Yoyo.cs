@@ -13,7 +13,7 @@ public class Game_EnemyCtrl_Pe_Yoyo : Game_EnemyCtrl
 			DestroyEnemy();
 			return;
 		}
-		var plcs = parent[0].GetComponent<Game_MyCtrl>() as Game_MyCtrl;
+		var plcs = parent[0].GetComponent<Game_MyCtrl>();
 
 		if (time == 0)
 		{
@@ -37,8 +37,8 @@ public class Game_EnemyCtrl_Pe_Yoyo : Game_EnemyCtrl
 			}
 			ang += new int[] { 0, 3, -3 }[(int)act[4]];	//アマミの3つは扇に広がる
 			ang %= 48;
-			cvx = Mathf.Cos((float)(ang) / 24f * Mathf.PI);
-			cvy = Mathf.Sin((float)(ang) / 24f * Mathf.PI);
+			cvx = Mathf.Cos(ang / 24f * Mathf.PI);
+			cvy = Mathf.Sin(ang / 24f * Mathf.PI);
 			cvx *= 16f;
 			cvy *= 16f;
 			act[1] = (int)Enum.EnemyPeYoyoActs.Go;
@@ -92,8 +92,8 @@ public class Game_EnemyCtrl_Pe_Yoyo : Game_EnemyCtrl
 					ang += 48;
 				}
 
-				cvx = Mathf.Cos((float)(ang) / 24f * Mathf.PI);
-				cvy = Mathf.Sin((float)(ang) / 24f * Mathf.PI);
+				cvx = Mathf.Cos(ang / 24f * Mathf.PI);
+				cvy = Mathf.Sin(ang / 24f * Mathf.PI);
 				cvx *= 16f;
 				cvy *= 16f;
 
@@ -129,7 +129,7 @@ public class Game_EnemyCtrl_Pe_Yoyo : Game_EnemyCtrl
 		y += vy;
 
 		//手元に戻ったら消える (攻撃の終わり)
-		if (act[1] == 1)
+		if (act[1] == (int)Enum.EnemyPeYoyoActs.Back)
 		{
 			if (Mathf.Abs(chax - x) < 0.25f && Mathf.Abs(chay - y) < 0.25f)
 			{

@@ -9,7 +9,7 @@ public class Game_EnemyCtrl_JienS : Game_EnemyCtrl
 		{
 			this.cvx = 0f;
 			this.cvy = 0f;
-			this.act[1] = 0f;
+			this.act[1] = (float)Enum.EnemyJienSActs.Wait;
 			this.act[2] = 27f;
 		}
 		this.vx = 0f;
@@ -39,13 +39,13 @@ public class Game_EnemyCtrl_JienS : Game_EnemyCtrl
 						Enum.Diffs difficulty = Game_WarpJudge.diff;
 						if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
 						{
-							this.cvx = (float)this.hoko * 4.375f;
+							this.cvx = this.hoko * 4.375f;
 						}
 						else
 						{
-							this.cvx = (float)this.hoko * 2.75f;
+							this.cvx = this.hoko * 2.75f;
 						}
-						this.act[1] = 1f;
+						this.act[1] = (float)Enum.EnemyJienSActs.Dash;
 						this.act[2] = 1f;
 					}
 				}
@@ -59,7 +59,7 @@ public class Game_EnemyCtrl_JienS : Game_EnemyCtrl
 						this.soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
 						if ((Game_WarpJudge.diff == Enum.Diffs.Hard || Game_WarpJudge.diff == Enum.Diffs.Super) && (this.myMC[this.target].GetPosY() + (this.myMC[this.target].GetBGHitY(0) + this.myMC[this.target].GetBGHitY(1)) / 2f - (this.y + (this.bghity[0] + this.bghity[1]) / 2f) >= 36f || this.myMC[(this.target + 1) % 2].GetPosY() + (this.myMC[(this.target + 1) % 2].GetBGHitY(0) + this.myMC[(this.target + 1) % 2].GetBGHitY(1)) / 2f - (this.y + (this.bghity[0] + this.bghity[1]) / 2f) >= 36f))
 						{
-							this.cvx = (float)this.hoko * 2.5f;
+							this.cvx = this.hoko * 2.5f;
 							this.cvy = 25.5f * this.pffd;
 						}
 						else
@@ -76,7 +76,7 @@ public class Game_EnemyCtrl_JienS : Game_EnemyCtrl
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 					this.cvx = 0f;
 					this.cvy = 0f;
-					this.act[1] = 0f;
+					this.act[1] = (float)Enum.EnemyJienSActs.Wait;
 					this.act[2] = 27f;
 					if (this.hoko == 1)
 					{

@@ -10,14 +10,14 @@ public class Game_EnemyCtrl_Kawaisosu : Game_EnemyCtrl
             Enum.Diffs difficulty = Game_WarpJudge.diff;
             if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
             {
-                this.cvx = (float)this.hoko * 1.5f;
+                this.cvx = this.hoko * 1.5f;
             }
             else
             {
-                this.cvx = (float)this.hoko * 1f;
+                this.cvx = this.hoko * 1f;
             }
 			this.cvy = 0f;
-			this.act[1] = 0f;
+			this.act[1] = (float)Enum.EnemyKawaisosuActs.Walk;
 			this.act[2] = 45f;
 		}
 		this.vx = 0f;
@@ -33,7 +33,7 @@ public class Game_EnemyCtrl_Kawaisosu : Game_EnemyCtrl
 					this.UpdateTarget(Enum.EnemyTargetUpdates.ANear);
 					this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
 					this.cvx = 0f;
-					this.act[1] = 1f;
+					this.act[1] = (float)Enum.EnemyKawaisosuActs.Shot;
 					Enum.Diffs difficulty = Game_WarpJudge.diff;
 					if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
 					{
@@ -51,18 +51,18 @@ public class Game_EnemyCtrl_Kawaisosu : Game_EnemyCtrl
 				if (this.act[2] == 58f)
 				{
 					this.soundM.sePlay(Enum.SE.En_Ice, 0.075f * Title_ButtonCtrl.sevol);
-					int radius = Mathf.RoundToInt(Mathf.Atan2(this.myMC[this.target].GetPosY() - 2f - (this.y + (float)this.obhity + 1f), this.myMC[this.target].GetPosX() - (this.x + (float)this.obhitx + (float)this.hoko * 10f)) / 3.1415927f * 24f);
-					if (radius < 0)
+					int rad = Mathf.RoundToInt(Mathf.Atan2(this.myMC[this.target].GetPosY() - 2f - (this.y + this.obhity + 1f), this.myMC[this.target].GetPosX() - (this.x + this.obhitx + this.hoko * 10f)) / Mathf.PI * 24f);
+					if (rad < 0)
 					{
-						radius += 48;
+						rad += 48;
 					}
-					this.act[1] = 1f;
+					this.act[1] = (float)Enum.EnemyKawaisosuActs.Shot;
 					Enum.Diffs difficulty = Game_WarpJudge.diff;
 					if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_IceCracker, this.layer, this.x + (float)this.obhitx + (float)this.hoko * 10f, this.y + (float)this.obhity + 1f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_IceCracker, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 1f, new GameObject[2], new float[]
 						{
-							radius,
+							rad,
 							3.75f,
 							0f,
 							30f
@@ -70,9 +70,9 @@ public class Game_EnemyCtrl_Kawaisosu : Game_EnemyCtrl
 					}
 					else
 					{
-						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_IceCracker, this.layer, this.x + (float)this.obhitx + (float)this.hoko * 10f, this.y + (float)this.obhity + 1f, new GameObject[2], new float[]
+						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_IceCracker, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 1f, new GameObject[2], new float[]
 						{
-							radius,
+							rad,
 							3f,
 							0f,
 							30f
@@ -81,17 +81,17 @@ public class Game_EnemyCtrl_Kawaisosu : Game_EnemyCtrl
 				}
 				if (this.act[2] <= 0f || ((Game_WarpJudge.diff == Enum.Diffs.Hard || Game_WarpJudge.diff == Enum.Diffs.Super) && this.act[2] <= 15f))
 				{
-					this.act[1] = 0f;
+					this.act[1] = (float)Enum.EnemyKawaisosuActs.Walk;
 					Enum.Diffs difficulty = Game_WarpJudge.diff;
 					if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
 					{
-						this.act[2] = (float)(UnityEngine.Random.Range(0, 61) + 75);
-                        this.cvx = (float)this.hoko * 1.5f;
+						this.act[2] = UnityEngine.Random.Range(0, 61) + 75;
+                        this.cvx = this.hoko * 1.5f;
 					}
 					else
 					{
-						this.act[2] = (float)(UnityEngine.Random.Range(0, 61) + 90);
-                        this.cvx = (float)this.hoko * 1f;
+						this.act[2] = UnityEngine.Random.Range(0, 61) + 90;
+                        this.cvx = this.hoko * 1f;
 					}
 				}
 				break;

@@ -9,7 +9,7 @@ public class Game_EnemyCtrl_Landmine : Game_EnemyCtrl
 		{
 			this.cvy = 0f;
 			this.cvy = 0f;
-			this.act[1] = 0f;
+			this.act[1] = (float)Enum.EnemyLandMineActs.Wait;
 			this.act[2] = 0f;
 		}
 		this.vx = 0f;
@@ -21,9 +21,8 @@ public class Game_EnemyCtrl_Landmine : Game_EnemyCtrl
 			case Enum.EnemyLandMineActs.Wait:
 				if ((Mathf.Abs(this.myMC[this.target].GetPosX() + (this.myMC[this.target].GetBGHitX(0) + this.myMC[this.target].GetBGHitX(1)) / 2f - (this.x + (this.bghitx[0] + this.bghitx[1]) / 2f)) < 48f && Mathf.Abs(this.myMC[this.target].GetPosY() + (this.myMC[this.target].GetBGHitY(0) + this.myMC[this.target].GetBGHitY(1)) / 2f - (this.y + (this.bghity[0] + this.bghity[1]) / 2f)) < 48f) || (Mathf.Abs(this.myMC[(this.target + 1) % 2].GetPosX() + (this.myMC[(this.target + 1) % 2].GetBGHitX(0) + this.myMC[(this.target + 1) % 2].GetBGHitX(1)) / 2f - (this.x + (this.bghitx[0] + this.bghitx[1]) / 2f)) < 48f && Mathf.Abs(this.myMC[(this.target + 1) % 2].GetPosY() + (this.myMC[(this.target + 1) % 2].GetBGHitY(0) + this.myMC[(this.target + 1) % 2].GetBGHitY(1)) / 2f - (this.y + (this.bghity[0] + this.bghity[1]) / 2f)) < 48f))
 				{
-					this.act[1] = 1f;
-					Enum.Diffs difficulty = Game_WarpJudge.diff;
-					if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
+					this.act[1] = (float)Enum.EnemyLandMineActs.Count;
+					if (Game_WarpJudge.diff != Enum.Diffs.Easy && Game_WarpJudge.diff != Enum.Diffs.Normal)
 					{
 						this.act[2] = 24f;
 					}
@@ -43,13 +42,13 @@ public class Game_EnemyCtrl_Landmine : Game_EnemyCtrl
 					{
 						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_GrenadeC, this.layer, this.x + this.obhitx, this.y + this.obhity, new GameObject[2], new float[]
 						{
-							(float)(i * 4),
+							i * 4,
 							6f,
 							60f
 						});
 						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_GrenadeC, this.layer, this.x + this.obhitx, this.y + this.obhity, new GameObject[2], new float[]
 						{
-							(float)(i * 4 + 2),
+							i * 4 + 2,
 							4f,
 							60f
 						});

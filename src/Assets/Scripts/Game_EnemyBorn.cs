@@ -83,65 +83,65 @@ public class Game_EnemyBorn : MonoBehaviour
 
                     case Enum.EnemyNums.Pe_SpreadShot:
                     case Enum.EnemyNums.Ee_RayShot:
-                        _b_Chr = b_Chr[72];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_RayShot];
                         break;
 
                     case Enum.EnemyNums.Pe_WheelYoyo:
                     case Enum.EnemyNums.Pe_LockonYoyo:
-                        _b_Chr = b_Chr[76];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_Yoyo];
                         break;
 
                     case Enum.EnemyNums.Pe_DashSlash:
                     case Enum.EnemyNums.Ee_Sword:
-                        _b_Chr = b_Chr[80];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_Sword];
                         break;
 
                     case Enum.EnemyNums.Ee_FlameDrop:
                     case Enum.EnemyNums.Ee_FlameDropC:
-                        _b_Chr = b_Chr[92];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_MultiMolotovC];
                         break;
 
                     case Enum.EnemyNums.Ee_GrenadeC:
-                        _b_Chr = b_Chr[91];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_GrenadeC];
                         break;
 
                     case Enum.EnemyNums.Ee_BurnerE:
                         _b_Chr = new Sprite[]
                         {
-                            b_Chr[92][0],
-                            b_Chr[92][1],
-                            b_Chr[92][2],
-                            b_Chr[102][0],
-                            b_Chr[102][1],
-                            b_Chr[102][2],
-                            b_Chr[107][0],
-                            b_Chr[107][1],
-                            b_Chr[107][2]
+                            b_Chr[(int)Enum.EnemyNums.Pe_MultiMolotovC][0],
+                            b_Chr[(int)Enum.EnemyNums.Pe_MultiMolotovC][1],
+                            b_Chr[(int)Enum.EnemyNums.Pe_MultiMolotovC][2],
+                            b_Chr[(int)Enum.EnemyNums.Ee_SparkClash][0],
+                            b_Chr[(int)Enum.EnemyNums.Ee_SparkClash][1],
+                            b_Chr[(int)Enum.EnemyNums.Ee_SparkClash][2],
+                            b_Chr[(int)Enum.EnemyNums.Ee_IceCracker][0],
+                            b_Chr[(int)Enum.EnemyNums.Ee_IceCracker][1],
+                            b_Chr[(int)Enum.EnemyNums.Ee_IceCracker][2]
                         };
                         break;
 
                     case Enum.EnemyNums.Ee_KnifeFP:
                     case Enum.EnemyNums.Ee_KnifeFD:
-                        _b_Chr = b_Chr[117];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Ee_KnifeS];
                         break;
 
                     case Enum.EnemyNums.Ee_Grenade:
                     case Enum.EnemyNums.Ee_LargeGrenade:
-                        _b_Chr = b_Chr[84];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_Grenade];
                         break;
 
                     case Enum.EnemyNums.Ee_CycloneWave:
-                        _b_Chr = b_Chr[75];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Pe_CycloneWave];
                         break;
 
                     case Enum.EnemyNums.Ee_VineWipe:
-                        _b_Chr = b_Chr[30];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Vine];
                         break;
 
                     case Enum.EnemyNums.Ef_ShineF:
                     case Enum.EnemyNums.Ef_ShineIC:
                     case Enum.EnemyNums.Ef_ShineOC:
-                        _b_Chr = b_Chr[150];
+                        _b_Chr = b_Chr[(int)Enum.EnemyNums.Ef_ShineS];
                         break;
 
                     default:

@@ -333,7 +333,7 @@ public class Game_EnemyCtrl : MonoBehaviour {
     protected virtual void HitLake() {
         if ( Game_StageInit.laken != Enum.LakeNums.None && Game_StageInit.laken != Enum.LakeNums.Toxic ) {
             //触れるとやられる液体 (雑魚のみ)
-            if ( y + bghity[0] <= Game_FieldScrl.lakeh && Game_FieldScrl.lakeh >= 0 && !die && (int) num <= 32 ) {
+            if ( y + bghity[0] <= Game_FieldScrl.lakeh && Game_FieldScrl.lakeh >= 0 && !die && num <= Enum.EnemyNums.MutelScope_Blue ) {
                 enpEB.SplashBorn( x );
                 soundM.sePlay( Enum.SE.En_Damage, 0.075f * Title_ButtonCtrl.sevol );
                 die = true;

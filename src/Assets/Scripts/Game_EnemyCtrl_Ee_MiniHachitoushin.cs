@@ -21,7 +21,7 @@ public class Game_EnemyCtrl_Ee_MiniHachitoushin : Game_EnemyCtrl {
 		//-------------------------------
 		if (!die) {
 			// 止まっていたら
-			if (jump == 0 && Mathf.Abs(cvx) != 2.25f) {
+			if (jump == Enum.MyJumps.Stand && Mathf.Abs(cvx) != 2.25f) {
 				cvx = hoko * 2.25f;
 			}
 

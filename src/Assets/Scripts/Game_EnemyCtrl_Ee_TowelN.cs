@@ -39,7 +39,7 @@ public class Game_EnemyCtrl_Ee_TowelN : Game_EnemyCtrl
             x += vx;
             y += vy;
 
-            if (Ctrl.GetAction(1) != 5 || Ctrl.GetAction(2) <= 16.0f)
+            if (Ctrl.GetAction(1) != (float)Enum.EnemyBoTenuguisanActs.RollTowel || Ctrl.GetAction(2) <= 16.0f)
             {
                 DestroyEnemy(false);
                 return;
@@ -80,8 +80,8 @@ public class Game_EnemyCtrl_Ee_TowelN : Game_EnemyCtrl
             else
             {
                 enSR.sprite = Chr[anchr % 100];
-                enSR.flipX = (int)(anchr / 100) % 2 == 1;
-                enSR.flipY = (int)(anchr / 200) % 2 == 1;
+                enSR.flipX = (anchr / 100) % 2 == 1;
+                enSR.flipY = (anchr / 200) % 2 == 1;
 
                 enSR.flipX = (enSR.flipX ^ (hoko == -1));
             }
@@ -126,8 +126,8 @@ public class Game_EnemyCtrl_Ee_TowelN : Game_EnemyCtrl
         else
         {
             enSR.sprite = Chr[anchr % 100];
-            enSR.flipX = (int)(anchr / 100) % 2 == 1;
-            enSR.flipY = (int)(anchr / 200) % 2 == 1;
+            enSR.flipX = (anchr / 100) % 2 == 1;
+            enSR.flipY = (anchr / 200) % 2 == 1;
 
             enSR.flipX = (enSR.flipX ^ (hoko == -1));
         }

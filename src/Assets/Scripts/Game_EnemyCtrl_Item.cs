@@ -11,7 +11,7 @@ public class Game_EnemyCtrl_Item : Game_EnemyCtrl
         if (time == 0)
         {
             // 無効
-            if (act[0] == 7)
+            if (act[0] == (int)EnumLibrary.EnemyItemTypes.Delete)
             {
                 // 死亡
                 DeadShot();
@@ -264,7 +264,7 @@ public class Game_EnemyCtrl_Item : Game_EnemyCtrl
     )
     {
         // イージーでは設定6のアイテムをステージ毎に差し替え
-        if (Game_WarpJudge.diff == EnumLibrary.Diffs.Easy && _settei[0] == 6)
+        if (Game_WarpJudge.diff == EnumLibrary.Diffs.Easy && _settei[0] == (int)EnumLibrary.EnemyItemTypes.Medal)
         {
             // ステージ毎に処理を切り分け
             switch (Game_WarpJudge.stage)
@@ -273,16 +273,16 @@ public class Game_EnemyCtrl_Item : Game_EnemyCtrl
                 case EnumLibrary.StageZS.S4_A:
                 case EnumLibrary.StageZS.S4_BA:
                 case EnumLibrary.StageZS.S5_BB:
-                    _settei[0] = 1;
+                    _settei[0] = (int)EnumLibrary.EnemyItemTypes.WarallM;
                     break;
 
                 case EnumLibrary.StageZS.S6_BB:
                 case EnumLibrary.StageZS.S10_A:
-                    _settei[0] = 2;
+                    _settei[0] = (int)EnumLibrary.EnemyItemTypes.WarallL;
                     break;
 
                 default:
-                    _settei[0] = 7;
+                    _settei[0] = (int)EnumLibrary.EnemyItemTypes.Delete;
                     break;
             }
         }
@@ -438,7 +438,7 @@ public class Game_EnemyCtrl_Item : Game_EnemyCtrl
         enSR.color = new Color(1, 1, 1, 1);
 
         // 設定6のアイテムは特定ステージで前に持ってくる
-        if (_settei[0] == 6 && Game_WarpJudge.stage == EnumLibrary.StageZS.S3_A)
+        if (_settei[0] == (int)EnumLibrary.EnemyItemTypes.Medal && Game_WarpJudge.stage == EnumLibrary.StageZS.S3_A)
         {
             // ソートを前へ
             enSR.sortingOrder = 249;

@@ -13,7 +13,7 @@ public class Game_EnemyCtrl_Pe_LightningChain : Game_EnemyCtrl
 			DestroyEnemy();
 			return;
 		}
-		var plcs = parent[0].GetComponent<Game_MyCtrl>() as Game_MyCtrl;
+		var plcs = parent[0].GetComponent<Game_MyCtrl>();
 
 		if (time == 0)
 		{
@@ -36,8 +36,8 @@ public class Game_EnemyCtrl_Pe_LightningChain : Game_EnemyCtrl
 					break;
 			}
 			ang %= 48;
-			cvx = Mathf.Cos((float)(ang) / 24f * Mathf.PI);
-			cvy = Mathf.Sin((float)(ang) / 24f * Mathf.PI);
+			cvx = Mathf.Cos(ang / 24f * Mathf.PI);
+			cvy = Mathf.Sin(ang / 24f * Mathf.PI);
 			cvx *= 16f + 2f;
 			cvy *= 16f + 2f;
 			act[1] = (int)Enum.EnemyPeYoyoActs.Go;
@@ -104,8 +104,8 @@ public class Game_EnemyCtrl_Pe_LightningChain : Game_EnemyCtrl
 					ang += 48;
 				}
 
-				cvx = Mathf.Cos((float)(ang) / 24f * Mathf.PI);
-				cvy = Mathf.Sin((float)(ang) / 24f * Mathf.PI);
+				cvx = Mathf.Cos(ang / 24f * Mathf.PI);
+				cvy = Mathf.Sin(ang / 24f * Mathf.PI);
 				cvx *= 16f + 2f;
 				cvy *= 16f + 2f;
 
@@ -140,7 +140,7 @@ public class Game_EnemyCtrl_Pe_LightningChain : Game_EnemyCtrl
 		x += vx;
 		y += vy;
 
-		if (act[1] == 1)
+		if (act[1] == (int)Enum.EnemyPeYoyoActs.Back)
 		{
 			if (Mathf.Abs(chax - x) < 0.25f && Mathf.Abs(chay - y) < 0.25f)
 			{

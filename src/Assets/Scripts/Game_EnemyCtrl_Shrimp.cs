@@ -26,7 +26,7 @@ public class Game_EnemyCtrl_Shrimp : Game_EnemyCtrl
 					}
 					break;
 			}
-			act[1] = 0;
+			act[1] = (int)Enum.EnemyShrimpActs.Walk;
 		}
 
 		//移動量の初期化
@@ -49,16 +49,16 @@ public class Game_EnemyCtrl_Shrimp : Game_EnemyCtrl
 
 							soundM.sePlay( Enum.SE.En_Fire, 0.075f * Title_ButtonCtrl.sevol );
 							
-							act[1] = 1;
+							act[1] = (int)Enum.EnemyShrimpActs.Dash;
 							atpower = 45;
 							atnum = Enum.MyDamageNums.Fire_Front;
 							hitbevel = false;
 							UpdateHit( -1f, 0, 0, -1f, 0, 0, 0, -2f, 24f, 16f );
 
 							//攻撃開始位置の移動挙動計算
-							int shot = Mathf.RoundToInt( Mathf.Atan2( myMC[target].GetPosY() - 2f - ( y + obhity + 1f ), myMC[target].GetPosX() - ( x + obhitx + hoko * 10f ) ) / Mathf.PI * 24f );
-							cvx = Mathf.Cos( ( (float)shot / 24f ) * Mathf.PI );
-							cvy = Mathf.Sin( ( (float)shot / 24f ) * Mathf.PI );
+							int rad = Mathf.RoundToInt( Mathf.Atan2( myMC[target].GetPosY() - 2f - ( y + obhity + 1f ), myMC[target].GetPosX() - ( x + obhitx + hoko * 10f ) ) / Mathf.PI * 24f );
+							cvx = Mathf.Cos( ( rad / 24f ) * Mathf.PI );
+							cvy = Mathf.Sin( ( rad / 24f ) * Mathf.PI );
 							switch( Game_WarpJudge.diff )
 							{
 								case Enum.Diffs.Easy:

@@ -11,7 +11,7 @@ public class Game_EnemyCtrl_TaruA : Game_EnemyCtrl
 		{
 			cvx = 0;
 			cvy = 0;
-			act[1] = 0;
+			act[1] = (int)Enum.EnemyTaruAActs.Guard;
 			act[2] = 30;
 			guard[0] = true;
 			guard[1] = true;
@@ -46,7 +46,7 @@ public class Game_EnemyCtrl_TaruA : Game_EnemyCtrl
 						}
 						if( act[2] <= 0 )
 						{
-							act[1] = 1;
+							act[1] = (int)Enum.EnemyTaruAActs.Shot;
 							act[2] = 80f;
 						}
 					}
@@ -76,7 +76,7 @@ public class Game_EnemyCtrl_TaruA : Game_EnemyCtrl
 						}
 						if( act[2] <= 0f || ( ( Game_WarpJudge.diff == Enum.Diffs.Hard || Game_WarpJudge.diff == Enum.Diffs.Super ) && act[2] <= 20 ) )
 						{
-							act[1] = 0;
+							act[1] = (int)Enum.EnemyTaruAActs.Guard;
 							act[2] = 120f;
 						}
 					}

@@ -11,15 +11,15 @@ public class Game_EnemyCtrl_Wakattemasu : Game_EnemyCtrl
 			{
 			case Diffs.Easy:
 			case Diffs.Normal:
-				this.cvx = (float)this.hoko * 1f;
+				this.cvx = this.hoko * 1f;
 				this.cvy = 0f;
 				break;
 			default:
-				this.cvx = (float)this.hoko * 1.25f;
+				this.cvx = this.hoko * 1.25f;
 				this.cvy = 0f;
 				break;
 			}
-			this.act[1] = 0f;
+			this.act[1] = (float)EnemyWakattemasuActs.Walk;
 			this.act[2] = 0f;
 		}
 		this.vx = 0f;
@@ -39,18 +39,18 @@ public class Game_EnemyCtrl_Wakattemasu : Game_EnemyCtrl
 						{
 						case Diffs.Easy:
 						case Diffs.Normal:
-							this.enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 4f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 4f, new GameObject[2], new float[]
 							{
-								((float)(-(float)this.hoko) + 1f) * 12f,
+								(-(float)this.hoko + 1f) * 12f,
 								4.25f,
 								0f,
 								20f
 							});
 							break;
 						default:
-							this.enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + (float)this.hoko * 10f, this.y + this.obhity + 4f, new GameObject[2], new float[]
+							this.enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ee_RayShot, this.layer, this.x + this.obhitx + this.hoko * 10f, this.y + this.obhity + 4f, new GameObject[2], new float[]
 							{
-								((float)(-(float)this.hoko) + 1f) * 12f,
+								(-(float)this.hoko + 1f) * 12f,
 								5.25f,
 								0f,
 								20f
@@ -62,16 +62,16 @@ public class Game_EnemyCtrl_Wakattemasu : Game_EnemyCtrl
 					{
 						this.UpdateTarget(EnemyTargetUpdates.XNear);
 						this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-						this.act[1] = 0f;
+						this.act[1] = (float)EnemyWakattemasuActs.Walk;
 						this.act[2] = 0f;
 						switch (Game_WarpJudge.diff)
 						{
 						case Diffs.Easy:
 						case Diffs.Normal:
-							this.cvx = (float)this.hoko * 1f;
+							this.cvx = this.hoko * 1f;
 							break;
 						default:
-							this.cvx = (float)this.hoko * 1.25f;
+							this.cvx = this.hoko * 1.25f;
 							break;
 						}
 					}
@@ -81,7 +81,7 @@ public class Game_EnemyCtrl_Wakattemasu : Game_EnemyCtrl
 			{
 				this.UpdateTarget(EnemyTargetUpdates.YNear);
 				this.hoko = (int)Mathf.Sign(this.myMC[this.target].GetPosX() - this.x);
-				this.act[1] = 1f;
+				this.act[1] = (float)EnemyWakattemasuActs.Shot;
 				switch (Game_WarpJudge.diff)
 				{
 				case Diffs.Easy:
@@ -209,8 +209,7 @@ public class Game_EnemyCtrl_Wakattemasu : Game_EnemyCtrl
 				this.enSR.sprite = this.Chr[this.anchr % 100];
 				this.enSR.flipX = (this.anchr / 100 % 2 == 1);
 				this.enSR.flipY = (this.anchr / 200 % 2 == 1);
-				bool flipX = this.enSR.flipX;
-				this.enSR.flipX = (flipX ^ this.hoko == -1);
+				this.enSR.flipX = (this.enSR.flipX ^ this.hoko == -1);
 			}
 			this.UpdateSpritePos(0f, 0f);
 		}
@@ -271,8 +270,7 @@ public class Game_EnemyCtrl_Wakattemasu : Game_EnemyCtrl
 			this.enSR.sprite = this.Chr[this.anchr % 100];
 			this.enSR.flipX = (this.anchr / 100 % 2 == 1);
 			this.enSR.flipY = (this.anchr / 200 % 2 == 1);
-			bool flipX = this.enSR.flipX;
-			this.enSR.flipX = (flipX ^ this.hoko == -1);
+			this.enSR.flipX = (this.enSR.flipX ^ this.hoko == -1);
 		}
 		this.UpdateSpritePos(0f, 0f);
 		this.enSR.color = new Color(1f, 1f, 1f, 1f);

@@ -710,11 +710,11 @@ public class Map_ButtonCtrl : MonoBehaviour {
 	}
 
 	private int TrueCount(bool[] val) {
-		int num = 0;
+		int cnt = 0;
 		for(int i=0;i<val.Length;i++) {
-			if(val[i]) { num++; }
+			if(val[i]) { cnt++; }
 		}
-		return num;
+		return cnt;
 	}
 
 	private int TrueOtherSearch(bool[] val, int pt) {
@@ -740,7 +740,7 @@ public class Map_ButtonCtrl : MonoBehaviour {
 		csvCB.CSVRead("Maps/m");
 		fldw = int.Parse(csvCB.csvDatas[0][1]);
 		fldh = int.Parse(csvCB.csvDatas[0][2]);
-		if(!Game_WarpJudge.goalflag[14]) {
+		if(!Game_WarpJudge.goalflag[(int)Enum.StageZS.S13]) {
 			fldw = 96;
 		}
 
@@ -767,14 +767,14 @@ public class Map_ButtonCtrl : MonoBehaviour {
 			coursenum[i] = (Enum.StageZS)int.Parse(csvCB.csvDatas[i][0]);
 			coursex[i] = int.Parse(csvCB.csvDatas[i][1]);
 			coursey[i] = fldh-1-int.Parse(csvCB.csvDatas[i][2]);
-			if(Game_WarpJudge.goalflag[14] || fldw > coursex[i]) {
+			if(Game_WarpJudge.goalflag[(int)Enum.StageZS.S13] || fldw > coursex[i]) {
 				if(Game_WarpJudge.goalflag[(int)coursenum[i]] || Game_WarpJudge.secretflag[(int)coursenum[i]]) {
 					if(Game_WarpJudge.medalflag[(int)coursenum[i]]) {
 						way[coursey[i]*fldw+coursex[i]] = 5;
 					} else {
 						way[coursey[i]*fldw+coursex[i]] = 4;
 					}
-				} else if((int)coursenum[i] == (int)Enum.StageZS.Tuto_0) {
+				} else if(coursenum[i] == Enum.StageZS.Tuto_0) {
 					way[coursey[i]*fldw+coursex[i]] = 3;
 				} else {
 					way[coursey[i]*fldw+coursex[i]] = 2;

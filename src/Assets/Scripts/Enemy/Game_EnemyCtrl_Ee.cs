@@ -29,7 +29,7 @@ public class Game_EnemyCtrl_Ee_FingerLaser : Game_EnemyCtrl {
 			float targetY = 136;
 			cvx = targetX - x;
 			cvy = targetY - y;
-			if(parentCtrl.GetAction(1) != 7 || act[2] != 0){
+			if(parentCtrl.GetAction(1) != (float)Enum.EnemyBoCookleActs.HighJumpToLaser || act[2] != 0){
 				act[2]++;
 			}
 			vx += cvx;

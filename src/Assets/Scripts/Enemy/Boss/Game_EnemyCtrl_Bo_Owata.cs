@@ -111,7 +111,7 @@ public class Game_EnemyCtrl_Bo_Owata : Game_EnemyCtrl {  //オワタ
 				break;
 			case Enum.EnemyBoOwataActs.Missile:	act[2]--;
 				if(act[2] == 40 || act[2] == 56 || act[2] == 72){		soundM.sePlay(Enum.SE.Pl_Shot, 0.075f*Title_ButtonCtrl.sevol);
-					num = (int)Mathf.Round( Mathf.Atan2((myMC[target].GetPosY()-2) - (y+obhity+28) , myMC[target].GetPosX() - (x+obhitx + hoko*30)) /3.14159265f*(24) );
+					num = (int)Mathf.Round( Mathf.Atan2((myMC[target].GetPosY()-2) - (y+obhity+28) , myMC[target].GetPosX() - (x+obhitx + hoko*30)) /Mathf.PI*(24) );
 					if(num < 0){	num += 24*2;	}
 					if(Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal){
 						enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MissileS, layer, x + obhitx +hoko*30, y + obhity +28, new GameObject[]{myMC[target].gameObject, null}, new float[]{num, 3, 20});
@@ -121,7 +121,7 @@ public class Game_EnemyCtrl_Bo_Owata : Game_EnemyCtrl {  //オワタ
 					}
 				}
 				if(act[2] == 32 || act[2] == 48 || act[2] == 64){		soundM.sePlay(Enum.SE.Pl_Shot, 0.075f*Title_ButtonCtrl.sevol);
-					num = (int)Mathf.Round( Mathf.Atan2((myMC[target].GetPosY()-2) - (y+obhity+28) , myMC[target].GetPosX() - (x+obhitx - hoko*30)) /3.14159265f*(24) );
+					num = (int)Mathf.Round( Mathf.Atan2((myMC[target].GetPosY()-2) - (y+obhity+28) , myMC[target].GetPosX() - (x+obhitx - hoko*30)) /Mathf.PI*(24) );
 					if(num < 0){	num += 24*2;	}
 					if(Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal){
 						enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MissileS, layer, x + obhitx -hoko*30, y + obhity +28, new GameObject[]{myMC[target].gameObject, null}, new float[]{num, 3, 20});

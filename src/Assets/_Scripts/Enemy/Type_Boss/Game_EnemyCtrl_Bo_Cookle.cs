@@ -112,19 +112,19 @@ public class Game_EnemyCtrl_Bo_Cookle : Game_EnemyCtrl {
 						pffl = 29.0f;
 						switch(Game_WarpJudge.diff){
 						case Enum.Diffs.Easy :
-							cvx = ((float)Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 57.0f;
+							cvx = (Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 57.0f;
 							cvy = 28.5f * pffd;
 							break;
 						case Enum.Diffs.Normal :
-							cvx = ((float)Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 57.0f;
+							cvx = (Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 57.0f;
 							cvy = 28.5f * pffd;
 							break;
 						case Enum.Diffs.Hard :
-							cvx = ((float)Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 45.0f;
+							cvx = (Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 45.0f;
 							cvy = 22.5f * pffd;
 							break;
 						case Enum.Diffs.Super :
-							cvx = ((float)Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 45.0f;
+							cvx = (Random.Range(5 , flpFB.GetRootW() - 4) * 16.0f - x) / 45.0f;
 							cvy = 22.5f * pffd;
 							break;
 						}
@@ -223,7 +223,7 @@ public class Game_EnemyCtrl_Bo_Cookle : Game_EnemyCtrl {
 							}
 						}
 						UpdateHit(-8 , 0 , 7 , -16 , 0 , 15 , 0 , 8 , 16 , 48);
-						act[1] = 5.0f;
+						act[1] = (float)Enum.EnemyBoCookleActs.DiveKnock;
 						act[2] = 4.0f;
 						pffl = 20.0f;
 						cvx = hoko * -1.5f;
