@@ -15,23 +15,23 @@ public class Game_EnemyCtrl_Ef_ShineIC : Game_EnemyCtrl
         }
 
         //親キャラを取得
-        Game_MyCtrl temp;
-        Game_EnemyCtrl temp2;
+        Game_MyCtrl my;
+        Game_EnemyCtrl ee;
         if (parent[0].tag == "Enemy")
         {
-            temp = null;
-            temp2 = parent[0].GetComponent<Game_EnemyCtrl>();
+            my = null;
+            ee = parent[0].GetComponent<Game_EnemyCtrl>();
         }
         else
         {
-            temp = parent[0].GetComponent<Game_MyCtrl>();
+            my = parent[0].GetComponent<Game_MyCtrl>();
             //親が無効な状態になったら
-            if (temp.GetEnabled(true) == false)
+            if (my.GetEnabled(true) == false)
             {
                 DestroyEnemy();
                 return;
             }
-            temp2 = null;
+            ee = null;
         }
 
         //初回処理
@@ -60,15 +60,15 @@ public class Game_EnemyCtrl_Ef_ShineIC : Game_EnemyCtrl
         }
 
         //親キャラから速度を得る
-        if (temp2 != null)
+        if (ee != null)
         {
-            this.vx += temp2.GetVecX();
-            this.vy += temp2.GetVecY();
+            this.vx += ee.GetVecX();
+            this.vy += ee.GetVecY();
         }
         else
         {
-            this.vx += temp.GetVecX();
-            this.vy += temp.GetVecY();
+            this.vx += my.GetVecX();
+            this.vy += my.GetVecY();
         }
 
         this.vx += cvx;

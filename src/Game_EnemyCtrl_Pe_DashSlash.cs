@@ -10,13 +10,13 @@ public class Game_EnemyCtrl_Pe_DashSlash : Game_EnemyCtrl
 			DestroyEnemy(judge_time: false);
 			return;
 		}
-		Game_MyCtrl component = parent[0].GetComponent<Game_MyCtrl>();
-		if (!component.GetEnabled(true))
+		Game_MyCtrl plcs = parent[0].GetComponent<Game_MyCtrl>();
+		if (!plcs.GetEnabled(true))
 		{
 			DestroyEnemy(judge_time: false);
 			return;
 		}
-		hoko = component.GetHoko();
+		hoko = plcs.GetHoko();
 		if (time == 0)
 		{
 			act[2] = 0f;
@@ -27,15 +27,15 @@ public class Game_EnemyCtrl_Pe_DashSlash : Game_EnemyCtrl
 		{
 			enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + UnityEngine.Random.Range((0f - obhitw) / 2f - 8f, obhitw / 2f + 8f), y + obhity + UnityEngine.Random.Range((0f - obhith) / 2f - 8f, obhith / 2f + 8f), new GameObject[2], new float[5] { 0f, 0f, 0f, 2f, 0f });
 		}
-		float posX = component.GetPosX();
-		float posY = component.GetPosY();
+		float posX = plcs.GetPosX();
+		float posY = plcs.GetPosY();
 		cvx = posX - x;
 		cvy = posY - y;
-		if (Game_WarpJudge.plchara[(int)act[0] / 16] != PlCharas.Moraler || component.GetAttackNum() != MyAttackNums.Skill1)
+		if (Game_WarpJudge.plchara[(int)act[0] / 16] != PlCharas.Moraler || plcs.GetAttackNum() != MyAttackNums.Skill1)
 		{
 			act[2] = 99999f;
 		}
-		else if (Game_WarpJudge.plchara[(int)act[0] / 16] != PlCharas.Moraler || component.GetAttackNum() != MyAttackNums.Skill1 || component.GetPerfAttackStart((int)component.GetAttackNum() - 1) > component.GetAttackTime() || component.GetAttackTime() >= component.GetPerfAttackCenter((int)component.GetAttackNum() - 1) || act[2] != 0f)
+		else if (Game_WarpJudge.plchara[(int)act[0] / 16] != PlCharas.Moraler || plcs.GetAttackNum() != MyAttackNums.Skill1 || plcs.GetPerfAttackStart((int)plcs.GetAttackNum() - 1) > plcs.GetAttackTime() || plcs.GetAttackTime() >= plcs.GetPerfAttackCenter((int)plcs.GetAttackNum() - 1) || act[2] != 0f)
 		{
 			act[2]++;
 		}
@@ -71,7 +71,7 @@ public class Game_EnemyCtrl_Pe_DashSlash : Game_EnemyCtrl
 
 	protected override void EBUnique(ref int _id, ref Game_FieldCtrl _eb_field, ref int _eb_id, ref EnemyNums _num, ref GameObject _layer, ref float _x, ref float _y, ref GameObject[] _parent, ref float[] _settei, ref Sprite[] _Chr)
 	{
-		Game_MyCtrl component = _parent[0].GetComponent<Game_MyCtrl>();
+		Game_MyCtrl plcs = _parent[0].GetComponent<Game_MyCtrl>();
 		pffl = 20f;
 		pffd = 0.25f;
 		pfsh = new float[2] { 36f, 54f };
@@ -82,13 +82,13 @@ public class Game_EnemyCtrl_Pe_DashSlash : Game_EnemyCtrl
 		jumpweight = EnemyJumpWeights.VLight;
 		hitbevel = false;
 		cliff = EnemyCliffs.None;
-		UpdateHit(-1f, 0f, 0f, -1f, 0f, 0f, 24 * component.GetHoko(), 0f, 68f, 20f);
+		UpdateHit(-1f, 0f, 0f, -1f, 0f, 0f, 24 * plcs.GetHoko(), 0f, 68f, 20f);
 		x += 0f;
 		y += 0f;
 		act = new float[10] { _settei[0], 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f };
 		jump = MyJumps.Jump;
 		life = 1;
-		hoko = component.GetHoko();
+		hoko = plcs.GetHoko();
 		sidewall = 0;
 		Chr = _Chr;
 		antime = new int[1] { -1 };
@@ -108,7 +108,7 @@ public class Game_EnemyCtrl_Pe_DashSlash : Game_EnemyCtrl
 		}
 		UpdateSpritePos();
 		enSR.color = new Color(1f, 1f, 1f, 1f);
-		((Renderer)enSR).sortingOrder = 360 - component.GetID();
+		enSR.sortingOrder = 360 - plcs.GetID();
 		UpdatePos();
 	}
 }

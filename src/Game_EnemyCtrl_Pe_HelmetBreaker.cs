@@ -43,10 +43,10 @@ public class Game_EnemyCtrl_Pe_HelmetBreaker : Game_EnemyCtrl
 		}
 		else
 		{
-			float posX2 = component.GetPosX();
-			float targetY2 = component.GetPosY() - 18f;
-			cvx = posX2 - x;
-			cvy = targetY2 - y;
+			float posX = component.GetPosX();
+			float targetY = component.GetPosY() - 18f;
+			cvx = posX - x;
+			cvy = targetY - y;
 		}
 		if (Game_WarpJudge.plchara[(int)act[0] / 16] != PlCharas.Moraler || (component.GetAttackNum() != MyAttackNums.Skill2 && component.GetAttackNum() != MyAttackNums.Skill2_N))
 		{
@@ -154,7 +154,7 @@ public class Game_EnemyCtrl_Pe_HelmetBreaker : Game_EnemyCtrl
 		}
 		UpdateSpritePos();
 		enSR.color = new Color(1f, 1f, 1f, 1f);
-		((Renderer)enSR).sortingOrder = 360 - component.GetID();
+		enSR.sortingOrder = 360 - component.GetID();
 		UpdatePos();
 	}
 }

@@ -10,22 +10,22 @@ public class Game_EnemyCtrl_Pe_ToxicCount : Game_EnemyCtrl
 			DestroyEnemy(judge_time: false);
 			return;
 		}
-		Game_MyCtrl component = parent[0].GetComponent<Game_MyCtrl>();
-		if (!component.GetEnabled(false) || component.GetResetCount() != (int)act[0])
+		Game_MyCtrl plcs = parent[0].GetComponent<Game_MyCtrl>();
+		if (!plcs.GetEnabled(false) || plcs.GetResetCount() != (int)act[0])
 		{
 			DestroyEnemy(judge_time: false);
 			return;
 		}
 		vx = 0f;
 		vy = 0f;
-		x = component.GetPosX() + component.GetObjectHitX();
-		y = component.GetPosY() + component.GetObjectHitY() + component.GetObjectHitH() / 2f + 8f;
+		x = plcs.GetPosX() + plcs.GetObjectHitX();
+		y = plcs.GetPosY() + plcs.GetObjectHitY() + plcs.GetObjectHitH() / 2f + 8f;
 		if (!die)
 		{
 			// 毒沼で数える間だけ、残りの秒数 (1秒に120ずつ減る) を頭の上に出す
-			if (component.GetDie() == MyDies.None && component.GetToxic() <= 1200)
+			if (plcs.GetDie() == MyDies.None && plcs.GetToxic() <= 1200)
 			{
-				anchr = (component.GetToxic() + 119) / 120;
+				anchr = (plcs.GetToxic() + 119) / 120;
 			}
 			else
 			{

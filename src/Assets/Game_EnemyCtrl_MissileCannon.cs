@@ -10,11 +10,11 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
             Enum.Diffs difficulty = Game_WarpJudge.diff;
             if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
             {
-                this.act[2] = (float)(UnityEngine.Random.Range(0, 136) + 1);
+                this.act[2] = UnityEngine.Random.Range(0, 136) + 1;
             }
             else
             {
-                this.act[2] = (float)(UnityEngine.Random.Range(0, 226) + 1);
+                this.act[2] = UnityEngine.Random.Range(0, 226) + 1;
             }
 		}
 		this.vx = 0f;
@@ -33,14 +33,14 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
 					0f
 				});
 				Enum.Diffs difficulty = Game_WarpJudge.diff;
-				float num;
+				float spd;
 				if (difficulty != Enum.Diffs.Easy && difficulty != Enum.Diffs.Normal)
 				{
-					num = 4.5f;
+					spd = 4.5f;
 				}
 				else
 				{
-					num = 3.75f;
+					spd = 3.75f;
 				}
 				switch ((Enum.EnemyMissileCannonHokos)this.act[3])
 				{
@@ -48,7 +48,7 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
 					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MissileS, this.layer, this.x + this.obhitx, this.y + this.obhity + 1.5f, new GameObject[2], new float[]
 					{
 						12f,
-						num,
+						spd,
 						20f
 					});
 					break;
@@ -56,7 +56,7 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
 					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MissileS, this.layer, this.x + this.obhitx, this.y + this.obhity - 1.5f, new GameObject[2], new float[]
 					{
 						36f,
-						num,
+						spd,
 						20f
 					});
 					break;
@@ -64,7 +64,7 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
 					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MissileS, this.layer, this.x + this.obhitx + 1.5f, this.y + this.obhity, new GameObject[2], new float[]
 					{
 						0f,
-						num,
+						spd,
 						20f
 					});
 					break;
@@ -72,7 +72,7 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
 					this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ee_MissileS, this.layer, this.x + this.obhitx - 1.5f, this.y + this.obhity, new GameObject[2], new float[]
 					{
 						24f,
-						num,
+						spd,
 						20f
 					});
 					break;
@@ -80,11 +80,11 @@ public class Game_EnemyCtrl_MissileCannon : Game_EnemyCtrl
 				Enum.Diffs difficulty2 = Game_WarpJudge.diff;
 				if (difficulty2 != Enum.Diffs.Easy && difficulty2 != Enum.Diffs.Normal)
 				{
-					this.act[2] = (float)UnityEngine.Random.Range(96, 133);
+					this.act[2] = UnityEngine.Random.Range(96, 133);
 				}
 				else
 				{
-					this.act[2] = (float)UnityEngine.Random.Range(186, 223);
+					this.act[2] = UnityEngine.Random.Range(186, 223);
 				}
 			}
 			this.vx += this.cvx;

@@ -28,14 +28,14 @@ public class CharaTalk : MonoBehaviour
 		ttapTX = GameObject.Find("Talk_Tap").GetComponent<Text>();
 		triSR = GameObject.Find("Talk_Tri").transform;
 		soundM = GameObject.Find("SoundManager").GetComponent<SoundManager>();
-		Sprite[] Chr_dum2 = Resources.LoadAll<Sprite>("Images/other/");
+		Sprite[] Chr_dum = Resources.LoadAll<Sprite>("Images/other/");
 		for (int i = 0; i < 13; i++)
 		{
 			for (int j = 0; j < 19; j++)
 			{
-				faceChr[i, j] = System.Array.Find(Chr_dum2, sprite => sprite.name.Equals("talkface_" + i + "_" + j));
+				faceChr[i, j] = System.Array.Find(Chr_dum, sprite => sprite.name.Equals("talkface_" + i + "_" + j));
 			}
-			facerevqChr[i] = System.Array.Find(Chr_dum2, sprite => sprite.name.Equals("talkface_revq_" + i));
+			facerevqChr[i] = System.Array.Find(Chr_dum, sprite => sprite.name.Equals("talkface_revq_" + i));
 		}
 		talkc = 0;
 		talkm = 0;

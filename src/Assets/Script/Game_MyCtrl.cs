@@ -1548,7 +1548,7 @@ public class Game_MyCtrl : MonoBehaviour {
                             if ( atnum == Enum.MyAttackNums.None || atnum == Enum.MyAttackNums.Normal || atnum == Enum.MyAttackNums.Normal_N ||
                                 ( Game_WarpJudge.diff == Enum.Diffs.Easy && attime < pfas[(int) atnum - 1] || Game_WarpJudge.diff == Enum.Diffs.Normal && attime < 3 ) && //低、中
                                 !sit ) {
-                                bool i = pfpump && !fallguard && airjumpcnt > 0 && ( Game_StageInit.laken != Enum.LakeNums.Toxic || lake == Enum.MyLakes.On ) &&
+                                bool pump = pfpump && !fallguard && airjumpcnt > 0 && ( Game_StageInit.laken != Enum.LakeNums.Toxic || lake == Enum.MyLakes.On ) &&
                                          jump == Enum.MyJumps.Jump && ( jump_hojoc <= 0 || fallguard ) && ( !join || cvy > -pffl[0] * pffd[0] );
 
                                 if ( Game_WarpJudge.plchara[id] == Enum.PlCharas.Giko ) {
@@ -1563,32 +1563,32 @@ public class Game_MyCtrl : MonoBehaviour {
 
                                 jump_hojoc = 0;
 
-                                if ( i ) {
+                                if ( pump ) {
                                     airjumpcnt--;
                                 }
 
                                 if ( lake != Enum.MyLakes.On ) {
                                     if ( Game_StageInit.laken == Enum.LakeNums.Toxic ) {
-                                        if ( i ) {
+                                        if ( pump ) {
                                             cvy = pfjhpump[6] * pffd[6];
                                         } else {
                                             cvy = pfjh[6] * pffd[6];
                                         }
                                     } else {
-                                        if ( i ) {
+                                        if ( pump ) {
                                             cvy = pfjhpump[5] * pffd[5];
                                         } else {
                                             cvy = pfjh[5] * pffd[5];
                                         }
                                     }
                                 } else if ( sit ) {
-                                    if ( i ) {
+                                    if ( pump ) {
                                         cvy = pfjhpump[2] * pffd[2];
                                     } else {
                                         cvy = pfjh[2] * pffd[2];
                                     }
                                 } else {
-                                    if ( i ) {
+                                    if ( pump ) {
                                         cvy = pfjhpump[0] * pffd[0];
                                     } else {
                                         cvy = pfjh[0] * pffd[0];

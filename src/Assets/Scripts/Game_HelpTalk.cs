@@ -76,9 +76,9 @@ public class Game_HelpTalk : MonoBehaviour
 		}
 	}
 
-	public void StartTalk(int num, int tripos)
+	public void StartTalk(int scene, int tripos)
 	{
-		scenen = num;
+		scenen = scene;
 		scenetp = tripos;
 		talkf = false;
 		startc = 0;

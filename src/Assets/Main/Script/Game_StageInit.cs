@@ -192,9 +192,9 @@ public class Game_StageInit : MonoBehaviour //ステージ初期化全般
             mapHit.Clear();
             mapFile.Clear();
 
-            bool aL = csvCB[0].csvDatas[a][8].Substring(csvCB[0].csvDatas[a][8].Length - 4, 4) == "_df0"
+            bool df1flag = csvCB[0].csvDatas[a][8].Substring(csvCB[0].csvDatas[a][8].Length - 4, 4) == "_df0"
                && (Game_WarpJudge.diff == Enum.Diffs.Hard || Game_WarpJudge.diff == Enum.Diffs.Super);
-            if (aL)
+            if (df1flag)
             {
                 csvCB[0].csvDatas[a][ 9] = (int.Parse(csvCB[0].csvDatas[a][9]) * 3 /4).ToString();
             }
@@ -335,7 +335,7 @@ public class Game_StageInit : MonoBehaviour //ステージ初期化全般
             mapChip = new List<int>(EditToChip(a == 0, w, h, mapFile, mapHit));
 
             //move/railファイルを取得
-            if (aL)
+            if (df1flag)
             {
                 csvCB[1].CSVRead("Stages/" + csvCB[0].csvDatas[a][8].Substring(0, csvCB[0].csvDatas[a][8].Length - 3) + "df1");
             }

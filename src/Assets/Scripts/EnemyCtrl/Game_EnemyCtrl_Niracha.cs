@@ -86,8 +86,8 @@ public class Game_EnemyCtrl_Niracha : Game_EnemyCtrl
 				UpdateTarget(Enum.EnemyTargetUpdates.XNear);//プレイヤー方向を向く
 				hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);//正面を向く
 				soundM.sePlay (Enum.SE.En_Quake, 0.075f*Title_ButtonCtrl.sevol);
-				for(int aai = -1;aai < 2;aai = aai + 2){//両方
-					enpEB.EnemyBorn(-1,null,-1,Enum.EnemyNums.Ee_ShockWave,layer,x+obhitx,y+obhity-10+8,new GameObject[2]{null,null},new float[2]{aai*4.25f,30});
+				for(int dir = -1;dir < 2;dir = dir + 2){//両方
+					enpEB.EnemyBorn(-1,null,-1,Enum.EnemyNums.Ee_ShockWave,layer,x+obhitx,y+obhity-10+8,new GameObject[2]{null,null},new float[2]{dir*4.25f,30});
 					}
 				act[1]=7;act[2]=12;//次の行動とカウンター
 				jumpweight = Enum.EnemyJumpWeights.Light;
