@@ -35,8 +35,7 @@ public class Game_EnemyCtrl_Ef_Splash : Game_EnemyCtrl
 
         if (this.die == false)
         {
-            int temp2 = (int)this.act[2];
-            switch (temp2)
+            switch ((int)this.act[2])
             {
                 case 0:
                     switch ((this.time - (int)this.act[5]) / 2)

@@ -39,8 +39,7 @@ public class Game_EnemyCtrl_George : Game_EnemyCtrl
             }
             if (this.act[2] <= 0)
             {
-                Enum.Diffs temp = Game_WarpJudge.diff;
-                switch (temp)
+                switch (Game_WarpJudge.diff)
                 {
                     case Enum.Diffs.Easy:
                     case Enum.Diffs.Normal:

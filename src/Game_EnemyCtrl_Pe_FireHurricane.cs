@@ -16,24 +16,24 @@ public class Game_EnemyCtrl_Pe_FireHurricane : Game_EnemyCtrl
 		{
 			for (int i = 0; i < 4; i++)
 			{
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(8f, 12f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(-12f, -8f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + hoko * UnityEngine.Random.Range(8f, 12f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + hoko * UnityEngine.Random.Range(-12f, -8f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
 			}
 		}
 		if (time == 16)
 		{
 			for (int j = 0; j < 4; j++)
 			{
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(4f, 8f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(-8f, -4f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + hoko * UnityEngine.Random.Range(4f, 8f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + hoko * UnityEngine.Random.Range(-8f, -4f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
 			}
 		}
 		if (time == 18)
 		{
 			for (int k = 0; k < 4; k++)
 			{
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(0f, 4f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + (float)hoko * UnityEngine.Random.Range(-4f, 0f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + hoko * UnityEngine.Random.Range(0f, 4f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Ef_ShineS, layer, x + obhitx + hoko * UnityEngine.Random.Range(-4f, 0f), y + obhity + UnityEngine.Random.Range(-256f, 256f), new GameObject[2], new float[5] { 0f, 0f, 0f, 1f, 0f });
 			}
 		}
 		vx += cvx;
@@ -115,7 +115,7 @@ public class Game_EnemyCtrl_Pe_FireHurricane : Game_EnemyCtrl
 		}
 		UpdateSpritePos();
 		enSR.color = new Color(1f, 1f, 1f, 1f);
-		((Renderer)enSR).sortingOrder = 360 - (int)_settei[0] / 16;
+		enSR.sortingOrder = 360 - (int)_settei[0] / 16;
 		UpdatePos();
 	}
 }

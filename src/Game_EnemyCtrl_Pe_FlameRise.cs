@@ -78,7 +78,7 @@ public class Game_EnemyCtrl_Pe_FlameRise : Game_EnemyCtrl
 		}
 		UpdateSpritePos();
 		enSR.color = new Color(1f, 1f, 1f, 1f);
-		((Renderer)enSR).sortingOrder = 360 - (int)_settei[0] / 16;
+		enSR.sortingOrder = 360 - (int)_settei[0] / 16;
 		UpdatePos();
 	}
 }

@@ -11,18 +11,18 @@ public class Game_EnemyCtrl_Pe_Grenade : Game_EnemyCtrl
 			{
 				if (act[5] == 0f)
 				{
-					cvx = (float)hoko * 4.125f;
+					cvx = hoko * 4.125f;
 					cvy = 1.375f;
 				}
 				else
 				{
-					cvx = (float)hoko * 5.375f;
+					cvx = hoko * 5.375f;
 					cvy = 1.375f;
 				}
 			}
 			else
 			{
-				cvx = (float)hoko * 2.125f;
+				cvx = hoko * 2.125f;
 				cvy = 0.09375f;
 			}
 		}
@@ -92,7 +92,7 @@ public class Game_EnemyCtrl_Pe_Grenade : Game_EnemyCtrl
 			soundM.sePlay(SE.Pl_Bomb, 0.075f * Title_ButtonCtrl.sevol);
 			for (int i = 0; i < 6; i++)
 			{
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Pe_GrenadeC, layer, x + obhitx, y + obhity, new GameObject[2], new float[4] { act[0], (float)i * 8f, 3f, act[5] });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Pe_GrenadeC, layer, x + obhitx, y + obhity, new GameObject[2], new float[4] { act[0], i * 8f, 3f, act[5] });
 			}
 			if (act[5] == 2f)
 			{
@@ -101,7 +101,7 @@ public class Game_EnemyCtrl_Pe_Grenade : Game_EnemyCtrl
 					enpEB.EnemyBorn(-1, null, -1, EnemyNums.Pe_GrenadeC, layer, x + obhitx, y + obhity, new GameObject[2], new float[4]
 					{
 						act[0],
-						(float)j * 8f + 4f,
+						j * 8f + 4f,
 						4.5f,
 						act[5]
 					});

@@ -11,13 +11,13 @@ public class Game_EnemyCtrl_Pe_MultiMolotov : Game_EnemyCtrl
 			switch ((int)act[6])
 			{
 			case 0:
-				cvx = (float)hoko * 2.125f;
+				cvx = hoko * 2.125f;
 				break;
 			case 1:
-				cvx = (float)hoko * 4.125f;
+				cvx = hoko * 4.125f;
 				break;
 			default:
-				cvx = (float)hoko * 5.375f;
+				cvx = hoko * 5.375f;
 				break;
 			}
 			cvy = 1.375f;
@@ -58,7 +58,7 @@ public class Game_EnemyCtrl_Pe_MultiMolotov : Game_EnemyCtrl
 			soundM.sePlay(SE.En_Fire, 0.075f * Title_ButtonCtrl.sevol);
 			for (int i = 0; i < 6; i++)
 			{
-				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Pe_MultiMolotovC, layer, x + obhitx, y + obhity, new GameObject[2], new float[3] { act[0], (float)i * 8f, 3f });
+				enpEB.EnemyBorn(-1, null, -1, EnemyNums.Pe_MultiMolotovC, layer, x + obhitx, y + obhity, new GameObject[2], new float[3] { act[0], i * 8f, 3f });
 			}
 			DestroyEnemy(judge_time: false);
 			return;

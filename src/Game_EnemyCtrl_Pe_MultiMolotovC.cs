@@ -105,7 +105,7 @@ public class Game_EnemyCtrl_Pe_MultiMolotovC : Game_EnemyCtrl
 		}
 		UpdateSpritePos();
 		enSR.color = new Color(1f, 1f, 1f, 1f);
-		((Renderer)enSR).sortingOrder = 371;
+		enSR.sortingOrder = 371;
 		UpdatePos();
 	}
 }

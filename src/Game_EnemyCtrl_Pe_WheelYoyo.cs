@@ -11,7 +11,7 @@ public class Game_EnemyCtrl_Pe_WheelYoyo : Game_EnemyCtrl
 			DestroyEnemy();
 			return;
 		}
-		var plcs = parent[0].GetComponent<Game_MyCtrl>() as Game_MyCtrl;
+		var plcs = parent[0].GetComponent<Game_MyCtrl>();
 
 		//ホイールヨーヨーの間だけ回る
 		if (!plcs.GetEnabled(true) || plcs.GetAttackNum() != Enum.MyAttackNums.Skill0)

@@ -285,7 +285,7 @@ public class SaveDataCtrl: MonoBehaviour {
     }
     public int[] BoolToInt(bool[] val) {
         int i,j,k = 0;//カウンタ、符号計算用
-        int[] ret = new int[Mathf.CeilToInt((float)val.Length/15f)];
+        int[] ret = new int[Mathf.CeilToInt(val.Length/15f)];
         for(i=0;i<ret.Length;i++){//ret.Length回
             k = 0;
             for(j=0;j<15 && i*15+j < val.Length;j++){//15回
@@ -300,10 +300,10 @@ public class SaveDataCtrl: MonoBehaviour {
     public bool[] IntToBool(int[] val,int arrcnt) {
         int i,j,k = 0;//カウンタ、符号計算用
         bool[] ret = new bool[arrcnt];
-        for(i=0;i<Mathf.CeilToInt((float)ret.Length/15f);i++){//ret.Length回
+        for(i=0;i<Mathf.CeilToInt(ret.Length/15f);i++){//ret.Length回
             k = val[i];
             for(j=0;j<15 && i*15+j < ret.Length;j++){//15回
-                ret[i*15+j] = Mathf.FloorToInt((float)k/(float)Mathf.Pow(2,j))%2==1;
+                ret[i*15+j] = Mathf.FloorToInt(k/Mathf.Pow(2,j))%2==1;
             }
         }
         return ret;

@@ -142,10 +142,10 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
 						case Enum.Diffs.Normal:
-							enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 4.25f, 30 });
+							enpEB.EnemyBorn (-1, null, -1, Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 4.25f, 30 });
 							break;
 						default:
-							enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 5.25f, 30 });
+							enpEB.EnemyBorn (-1, null, -1, Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 5.25f, 30 });
 							break;
 						}
 					}
@@ -202,10 +202,10 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 						switch (Game_WarpJudge.diff) {
 						case Enum.Diffs.Easy:
 						case Enum.Diffs.Normal:
-							enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 4.75f, 30 });
+							enpEB.EnemyBorn (-1, null, -1, Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 4.75f, 30 });
 							break;
 						default:
-							enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 5.75f, 30 });
+							enpEB.EnemyBorn (-1, null, -1, Enum.EnemyNums.Ee_Egg, layer, x + obhitx + hoko * 10f, y + obhity + 6f, new UnityEngine.GameObject[]{ null, null }, new float[]{ r, 5.75f, 30 });
 							break;
 						}
 					}
@@ -224,8 +224,8 @@ public class Game_EnemyCtrl_Bo_Detteiu : Game_EnemyCtrl {
 
 				if (act [2] == 48) {
 					soundM.sePlay (Enum.SE.En_Tongue, 0.075f * Title_ButtonCtrl.sevol);
-					enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Near, layer, x + obhitx, y + obhity + 2, new UnityEngine.GameObject[]{ gameObject, null }, new float[]{ 0 });
-					enpEB.EnemyBorn (-1, null, -1, (Enum.EnemyNums)Enum.EnemyNums.Ee_Tongue, layer, x + obhitx + hoko * 8, y + obhity + 5, new UnityEngine.GameObject[]{ gameObject, null }, new float[]{ 0 });
+					enpEB.EnemyBorn (-1, null, -1, Enum.EnemyNums.Ee_Near, layer, x + obhitx, y + obhity + 2, new UnityEngine.GameObject[]{ gameObject, null }, new float[]{ 0 });
+					enpEB.EnemyBorn (-1, null, -1, Enum.EnemyNums.Ee_Tongue, layer, x + obhitx + hoko * 8, y + obhity + 5, new UnityEngine.GameObject[]{ gameObject, null }, new float[]{ 0 });
 				}
 
 				if (act [2] <= 0) {

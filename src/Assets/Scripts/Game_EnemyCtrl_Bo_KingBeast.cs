@@ -9,7 +9,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 		{
 			cvx = 0f;
 			cvy = 0f;
-			act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Wait;
+			act[1] = (float)Enum.EnemyBoKingBeastActs.Wait;
 			act[2] = 20f;
 		}
 
@@ -48,36 +48,36 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 						// 走る状態にする
 						if(act_num < 3)
 						{
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Walk;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.Walk;
 							act[2] = 0f;
 							cvx = hoko;
 							switch(Game_WarpJudge.diff)
 							{
 								case Enum.Diffs.Easy:
-								case Enum.Diffs.Normal: cvx *= (float)0.5 * 8.5f; break;
+								case Enum.Diffs.Normal: cvx *= 0.5f * 8.5f; break;
 								case Enum.Diffs.Hard:
-								case Enum.Diffs.Super:  cvx *= (float)0.5 * 10f; break;
+								case Enum.Diffs.Super:  cvx *= 0.5f * 10f; break;
 								default: break;
 							}
 						}
 						// ジャンプ状態にする
 						else if(act_num < 6)
 						{
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Jump;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.Jump;
 							act[2] = 6f;
 						}
 						// ボールになってボールから跳ね上がる状態にする
 						else if(act_num < 8)
 						{
 							UpdateHit(-8f, 0f, 7f, -16f, -2f, 11f, 0f, -6f, 16f, 16f);
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.BallToBounce;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.BallToBounce;
 							act[2] = 12f;
 						}
 						// ボールになって降りてくる状態にする
 						else
 						{
 							UpdateHit(-8f, 0f, 7f, -16f, -2f, 11f, 0f, -6f, 16f, 16f);
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.BallToDrop;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.BallToDrop;
 							act[2] = 12f;
 						}
 					}
@@ -94,7 +94,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 
 						// 剣を振る状態にする
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Slash;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.Slash;
 						act[2] = 18f;
 						cvx = 0f;
 					}
@@ -138,7 +138,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 
 							// 剣を振る状態にする
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Slash;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.Slash;
 							act[2] = 18f;
 						}
 					}
@@ -159,10 +159,10 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 						// SE 飛ぶ音（大）を鳴らす
 						soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
 
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Bounce;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.Bounce;
 						act[2] = 4f;
 						pffl = 23f;
-						pffd = (float)0.5;
+						pffd = 0.5f;
 						switch(Game_WarpJudge.diff)
 						{
 							case Enum.Diffs.Easy:
@@ -191,7 +191,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 							// SE 飛ぶ音（大）を鳴らす
 							soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
 
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Bounce;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.Bounce;
 							switch(Game_WarpJudge.diff)
 							{
 								case Enum.Diffs.Easy:
@@ -207,7 +207,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 							UpdateTarget(Enum.EnemyTargetUpdates.XNear);
 							hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 
-							act[1] = (float)(int)Enum.EnemyBoKingBeastActs.StandFromBounce;
+							act[1] = (float)Enum.EnemyBoKingBeastActs.StandFromBounce;
 							act[2] = 12f;
 							pffl = 20f;
 							pffd = 0.25f;
@@ -230,7 +230,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 						UpdateHit(-8f, 0f, 7f, -16f, -2f, 11f, 0f, -2f, 16f, 28f);
 
 						// 剣を振る状態にする
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Slash;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.Slash;
 						act[2] = 18f;
 					}
 					break;
@@ -260,7 +260,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 					// 変更
 					if(act[2] <= 0)
 					{
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Wait;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.Wait;
 						switch(Game_WarpJudge.diff)
 						{
 							case Enum.Diffs.Easy:
@@ -287,7 +287,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 						// SE 飛ぶ音（重）を鳴らす
 						soundM.sePlay(Enum.SE.En_Jump_Hv, 0.075f * Title_ButtonCtrl.sevol);
 
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Drop;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.Drop;
 						act[2] = 0f;
 						jumpweight = Enum.EnemyJumpWeights.VLight;
 						cvy = 50f * pffd;
@@ -336,7 +336,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 							default: break;
 						}
 
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.StandFromDrop;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.StandFromDrop;
 						act[2] = 12f;
 						pffl = 20f;
 						jumpweight = Enum.EnemyJumpWeights.Light;
@@ -368,7 +368,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 						hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 						UpdateHit(-8f, 0f, 7f, -16f, -2f, 11f, 0f, -2f, 16f, 28f);
 
-						act[1] = (float)(int)Enum.EnemyBoKingBeastActs.Wait;
+						act[1] = (float)Enum.EnemyBoKingBeastActs.Wait;
 						switch(Game_WarpJudge.diff)
 						{
 							case Enum.Diffs.Easy:
@@ -413,7 +413,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 
 
 			// 歩いている時は移動方向を向く
-			if(act[1] == (float)(int)Enum.EnemyBoKingBeastActs.Walk)
+			if(act[1] == (float)Enum.EnemyBoKingBeastActs.Walk)
 			{
 				if(cvx < 0f)
 				{
@@ -571,7 +571,7 @@ public class Game_EnemyCtrl_Bo_KingBeast : Game_EnemyCtrl
 	{
 		// ステータスの更新
 		pffl = 20f;// 重力加速度（毎フレーム加算）
-		pffd = (float)0.25;// 重力減速器（移動量へ反映）
+		pffd = 0.25f;// 重力減速器（移動量へ反映）
 		pfsh = new float[2] { 36f, 54f };// 重力打ち消しフレーム[踏み込みジャンプした時, 自然にジャンプした時] // 上方向のみ
 		enhittype = Enum.EnemyHits.Enemy;// 敵との判定を返す種類
 		athittype = Enum.AttackHits.Damage;// 攻撃判定の種類

@@ -28,7 +28,7 @@ public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 					if (rate < 4) {
 						//直進
 						act [1] = (float)Enum.EnemyBoNeenoActs.Walk;
-						act [2] = (float)Random.Range (60, 181);
+						act [2] = Random.Range (60, 181);
 						if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal) {
 							cvx = hoko * 1.5f;
 						} else {
@@ -37,14 +37,14 @@ public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 					} else if (rate < 15) {
 						//跳躍
 						act [1] = (float)Enum.EnemyBoNeenoActs.JumpingMissile;
-						act [2] = (float)40;
+						act [2] = 40;
 					} else if (rate < 20) {
 						//爆弾ちゅうちゅう
 						act [1] = (float)Enum.EnemyBoNeenoActs.Bomb;
 						if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal) {
-							act [2] = (float)60;
+							act [2] = 60;
 						} else {
-							act [2] = (float)(Random.Range (3, 7) * 20);
+							act [2] = Random.Range (3, 7) * 20;
 						}
 					} else {
 						//ミサイルてぽてぽ
@@ -77,14 +77,14 @@ public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 						if (rate < 11) {
 							//跳躍
 							act [1] = (float)Enum.EnemyBoNeenoActs.JumpingMissile;
-							act [2] = (float)40;
+							act [2] = 40;
 						} else if (rate < 16) {
 							//爆弾ちゅうちゅう
 							act [1] = (float)Enum.EnemyBoNeenoActs.Bomb;
 							if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal) {
-								act [2] = (float)60;
+								act [2] = 60;
 							} else {
-								act [2] = (float)(Random.Range (3, 7) * 20);
+								act [2] = Random.Range (3, 7) * 20;
 							}
 						} else {
 							//ミサイルてぽてぽ
@@ -181,9 +181,9 @@ public class Game_EnemyCtrl_Bo_Neeno : Game_EnemyCtrl {
 					if (act [2] <= 0) {
 						act [1] = (float)Enum.EnemyBoNeenoActs.Wait;
 						if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal) {
-							act [2] = (float)50;
+							act [2] = 50;
 						} else {
-							act [2] = (float)35;
+							act [2] = 35;
 						}
 
 					}

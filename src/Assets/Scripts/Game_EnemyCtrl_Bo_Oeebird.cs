@@ -99,9 +99,9 @@ public class Game_EnemyCtrl_Bo_Oeebird : Game_EnemyCtrl {
 							//ラピッド
 							act [1] = (float)Enum.EnemyBoOeebirdActs.RapidShot;
 							if (Game_WarpJudge.diff == Enum.Diffs.Easy || Game_WarpJudge.diff == Enum.Diffs.Normal) {
-								act [2] = (float)72;
+								act [2] = 72;
 							} else {
-								act [2] = (float)(Random.Range (3, 7) * 16f + 24f);
+								act [2] = Random.Range (3, 7) * 16f + 24f;
 							}
 						} else {
 							

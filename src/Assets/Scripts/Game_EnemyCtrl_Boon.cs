@@ -81,8 +81,8 @@ public class Game_EnemyCtrl_Boon : Game_EnemyCtrl {
 			}
 			else{
 				enSR.sprite = Chr[anchr%100];
-				enSR.flipX = ((int)(anchr/100)%2==1);
-				enSR.flipY = ((int)(anchr/200)%2==1);
+				enSR.flipX = ((anchr/100)%2==1);
+				enSR.flipY = ((anchr/200)%2==1);
 				enSR.flipX = enSR.flipX ^ (hoko==-1);
 				
 			}
@@ -139,8 +139,8 @@ public class Game_EnemyCtrl_Boon : Game_EnemyCtrl {
 		}
 		else{
 			enSR.sprite = Chr[anchr%100];
-			enSR.flipX = ((int)(anchr/100)%2==1);
-			enSR.flipY = ((int)(anchr/200)%2==1);
+			enSR.flipX = ((anchr/100)%2==1);
+			enSR.flipY = ((anchr/200)%2==1);
 			enSR.flipX = enSR.flipX ^ (hoko==-1);
 			
 		}

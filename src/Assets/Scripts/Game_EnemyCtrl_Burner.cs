@@ -108,8 +108,8 @@ public class Game_EnemyCtrl_Burner : Game_EnemyCtrl {
 			}
 			else{
 				enSR.sprite = Chr[anchr%100];
-				enSR.flipX = ((int)(anchr/100)%2==1);
-				enSR.flipY = ((int)(anchr/200)%2==1);
+				enSR.flipX = ((anchr/100)%2==1);
+				enSR.flipY = ((anchr/200)%2==1);
 				enSR.flipX = enSR.flipX ^ (hoko==-1);
 				
 			}
@@ -181,8 +181,8 @@ public class Game_EnemyCtrl_Burner : Game_EnemyCtrl {
 		}
 		else{
 			enSR.sprite = Chr[anchr%100];
-			enSR.flipX = ((int)(anchr/100)%2==1);
-			enSR.flipY = ((int)(anchr/200)%2==1);
+			enSR.flipX = ((anchr/100)%2==1);
+			enSR.flipY = ((anchr/200)%2==1);
 			enSR.flipX = enSR.flipX ^ (hoko==-1);
 			
 		}

@@ -167,8 +167,8 @@ public class Game_EnemyCtrl_Chinpoppo : Game_EnemyCtrl {
 			}
 			else{
 				enSR.sprite = Chr[anchr%100];
-				enSR.flipX = ((int)(anchr/100)%2==1);
-				enSR.flipY = ((int)(anchr/200)%2==1);
+				enSR.flipX = ((anchr/100)%2==1);
+				enSR.flipY = ((anchr/200)%2==1);
 				enSR.flipX = enSR.flipX ^ (hoko==-1);
 				
 			}
@@ -225,8 +225,8 @@ public class Game_EnemyCtrl_Chinpoppo : Game_EnemyCtrl {
 		}
 		else{
 			enSR.sprite = Chr[anchr%100];
-			enSR.flipX = ((int)(anchr/100)%2==1);
-			enSR.flipY = ((int)(anchr/200)%2==1);
+			enSR.flipX = ((anchr/100)%2==1);
+			enSR.flipY = ((anchr/200)%2==1);
 			enSR.flipX = enSR.flipX ^ (hoko==-1);
 			
 		}

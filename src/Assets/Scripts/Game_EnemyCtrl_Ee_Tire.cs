@@ -78,8 +78,8 @@ public class Game_EnemyCtrl_Ee_Tire : Game_EnemyCtrl
             else
             {
                 enSR.sprite = Chr[anchr % 100];
-                enSR.flipX = (int)(anchr / 100) % 2 == 1;
-                enSR.flipY = (int)(anchr / 200) % 2 == 1;
+                enSR.flipX = (anchr / 100) % 2 == 1;
+                enSR.flipY = (anchr / 200) % 2 == 1;
             }
             UpdateSpritePos(0.0f, 0.0f);
         }
@@ -125,8 +125,8 @@ public class Game_EnemyCtrl_Ee_Tire : Game_EnemyCtrl
         else
         {
             enSR.sprite = Chr[anchr % 100];
-            enSR.flipX = (int)(anchr / 100) % 2 == 1;
-            enSR.flipY = (int)(anchr / 200) % 2 == 1;
+            enSR.flipX = (anchr / 100) % 2 == 1;
+            enSR.flipY = (anchr / 200) % 2 == 1;
 
             enSR.flipX = (enSR.flipX ^ (hoko == -1));
         }

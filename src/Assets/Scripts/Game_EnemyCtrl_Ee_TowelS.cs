@@ -94,8 +94,8 @@ public class Game_EnemyCtrl_Ee_TowelS : Game_EnemyCtrl
             else
             {
                 enSR.sprite = Chr[anchr % 100];
-                enSR.flipX = (int)(anchr / 100) % 2 == 1;
-                enSR.flipY = (int)(anchr / 200) % 2 == 1;
+                enSR.flipX = (anchr / 100) % 2 == 1;
+                enSR.flipY = (anchr / 200) % 2 == 1;
             }
             UpdateSpritePos(0.0f, 0.0f);
         }
@@ -141,8 +141,8 @@ public class Game_EnemyCtrl_Ee_TowelS : Game_EnemyCtrl
         else
         {
             enSR.sprite = Chr[anchr % 100];
-            enSR.flipX = (int)(anchr / 100) % 2 == 1;
-            enSR.flipY = (int)(anchr / 200) % 2 == 1;
+            enSR.flipX = (anchr / 100) % 2 == 1;
+            enSR.flipY = (anchr / 200) % 2 == 1;
 
             enSR.flipX = (enSR.flipX ^ (hoko == -1));
         }

@@ -14,13 +14,13 @@ public class Game_EnemyCtrl_Iyou : Game_EnemyCtrl
             if (Game_WarpJudge.diff == EnumLibrary.Diffs.Easy || Game_WarpJudge.diff == EnumLibrary.Diffs.Normal)
             {
                 // 速度初期化
-                cvx = ((float)hoko * 1.500f);
+                cvx = (hoko * 1.500f);
                 cvy = 0.000f;
             }
             else
             {
                 // 速度初期化
-                cvx = ((float)hoko * 2.250f);
+                cvx = (hoko * 2.250f);
                 cvy = 0.000f;
             }
         }
@@ -40,7 +40,7 @@ public class Game_EnemyCtrl_Iyou : Game_EnemyCtrl
                     if (Mathf.Abs(cvx) != 1.5f)
                     {
                         // 速度初期化
-                        cvx = ((float)hoko * 1.500f);
+                        cvx = (hoko * 1.500f);
                     }
 
                     // 90フレーム毎に振り向く
@@ -50,7 +50,7 @@ public class Game_EnemyCtrl_Iyou : Game_EnemyCtrl
                         hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 
                         // 速度初期化
-                        cvx = ((float)hoko * 1.500f);
+                        cvx = (hoko * 1.500f);
                     }
                 }
                 else
@@ -59,7 +59,7 @@ public class Game_EnemyCtrl_Iyou : Game_EnemyCtrl
                     if (Mathf.Abs(cvx) != 2.25f)
                     {
                         // 速度初期化
-                        cvx = ((float)hoko * 2.250f);
+                        cvx = (hoko * 2.250f);
                     }
 
                     // 60フレーム毎に振り向く
@@ -69,7 +69,7 @@ public class Game_EnemyCtrl_Iyou : Game_EnemyCtrl
                         hoko = (int)Mathf.Sign(myMC[target].GetPosX() - x);
 
                         // 速度初期化
-                        cvx = ((float)hoko * 2.000f);
+                        cvx = (hoko * 2.000f);
                     }
                 }
             }

@@ -14,14 +14,14 @@ public class Game_EnemyCtrl_JienF : Game_EnemyCtrl
             if (Game_WarpJudge.diff == EnumLibrary.Diffs.Easy || Game_WarpJudge.diff == EnumLibrary.Diffs.Normal)
             {
                 // 速度初期化
-                cvx = ((float)hoko * 1.500f);
-                cvy = ((float)Mathf.Sign(myMC[target].GetPosY() - y) * 0.500f);
+                cvx = (hoko * 1.500f);
+                cvy = (Mathf.Sign(myMC[target].GetPosY() - y) * 0.500f);
             }
             else
             {
                 // 速度初期化
-                cvx = ((float)hoko * 2.250f);
-                cvy = ((float)Mathf.Sign(myMC[target].GetPosY() - y) * 0.750f);
+                cvx = (hoko * 2.250f);
+                cvy = (Mathf.Sign(myMC[target].GetPosY() - y) * 0.750f);
             }
         }
         vx = 0;

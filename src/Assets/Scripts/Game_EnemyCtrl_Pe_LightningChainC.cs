@@ -8,8 +8,8 @@ public class Game_EnemyCtrl_Pe_LightningChainC : Game_EnemyCtrl
 	{
 		if (time == 0)
 		{
-			cvx = Mathf.Cos((float)(act[1]) / 24f * Mathf.PI) * act[2];
-			cvy = Mathf.Sin((float)(act[1]) / 24f * Mathf.PI) * act[2];
+			cvx = Mathf.Cos(act[1] / 24f * Mathf.PI) * act[2];
+			cvy = Mathf.Sin(act[1] / 24f * Mathf.PI) * act[2];
 		}
 
 		vx = vy = 0f;

@@ -11,7 +11,7 @@ public class Game_EnemyCtrl_Pe_LightningChainS : Game_EnemyCtrl
 			DestroyEnemy();
 			return;
 		}
-		var plcs = parent[0].GetComponent<Game_MyCtrl>() as Game_MyCtrl;
+		var plcs = parent[0].GetComponent<Game_MyCtrl>();
 		if (!plcs.GetEnabled(true))
 		{
 			DestroyEnemy();
@@ -23,7 +23,7 @@ public class Game_EnemyCtrl_Pe_LightningChainS : Game_EnemyCtrl
 			DestroyEnemy();
 			return;
 		}
-		var enpar = parent[1].GetComponent<Game_EnemyCtrl>() as Game_EnemyCtrl;
+		var enpar = parent[1].GetComponent<Game_EnemyCtrl>();
 		if (enpar.GetDestroyFlag())
 		{
 			DestroyEnemy();

@@ -53,7 +53,7 @@ public class Game_EnemyCtrl_Pe_LockonYoyo : Game_EnemyCtrl
 		}
 		else
 		{
-			var eppar = parent[0].GetComponent<Game_EnemyCtrl>() as Game_EnemyCtrl;
+			var eppar = parent[0].GetComponent<Game_EnemyCtrl>();
 			float rad = Mathf.Atan2(eppar.GetPosY() - y, eppar.GetPosX() - x);
 			if (Mathf.Sign(Mathf.Cos(rad) * 8.5f) == 1f)
 			{

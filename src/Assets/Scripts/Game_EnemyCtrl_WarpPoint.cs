@@ -102,13 +102,13 @@ public class Game_EnemyCtrl_WarpPoint : Game_EnemyCtrl
 		};
 		this.jump = MyJumps.Stand;
 		this.life = 1;
-		if (this.layer == this.flpFB.GetRoot().gameObject && (this.x < 16f || (float)((this.flpFB.GetRootW() - 1) * 16) <= this.x))
+		if (this.layer == this.flpFB.GetRoot().gameObject && (this.x < 16f || (this.flpFB.GetRootW() - 1) * 16 <= this.x))
 		{
 			this.x += 0f;
 			this.y -= 8f;
 			this.UpdateHit(-1f, 0f, 0f, -1f, 0f, 0f, 0f, (_settei[3] - 1f) * 8f, 24f + margin, _settei[3] * 16f + margin);
 		}
-		else if (this.layer == this.flpFB.GetRoot().gameObject && (this.y < 16f || (float)((this.flpFB.GetRootH() - 1) * 16) <= this.y))
+		else if (this.layer == this.flpFB.GetRoot().gameObject && (this.y < 16f || (this.flpFB.GetRootH() - 1) * 16 <= this.y))
 		{
 			this.x += 0f;
 			this.y -= 8f;

@@ -208,10 +208,10 @@ public class Game_SpHitBG : MonoBehaviour {
 			}
 			if (i == 0) {
 				for (int k = 0; k < 4 * pointCount + 5; k++) {
-					curCellX[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((curX + pointX[k] - prevFieldX) / 16f)), (float)(fields[i].GetFieldW() - 1)));
-					curCellY[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((curY + pointY[k] - prevFieldY) / 16f)), (float)(fields[i].GetFieldH() - 1)));
-					nextCellX[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedX + pointX[k] - fieldPosX) / 16f)), (float)(fields[i].GetFieldW() - 1)));
-					nextCellY[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedY + pointY[k] - fieldPosY) / 16f)), (float)(fields[i].GetFieldH() - 1)));
+					curCellX[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((curX + pointX[k] - prevFieldX) / 16f)), fields[i].GetFieldW() - 1));
+					curCellY[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((curY + pointY[k] - prevFieldY) / 16f)), fields[i].GetFieldH() - 1));
+					nextCellX[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedX + pointX[k] - fieldPosX) / 16f)), fields[i].GetFieldW() - 1));
+					nextCellY[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedY + pointY[k] - fieldPosY) / 16f)), fields[i].GetFieldH() - 1));
 				}
 			} else {
 				for (int k = 0; k < 4 * pointCount + 5; k++) {
@@ -622,10 +622,10 @@ public class Game_SpHitBG : MonoBehaviour {
 				hitFields[2] = -1;
 				nextX = -pointX[2 * pointCount] + 16f - 0.0078125f;
 			}
-			if ((float)(this.flpFB.GetRootW() * 16) - 16f <= movedX + pointX[3 * pointCount] && vx >= 0f) {
+			if (this.flpFB.GetRootW() * 16 - 16f <= movedX + pointX[3 * pointCount] && vx >= 0f) {
 				nearFields[3] = -1;
 				hitFields[3] = -1;
-				nextX = (float)(this.flpFB.GetRootW() * 16) - 16f - pointX[3 * pointCount];
+				nextX = this.flpFB.GetRootW() * 16 - 16f - pointX[3 * pointCount];
 			}
 			if (Game_StageInit.autoscry != 0) {
 				if (movedY + pointY[0] - Game_FieldScrl.scrolly < -40f) {
@@ -664,7 +664,7 @@ public class Game_SpHitBG : MonoBehaviour {
 					nextY = 240f - pointY[pointCount] + Game_FieldScrl.scrolly;
 				}
 			} else if (this.myMC[0].GetEnabled(true) && this.myMC[1].GetEnabled(true) && Game_FieldScrl.leader != player && this.flpFB.GetRootH() > 27) {
-				if (movedY + pointY[0] - Game_FieldScrl.scrolly <= -80f || (320f <= movedY + pointY[pointCount] - Game_FieldScrl.scrolly && (float)(this.flpFB.GetRootH() * 16) - 16f > movedY + pointY[pointCount])) {
+				if (movedY + pointY[0] - Game_FieldScrl.scrolly <= -80f || (320f <= movedY + pointY[pointCount] - Game_FieldScrl.scrolly && this.flpFB.GetRootH() * 16 - 16f > movedY + pointY[pointCount])) {
 					this.myMC[player].SetTime(-2);
 				}
 			}
@@ -1054,7 +1054,7 @@ public class Game_SpHitBG : MonoBehaviour {
 			if (floorY[i] <= y - 64f) {
 				for (int k = 0; k < pointCount; k++) {
 					if (sinkHit[i, k]) {
-						floorY[i] = Mathf.Min(curY + pointY[k] - prevFieldY, (float)(Mathf.FloorToInt(movedY + pointY[k] - fieldPosY) / 16 * 16 + 16)) + fieldPosY;
+						floorY[i] = Mathf.Min(curY + pointY[k] - prevFieldY, Mathf.FloorToInt(movedY + pointY[k] - fieldPosY) / 16 * 16 + 16) + fieldPosY;
 						floorBevel[i] = Enum.MyBevels.Horizon;
 						if (floorY[i] > y - 64f) {
 							floorPoint[i] = k;
@@ -1521,8 +1521,8 @@ public class Game_SpHitBG : MonoBehaviour {
 					this.ret_conv = conveyorSpeed;
 				}
 				if (sinkField != -2) {
-					this.ret_vy += -0.75f * (float)(sinkLevel + 1);
-					nextY += -0.75f * (float)(sinkLevel + 1);
+					this.ret_vy += -0.75f * (sinkLevel + 1);
+					nextY += -0.75f * (sinkLevel + 1);
 				}
 				if (springField != -2) {
 					this.soundM.sePlay(Enum.SE.Bg_Spring, 0.075f * Title_ButtonCtrl.sevol);
@@ -1922,8 +1922,8 @@ public class Game_SpHitBG : MonoBehaviour {
 					this.ret_conv = conveyorSpeed;
 				}
 				if (sinkField != -2) {
-					this.ret_vy += -0.75f * (float)(sinkLevel + 1);
-					nextY += -0.75f * (float)(sinkLevel + 1);
+					this.ret_vy += -0.75f * (sinkLevel + 1);
+					nextY += -0.75f * (sinkLevel + 1);
 				}
 				if (springField != -2) {
 					this.ret_cvy = this.enEC.GetPerfSpringHeight(springPower) * this.enEC.GetPerfFallDash();
@@ -1934,8 +1934,8 @@ public class Game_SpHitBG : MonoBehaviour {
 					switch (this.enEC.GetCliff()) {
 					case Enum.EnemyCliffs.Drop:
 					case Enum.EnemyCliffs.VDrop:
-						if (Mathf.Sign(this.myMC[this.enEC.GetTarget()].GetPosX() - x) == (float)cliffDir) {
-							if (0f < cvx * (float)cliffDir) {
+						if (Mathf.Sign(this.myMC[this.enEC.GetTarget()].GetPosX() - x) == cliffDir) {
+							if (0f < cvx * cliffDir) {
 								switch (this.enEC.GetJumpWeight()) {
 								case Enum.EnemyJumpWeights.Light:
 									this.soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
@@ -1945,7 +1945,7 @@ public class Game_SpHitBG : MonoBehaviour {
 									break;
 								}
 								nextX -= vx;
-								this.ret_cvx = 2.5f * (float)cliffDir;
+								this.ret_cvx = 2.5f * cliffDir;
 								this.ret_vx = this.ret_cvx;
 								this.ret_hoko = cliffDir;
 								nextX += this.ret_vx;
@@ -1962,16 +1962,16 @@ public class Game_SpHitBG : MonoBehaviour {
 							nextX += this.ret_vx;
 							if (this.enEC.GetCliff() == Enum.EnemyCliffs.VDrop) {
 								this.ret_cvx = 0.25f * -(float)cliffDir;
-								if (conveyorSpeed != 0 && Mathf.Sign((float)cliffDir) == Mathf.Sign((float)conveyorSpeed)) {
-									this.ret_cvx -= (float)conveyorSpeed * 1f;
+								if (conveyorSpeed != 0 && Mathf.Sign(cliffDir) == Mathf.Sign(conveyorSpeed)) {
+									this.ret_cvx -= conveyorSpeed * 1f;
 								}
 							}
 						}
 						break;
 					case Enum.EnemyCliffs.Jump:
 					case Enum.EnemyCliffs.VJump:
-						if (Mathf.Sign(this.myMC[this.enEC.GetTarget()].GetPosX() - x) == (float)cliffDir) {
-							if (0f < cvx * (float)cliffDir) {
+						if (Mathf.Sign(this.myMC[this.enEC.GetTarget()].GetPosX() - x) == cliffDir) {
+							if (0f < cvx * cliffDir) {
 								switch (this.enEC.GetJumpWeight()) {
 								case Enum.EnemyJumpWeights.Light:
 									this.soundM.sePlay(Enum.SE.En_Jump_Lg, 0.075f * Title_ButtonCtrl.sevol);
@@ -1981,7 +1981,7 @@ public class Game_SpHitBG : MonoBehaviour {
 									break;
 								}
 								nextX -= vx;
-								this.ret_cvx = 2.5f * (float)cliffDir;
+								this.ret_cvx = 2.5f * cliffDir;
 								this.ret_vx = this.ret_cvx;
 								this.ret_hoko = cliffDir;
 								nextX += this.ret_vx;
@@ -1998,8 +1998,8 @@ public class Game_SpHitBG : MonoBehaviour {
 							nextX += this.ret_vx;
 							if (this.enEC.GetCliff() == Enum.EnemyCliffs.VJump) {
 								this.ret_cvx = 0.25f * -(float)cliffDir;
-								if (conveyorSpeed != 0 && Mathf.Sign((float)cliffDir) == Mathf.Sign((float)conveyorSpeed)) {
-									this.ret_cvx -= (float)conveyorSpeed * 1f;
+								if (conveyorSpeed != 0 && Mathf.Sign(cliffDir) == Mathf.Sign(conveyorSpeed)) {
+									this.ret_cvx -= conveyorSpeed * 1f;
 								}
 							}
 						}
@@ -2013,8 +2013,8 @@ public class Game_SpHitBG : MonoBehaviour {
 						nextX += this.ret_vx;
 						if (this.enEC.GetCliff() == Enum.EnemyCliffs.VTurn) {
 							this.ret_cvx = 0.25f * -(float)cliffDir;
-							if (conveyorSpeed != 0 && Mathf.Sign((float)cliffDir) == Mathf.Sign((float)conveyorSpeed)) {
-								this.ret_cvx -= (float)conveyorSpeed * 1f;
+							if (conveyorSpeed != 0 && Mathf.Sign(cliffDir) == Mathf.Sign(conveyorSpeed)) {
+								this.ret_cvx -= conveyorSpeed * 1f;
 							}
 						}
 						break;
@@ -2270,8 +2270,8 @@ public class Game_SpHitBG : MonoBehaviour {
 			pointX[row * columns + 1] = hitx - hitw / 2f;
 			pointX[row * columns + 2] = hitx + hitw / 2f;
 			for (int k = 0; k < (columns - 3) / 2; k++) {
-				pointX[row * columns + 3 + k * 2] = hitx - hitw / 2f + (float)((k + 1) * 16);
-				pointX[row * columns + 3 + k * 2 + 1] = hitx + hitw / 2f - (float)((k + 1) * 16);
+				pointX[row * columns + 3 + k * 2] = hitx - hitw / 2f + (k + 1) * 16;
+				pointX[row * columns + 3 + k * 2 + 1] = hitx + hitw / 2f - (k + 1) * 16;
 			}
 		}
 		for (int col = 0; col < columns; col++) {
@@ -2279,8 +2279,8 @@ public class Game_SpHitBG : MonoBehaviour {
 			pointY[columns + col] = hity - hith / 2f;
 			pointY[2 * columns + col] = hity + hith / 2f;
 			for (int k = 0; k < (rows - 3) / 2; k++) {
-				pointY[(3 + k * 2) * columns + col] = hity - hith / 2f + (float)((k + 1) * 16);
-				pointY[(3 + k * 2 + 1) * columns + col] = hity + hith / 2f - (float)((k + 1) * 16);
+				pointY[(3 + k * 2) * columns + col] = hity - hith / 2f + (k + 1) * 16;
+				pointY[(3 + k * 2 + 1) * columns + col] = hity + hith / 2f - (k + 1) * 16;
 			}
 		}
 		int pointTotal = columns * rows;
@@ -2293,8 +2293,8 @@ public class Game_SpHitBG : MonoBehaviour {
 			float movedY = y + vy;
 			if (i == 0) {
 				for (int k = 0; k < pointTotal; k++) {
-					cellX[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedX + pointX[k] - fieldPosX) / 16f)), (float)(fields[i].GetFieldW() - 1)));
-					cellY[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedY + pointY[k] - fieldPosY) / 16f)), (float)(fields[i].GetFieldH() - 1)));
+					cellX[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedX + pointX[k] - fieldPosX) / 16f)), fields[i].GetFieldW() - 1));
+					cellY[i, k] = Mathf.FloorToInt(Mathf.Min(Mathf.Max(0f, Mathf.Floor((movedY + pointY[k] - fieldPosY) / 16f)), fields[i].GetFieldH() - 1));
 				}
 			} else {
 				for (int k = 0; k < pointTotal; k++) {
@@ -2333,8 +2333,8 @@ public class Game_SpHitBG : MonoBehaviour {
 				float screenX = cellX[i, k] * 16 + fieldPosX - Game_FieldScrl.scrollx;
 				float screenY = cellY[i, k] * 16 + fieldPosY - Game_FieldScrl.scrolly;
 				if (fields[i].GetFieldMuteki(cellX[i, k], cellY[i, k]) <= 0 && (kind < 1 || kind >= 5 || (screenX >= -16f && screenX <= 400f && screenY >= -16f && screenY <= 240f))) {
-					float bornX = (float)cellX[i, k] * 16f + 8f + fieldPosX;
-					float bornY = (float)cellY[i, k] * 16f + 8f + fieldPosY;
+					float bornX = cellX[i, k] * 16f + 8f + fieldPosX;
+					float bornY = cellY[i, k] * 16f + 8f + fieldPosY;
 					if (kind != -1) {
 						smashed = true;
 						this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ef_Hit, fields[i].gameObject, bornX, bornY, new GameObject[2], new float[3]);
@@ -2351,8 +2351,8 @@ public class Game_SpHitBG : MonoBehaviour {
 						for (int n = 0; n < 4; n++) {
 							this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Ef_Debris, fields[i].gameObject, bornX, bornY, new GameObject[2], new float[]
 							{
-								(float)UnityEngine.Random.Range(-48, 49) / 8f,
-								(float)UnityEngine.Random.Range(10, 34),
+								UnityEngine.Random.Range(-48, 49) / 8f,
+								UnityEngine.Random.Range(10, 34),
 								0f,
 								0f
 							});
@@ -2372,7 +2372,7 @@ public class Game_SpHitBG : MonoBehaviour {
 								this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Item, fields[i].gameObject, bornX, bornY, new GameObject[2], new float[]
 								{
 									3f,
-									(-8f + (float)n * 16f) * 4f * (float)(int)Game_WarpJudge.playercnt / 25f,
+									(-8f + n * 16f) * 4f * (int)Game_WarpJudge.playercnt / 25f,
 									12f
 								});
 							}
@@ -2382,7 +2382,7 @@ public class Game_SpHitBG : MonoBehaviour {
 								this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Item, fields[i].gameObject, bornX, bornY, new GameObject[2], new float[]
 								{
 									4f,
-									(-8f + (float)n * 16f) * 4f * (float)(int)Game_WarpJudge.playercnt / 25f,
+									(-8f + n * 16f) * 4f * (int)Game_WarpJudge.playercnt / 25f,
 									12f
 								});
 							}
@@ -2392,7 +2392,7 @@ public class Game_SpHitBG : MonoBehaviour {
 								this.enpEB.EnemyBorn(-1, null, -1, Enum.EnemyNums.Item, fields[i].gameObject, bornX, bornY, new GameObject[2], new float[]
 								{
 									5f,
-									(-8f + (float)n * 16f) * 4f * (float)(int)Game_WarpJudge.playercnt / 25f,
+									(-8f + n * 16f) * 4f * (int)Game_WarpJudge.playercnt / 25f,
 									12f
 								});
 							}
